@@ -1,0 +1,47 @@
+namespace Dealers.Units
+{
+    using System;
+    using Borland.Delphi;
+    using Borland.Delphi.Units;
+    using Microsoft.Win32;
+    using System.Web;
+    using System.Web.SessionState;
+    using TMSWebControls;
+    using Utilidades.Units;
+    using System.Resources;
+    using System.Drawing.Drawing2D;
+    using FlexCel.Core;
+    using FlexCel.Pdf;
+    using System.Reflection.Emit;
+    using System.Security.Cryptography;
+    using System.Runtime.CompilerServices;
+    using FlexCel.Report;
+    using ExceptionAlias = System.Exception;
+
+    public sealed class Dealers
+    {
+
+        /// <summary>
+        /// The System unit is initialised before this page unit's start-up method, which is empty.
+        /// </summary>
+        static Dealers()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
+            vf();
+        }
+
+        public static void vf() 
+        {
+        }
+
+        /// <summary>
+        /// A never-read field that only references the form type.
+        /// </summary>
+        private static class UnitTypes
+        {
+            private static TWebForm3 TWebForm3;
+        }
+
+    }
+
+}
