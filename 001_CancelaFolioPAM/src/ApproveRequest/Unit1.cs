@@ -20,7 +20,7 @@ using TMSWebControls;
 
 namespace ApproveRequest{ 
 	public class TWebForm4:System.Web.UI.Page{
-		public const string CNXBEXT = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=Cydevex;password=";
+		public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
 		protected System.Web.UI.WebControls.LinkButton logout;
 		protected System.Web.UI.WebControls.Label Label1;
 		protected System.Web.UI.WebControls.DataGrid DGResultado;
@@ -274,7 +274,7 @@ namespace ApproveRequest{
 			}
 			finally{ 
 			}
-			SmtpMail.SmtpServer = "10.10.1.3";
+			SmtpMail.SmtpServer = System.Configuration.ConfigurationManager.AppSettings["ServidorSMTP"];
 			SmtpMail.Send(email);
 		}
 		internal void ValidaSesion(){ 

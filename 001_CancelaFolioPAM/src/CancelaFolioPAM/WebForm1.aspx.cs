@@ -145,7 +145,7 @@ namespace CancelaFolioPAM
       return S.Substring(Index - 1, Count);
     }
     
-    public const string CNXBEXT = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=HDPAM;password=";
+    public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=";
     protected LinkButton ln_Consulta;
     protected LinkButton LinkButton2;
     protected LinkButton lnStatus;

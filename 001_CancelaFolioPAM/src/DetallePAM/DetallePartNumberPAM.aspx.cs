@@ -170,7 +170,7 @@ namespace DetallePAM
 		
 		internal void  ObtieneDetalle(string APartNumber, string AHDMCInvoiceNumber)
 		{
-			string connectionString = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=HDPAM" + 
+			string connectionString = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM" + 
 				";password=";;
 			string commandText = "";
 			

@@ -2901,7 +2901,7 @@ namespace GridResultadosPAM
                }
         }
         #region "Variables publicas" 
-        public const string CNXBEXT = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=HDPAM;password=";
+        public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=";
         internal int pvColLink;
         #endregion "Variables publicas"
     }

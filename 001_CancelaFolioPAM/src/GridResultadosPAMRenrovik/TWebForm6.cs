@@ -15,7 +15,7 @@ namespace GridResultadosPAMRenrovik
 	[Borland.Delphi.TUnitName("GridResultadosPAMRenrovik")]
 	public class TWebForm6 : System.Web.UI.Page
 	{
-		public const String CNXBEXT = "user id=sa;data source=\"203.0.113.10\";persist security info=True;initial catalog=HDPAM;password=";
+		public static readonly String CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=HDPAM;password=";
 		protected System.Web.UI.WebControls.DataGrid DGResultado;
 		protected System.Web.UI.WebControls.DataGrid DGResultado2;
 		protected System.Web.UI.WebControls.DataGrid DGResultado3;

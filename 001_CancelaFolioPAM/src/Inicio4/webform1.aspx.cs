@@ -27,7 +27,7 @@ namespace Inicio4
 	    String sConexBinst;
       SqlConnection ConnBinst;
       SqlCommand CmdBind;
-      sConexBinst = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=Cydevex;password=";      
+      sConexBinst = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";      
       
       ASQLDesc = "SELECT UserId cve_usuario, Nombre, Perfil,GrupoUsuarios FROM UsuariosWeb where UserId = @UserId and Password = @Password";
           
@@ -101,6 +101,7 @@ namespace Inicio4
     private void InitializeComponent()
     {
       this.btLogin1.Click += new System.Web.UI.ImageClickEventHandler(this.btLogin1_Click);
+      this.btLogin.Click += new System.Web.UI.ImageClickEventHandler(this.btLogin1_Click);
       this.Load += new System.EventHandler(this.Page_Load);
     }
     private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)

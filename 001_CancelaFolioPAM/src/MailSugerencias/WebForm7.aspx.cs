@@ -150,7 +150,7 @@ namespace MailSugerencias
 			finally
 			{
 			}
-			SmtpMail.SmtpServer = "10.10.1.3";
+			SmtpMail.SmtpServer = System.Configuration.ConfigurationManager.AppSettings["ServidorSMTP"];
 			SmtpMail.Send(Mail);
 		}
 		

@@ -88,7 +88,7 @@ namespace ProgramaImportacion
 
 		}
 		#endregion
-		public const string CNXBEXT = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=Cydevex;password=";
+		public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
 		
 		protected System.Web.UI.WebControls.LinkButton sGrupoUsuarios;
 		protected System.Web.UI.WebControls.LinkButton btChangePassword;
@@ -497,7 +497,7 @@ namespace ProgramaImportacion
 
 			}
 
-			SmtpMail.SmtpServer = "10.10.1.3";
+			SmtpMail.SmtpServer = System.Configuration.ConfigurationManager.AppSettings["ServidorSMTP"];
 
 			SmtpMail.Send(OutMail);
             

@@ -19,8 +19,8 @@ namespace ReceiveMotosDealer
     [Borland.Delphi.TUnitName("ReceiveMotosDealer")]
     public class TWebForm7 : System.Web.UI.Page
     {
-        public const string CNXBEXT = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=Cydevex;password=";
-        public const string CNXBEXTHD = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=Cydevex;password=";
+        public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+        public static readonly string CNXBEXTHD = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
         protected System.Web.UI.WebControls.Label lblUser1;
         protected System.Web.UI.WebControls.Label lblUser;
         protected System.Web.UI.WebControls.Label Label1;
@@ -1262,7 +1262,7 @@ namespace ReceiveMotosDealer
             finally
             {
             }
-            SmtpMail.SmtpServer = "10.10.1.3";
+            SmtpMail.SmtpServer = System.Configuration.ConfigurationManager.AppSettings["ServidorSMTP"];
             SmtpMail.Send(MyMail);
         }
         internal string AjustaCadena(string Acadena, int Alongitud, string Ajustificar)

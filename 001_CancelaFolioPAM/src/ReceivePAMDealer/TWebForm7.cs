@@ -17,12 +17,12 @@ using FlexCel.Render;
 namespace ReceivePAMDealer {
     public class TWebForm7 : Page {
         
-        public const String CNXBEXT = 
-            "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial " +
+        public static readonly String CNXBEXT = 
+            "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial " +
             "catalog=HDPAM;password=";
         
-        public const String CNXBEXTHD = 
-            "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial " +
+        public static readonly String CNXBEXTHD = 
+            "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial " +
             "catalog=Cydevex;password=";
         
         protected LinkButton ln_Consulta;
@@ -1230,7 +1230,7 @@ namespace ReceivePAMDealer {
             }
             finally {
             }
-            System.Web.Mail.SmtpMail.SmtpServer = "10.10.1.3";
+            System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationManager.AppSettings["ServidorSMTP"];
             System.Web.Mail.SmtpMail.Send(Message);
         }
         

@@ -88,7 +88,7 @@ namespace Reporteador
         protected LinkButton lnAdmon;
         protected LinkButton lnSwap;
 
-        public const string CNXBEXT = "user id=sa;data source=\"203.0.113.10\";persist security info=True;initial catalog=Cydevex;password=";
+        public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=Cydevex;password=";
 
 		/// <summary>
 		/// The handlers wired here are the *_Click1 versions and the unsuffixed ones. The other

@@ -12,7 +12,7 @@ namespace ShipmentInformation
 {
   public class TWebForm6 : System.Web.UI.Page
   {
-    public const String CNXBEXT = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=Cydevex;password=";
+    public static readonly String CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
     
     protected LinkButton  ln_Consulta;
 	  protected LinkButton  LinkButton2;

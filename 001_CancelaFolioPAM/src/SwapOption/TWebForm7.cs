@@ -1,5 +1,4 @@
 namespace SwapOption {
-    using Borland.Delphi.Units;
     using Borland.Delphi;
     using Borland.Vcl;
     using Borland.Vcl.Units;

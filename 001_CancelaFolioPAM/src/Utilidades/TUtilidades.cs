@@ -5,7 +5,6 @@ namespace Utilidades
   using System.Reflection;
   using System.Runtime.InteropServices;
   using Borland.Delphi;
-  using Borland.Delphi.Units;
   using Borland.Vcl;
 
   // Utilidades.TUtilidades

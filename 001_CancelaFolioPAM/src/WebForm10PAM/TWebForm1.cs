@@ -7,11 +7,11 @@ namespace WebForm10PAM
 {
     public class TWebForm1 : System.Web.UI.Page
     {
-        public const string CNXBEXT = "user id=sa;data source=\"203.0.113.10\";persist security info=True;initial catalog=HDPAM;password=";
+        public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=HDPAM;password=";
         public const string QRYPRUEBA = "sp_WebHDMotorcyclesReceived  1, 'Ene 1 2005' ,'Dic 31 2007'";
         public const string QRYINVEMTORY = "sp_WebHDMotorcyclesInInventory 1";
 
-        private const string CNXUSUARIOS = "user id=sa;data source=\"203.0.113.10\";persist security info=True;initial catalog=Cydevex;password=";
+        private static readonly string CNXUSUARIOS = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=Cydevex;password=";
 
         protected LinkButton login;
         protected LinkButton LinkButton1;

@@ -4,7 +4,6 @@ namespace WebForm2
   using System.Diagnostics.CodeAnalysis;
   using System.Runtime.InteropServices;
   using Borland.Delphi;
-  using Borland.Delphi.Units;
   using System.Data;
   using System.Web;
   using System.Web.UI;
@@ -56,7 +55,7 @@ namespace WebForm2
     /// <summary>
     /// The password field is left blank in this connection string.
     /// </summary>
-    public const string CNXBEXT = "user id=sa;data source=\"203.0.113.10\";persist security info=True;initial catalog=Cydevex;" + "password=";
+    public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=Cydevex;" + "password=";
     public const string QRYPRUEBA = "sp_WebHDMotorcyclesReceived  1, 'Ene 1 2005' ,'Dic 31 2007'";
     public const string QRYINVEMTORY = "sp_WebHDMotorcyclesInInventory 1";
     /// <summary>

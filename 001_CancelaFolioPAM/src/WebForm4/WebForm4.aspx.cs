@@ -13,7 +13,7 @@ namespace WebForm4
 	[Borland.Delphi.TUnitName("WebForm4")]
 	public class TWebForm4 : System.Web.UI.Page
 	{
-		public const string CNXBEXT = "user id=sa;data source=\"10.10.3.135\";persist security info=True;initial catalog=Cydevex;password=";
+		public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
 		protected System.Web.UI.WebControls.DataGrid DGResultado;
 		protected System.Web.UI.WebControls.Label Label1;
 		protected System.Web.UI.WebControls.Button BtOK;
@@ -316,7 +316,7 @@ namespace WebForm4
 			finally
 			{
 			}
-            System.Web.Mail.SmtpMail.SmtpServer = "10.10.1.3";
+            System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationManager.AppSettings["ServidorSMTP"];
             System.Web.Mail.SmtpMail.Send(MyMail);
 		}
 		

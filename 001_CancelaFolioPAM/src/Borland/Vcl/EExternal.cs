@@ -5,7 +5,6 @@ namespace Borland.Vcl
   using System.Reflection;
   using System.Runtime.InteropServices;
   using Borland.Delphi;
-  using Borland.Delphi.Units;
   using Borland.Vcl.Units;
   using Borland.Vcl;
 
