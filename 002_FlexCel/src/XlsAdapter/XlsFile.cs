@@ -21,6 +21,7 @@ namespace FlexCel.XlsAdapter
 		private const short DateFormatIndex = 14; //built-in short date format
 		private HSSFWorkbook wb;
 		private readonly Dictionary<short, ICellStyle> dateStyles = new Dictionary<short, ICellStyle>();
+		private readonly DataFormatter formatter = new DataFormatter();
 
 		public XlsFile()
 		{
@@ -96,14 +97,13 @@ namespace FlexCel.XlsAdapter
 		{
 			ICell cell = FindCell(row, col);
 			if (cell == null) return string.Empty;
-			DataFormatter df = new DataFormatter();
-			if (cell.CellType != CellType.Formula) return df.FormatCellValue(cell);
+			if (cell.CellType != CellType.Formula) return formatter.FormatCellValue(cell);
 			object v = GetCellValue(row, col);
 			if (v == null) return string.Empty;
 			if (v is TFlxFormulaErrorValue) return TFormulaMessages.ErrString((TFlxFormulaErrorValue)v);
 			if (v is bool) return (bool)v ? "TRUE" : "FALSE";
 			if (v is string) return (string)v;
-			return df.FormatRawCellContents(cell.NumericCellValue, cell.CellStyle.DataFormat, cell.CellStyle.GetDataFormatString());
+			return formatter.FormatRawCellContents(cell.NumericCellValue, cell.CellStyle.DataFormat, cell.CellStyle.GetDataFormatString());
 		}
 
 		public override void SetCellValue(int row, int col, object value)
