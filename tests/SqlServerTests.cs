@@ -89,13 +89,14 @@ namespace Tests
                     Assert.False(r.NextResult());
                 }
 
-                var cancelled = new SqlCommand("SELECT n FROM generate_series(1, 20000) n", c);
-                using (var r = cancelled.ExecuteReader())
+                using (var other = Open())
                 {
-                    Assert.True(r.Read());
-                    cancelled.Cancel();
+                    // SqlClient sends the ATTENTION once the answer is in; the connection goes on only if the server acknowledges it
+                    var slow = new SqlCommand("SELECT pg_sleep(1)", other);
+                    using (new System.Threading.Timer(_ => slow.Cancel(), null, 300, System.Threading.Timeout.Infinite))
+                        try { slow.ExecuteNonQuery(); } catch (SqlException e) { Assert.Contains("cancelled", e.Message); }
+                    Assert.Equal(3, new SqlCommand("SELECT 3", other) { CommandTimeout = 5 }.ExecuteScalar());
                 }
-                Assert.Equal(2L, new SqlCommand("SELECT count(*) FROM tds_t", c).ExecuteScalar());
 
                 var ex = Assert.Throws<SqlException>(() => Run(c, "SELECT * FROM tds_no_such_table"));
                 Assert.Equal(208, ex.Number);
@@ -104,6 +105,8 @@ namespace Tests
                 Assert.Contains("@missing", ex.Message);
                 Assert.Equal(1, new SqlCommand("SELECT 1", c).ExecuteScalar());
             }
+            using (var pooled = Open())   // a connection from the pool starts clean again, like sp_reset_connection
+                Assert.Equal(0L, new SqlCommand("SELECT count(*) FROM pg_tables WHERE tablename = 'tds_t'", pooled).ExecuteScalar());
         }
 
         [Fact]

@@ -17,15 +17,17 @@ DO $$ BEGIN
 END $$;
 
 SET search_path = cydevex, public;
+-- dealer numbers (cliente.NumeroCliente and the columns joined to it) are int: the dealer combos add
+-- "UNION SELECT -1, ' All dealers'"; the pages' quoted '2344' literals convert as SQL Server would convert them
 
 -- ---- tables of both catalogs (the PAM menus run the bike reports on HDPAM through Session["Cx"])
 CREATE TABLE cliente (
-  cliente int PRIMARY KEY, numerocliente varchar(10) NOT NULL, razonsocial varchar(100),
+  cliente int PRIMARY KEY, numerocliente int NOT NULL, razonsocial varchar(100),
   grupousuarios varchar(30), email varchar(200), transittime int);
 
 CREATE TABLE usuariosweb (
   userid citext PRIMARY KEY, password varchar(50), nombre varchar(100), perfil citext,
-  grupousuarios varchar(30), dealerno varchar(10), useremail varchar(200), bloqueado varchar(1));
+  grupousuarios varchar(30), dealerno int, useremail varchar(200), bloqueado varchar(1));
 
 CREATE TABLE familiapt (familiapt int PRIMARY KEY, descripcion varchar(100));
 
@@ -36,7 +38,7 @@ CREATE TABLE idiomaproducto (producto int NOT NULL, descripcion varchar(200));
 
 CREATE TABLE asn (
   añoasn int NOT NULL, folioasn int NOT NULL, numerodocumento varchar(30),
-  orderingdealer varchar(10), taggeddealer varchar(10), status varchar(20),
+  orderingdealer int, taggeddealer int, status varchar(20),
   dateshipped timestamp, datereceivedinwarehouse timestamp, invoicedate timestamp, favisosplit timestamp,
   controlfh varchar(30), causaderetraso int,
   PRIMARY KEY (añoasn, folioasn));
@@ -87,7 +89,7 @@ CREATE TABLE detallesalida (
   almacen int NOT NULL, añospt int NOT NULL, salidapt int NOT NULL, producto int NOT NULL, consecutivo int NOT NULL);
 
 CREATE TABLE datosexternoshd (
-  vin varchar(30) NOT NULL, nodealer varchar(10), bikevalue numeric(14,2), invoicenumber varchar(30),
+  vin varchar(30) NOT NULL, nodealer int, bikevalue numeric(14,2), invoicenumber varchar(30),
   pedimentonumber varchar(30), mexicanfreightbill varchar(30), datecrossedintomexico timestamp,
   customsreleasedate timestamp, dateshippedformmexicanborder timestamp, dateoutwarehouse timestamp);
 

@@ -10,7 +10,7 @@ $$;
 
 -- dealer ETA: customs release date plus the dealer's transit time in days (cliente.TransitTime, the
 -- same addition the bike reports make) in the catalog the caller is on
-CREATE OR REPLACE FUNCTION public.etadealer(dealer varchar, customsreleasedate timestamp)
+CREATE OR REPLACE FUNCTION public.etadealer(dealer int, customsreleasedate timestamp)
 RETURNS timestamp LANGUAGE plpgsql STABLE AS $$
 BEGIN
   RETURN customsreleasedate + coalesce((SELECT c.transittime FROM cliente c WHERE c.numerocliente = dealer LIMIT 1), 0) * interval '1 day';

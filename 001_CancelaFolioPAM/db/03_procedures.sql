@@ -15,7 +15,7 @@ RETURNS TABLE ("Tagged Dealer" varchar, "Ordering Dealer" varchar, "Model" varch
   "Date Crossed into Mexico" text, "Customs Realease Date" text, "Date Shipped from mexican border" text,
   "Status Shipped from mexican border" varchar, "Comments Shipped from mexican border" varchar,
   "Date Received by dealer" text, "Status Received by dealer" varchar, "Comments Received By Dealer" varchar,
-  "Date Sold by dealer" text, "Status Sold by dealer" varchar, "Comments Selling" varchar, "NumDealer" varchar)
+  "Date Sold by dealer" text, "Status Sold by dealer" varchar, "Comments Selling" varchar, "NumDealer" int)
 LANGUAGE sql STABLE SET search_path = cydevex, public AS $$
   SELECT ct.razonsocial, co.razonsocial, p.descripcion, ad.color, ad.wheel, ad.securitysystem, ad.serie, ad."fo#",
     f.descripcion, a.status, ad.model, a.numerodocumento, to_char(a.invoicedate, 'Mon DD, YY'), dhd.bikevalue, NULL,
@@ -60,7 +60,7 @@ LANGUAGE plpgsql SET search_path = cydevex, public AS $$
 DECLARE
   cli int; e record; n int; y int := extract(year FROM localtimestamp);
 BEGIN
-  SELECT c.cliente INTO cli FROM cliente c WHERE c.numerocliente = $1 LIMIT 1;
+  SELECT c.cliente INTO cli FROM cliente c WHERE c.numerocliente::text = $1 LIMIT 1;
   SELECT coalesce(max(p.pedido), 0) + 1 INTO n FROM pedido p WHERE p.empresa = 1 AND p.añoped = y;
   INSERT INTO pedido (empresa, pedido, añoped, cliente, clientepedido, pedidocliente, origen, status, scaneado)
     VALUES (1, n, y, cli, cli, $2, 'W', 'PENDIENTE', 'N');
@@ -126,7 +126,7 @@ RETURNS TABLE ("Ordering Dealer" varchar, "Model" int, "Profit Center" varchar, 
   "Sales Class" varchar, "Description" varchar, "HDMCtoHDMInvoice#" varchar, "Invoice Date" text, "Unit Price" numeric,
   "Invoice Line Number" int, "Order Number" varchar, "Customer PO Number" varchar, "Forwarder Control Number" varchar,
   "Invoice Due Date" text, "Bike Status" int, "Pedimento #" varchar, "Importing dealer" varchar,
-  "Mexican Freight Bill" varchar, "NumDealer" varchar, "Value of Merchandise Imported" numeric, "DTA" numeric,
+  "Mexican Freight Bill" varchar, "NumDealer" int, "Value of Merchandise Imported" numeric, "DTA" numeric,
   "Import Duty" numeric, "IVA" numeric)
 LANGUAGE sql STABLE SET search_path = hdpam, public AS $$
   SELECT co.razonsocial, ad.model, pd.prftcntr, pd.prdgrp, pd.slscls,
@@ -140,7 +140,7 @@ LANGUAGE sql STABLE SET search_path = hdpam, public AS $$
   LEFT JOIN cliente co ON co.numerocliente = a.orderingdealer
   LEFT JOIN LATERAL (SELECT * FROM partd WHERE partd.itmid = p.claveproducto LIMIT 1) pd ON true
   LEFT JOIN LATERAL (SELECT * FROM asppam x WHERE x.invoicenumber = a.numerodocumento AND x.partno = p.claveproducto LIMIT 1) asp ON true
-  LEFT JOIN cliente ci ON ci.numerocliente = asp.orderingdealer
+  LEFT JOIN cliente ci ON ci.numerocliente::text = asp.orderingdealer::text
   WHERE p.claveproducto = $1 AND a.numerodocumento = $2
   ORDER BY ad.invoicelinenum
 $$;
@@ -151,7 +151,7 @@ RETURNS TABLE ("Ordering Dealer" varchar, "Model" int, "Profit Center" varchar, 
   "Sales Class" varchar, "Description" varchar, "HDMCtoHDMInvoice#" varchar, "Invoice Date" text, "Unit Price" numeric,
   "Invoice Line Number" int, "Order Number" varchar, "Customer PO Number" varchar, "Forwarder Control Number" varchar,
   "Invoice Due Date" text, "Bike Status" int, "Pedimento #" varchar, "Importing dealer" varchar,
-  "Mexican Freight Bill" varchar, "NumDealer" varchar, "Value of Merchandise Imported" numeric, "DTA" numeric,
+  "Mexican Freight Bill" varchar, "NumDealer" int, "Value of Merchandise Imported" numeric, "DTA" numeric,
   "Import Duty" numeric, "IVA" numeric)
 LANGUAGE sql STABLE SET search_path = hdpam, public AS $$
   SELECT ci.dealer, NULL::int, pd.prftcntr, pd.prdgrp, pd.slscls,

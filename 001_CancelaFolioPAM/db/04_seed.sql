@@ -7,12 +7,12 @@ BEGIN
   FOREACH s IN ARRAY ARRAY['cydevex', 'hdpam'] LOOP
     EXECUTE format($q$
       INSERT INTO %1$I.cliente (cliente, numerocliente, razonsocial, grupousuarios, email, transittime)
-        VALUES (1, '1001', 'Dealer 1001', '1001', 'dealer1001@pam.example', 3);
+        VALUES (1, 1001, 'Dealer 1001', '1001', 'dealer1001@pam.example', 3);
       INSERT INTO %1$I.usuariosweb (userid, password, nombre, perfil, grupousuarios, dealerno, useremail, bloqueado) VALUES
         ('administrator', 'pamadministrator', 'Admin User', 'administrator', NULL, NULL, 'administrator@pam.example', 'N'),
         ('acounting', 'pamacounting', 'Accounting User', 'acounting', NULL, NULL, 'acounting@pam.example', 'N'),
-        ('dealer', 'pamdealer', 'Dealer User', 'dealer', '1001', '1001', 'dealer@pam.example', 'N'),
-        ('dealerRequest', 'pamdealerRequest', 'Dealer Request User', 'dealerRequest', '1001', '1001', 'dealerrequest@pam.example', 'N'),
+        ('dealer', 'pamdealer', 'Dealer User', 'dealer', '1001', 1001, 'dealer@pam.example', 'N'),
+        ('dealerRequest', 'pamdealerRequest', 'Dealer Request User', 'dealerRequest', '1001', 1001, 'dealerrequest@pam.example', 'N'),
         ('hdm', 'pamhdm', 'HDM User', 'hdm', NULL, NULL, 'hdm@pam.example', 'N'),
         ('hdmc', 'pamhdmc', 'HDMC User', 'hdmc', NULL, NULL, 'hdmc@pam.example', 'N'),
         ('3pl', 'pam3pl', '3PL User', '3pl', NULL, NULL, '3pl@pam.example', 'N'),

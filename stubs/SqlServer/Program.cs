@@ -44,7 +44,7 @@ namespace SqlServer
   class Session
   {
     readonly TcpClient client; readonly string pg;
-    TdsStream tds; NpgsqlConnection db;
+    TdsStream tds; NpgsqlConnection db; string schema;
 
     public Session(TcpClient c, string pgConn) { client = c; pg = pgConn; }
 
@@ -56,6 +56,7 @@ namespace SqlServer
         while (true)
         {
           var m = tds.Read();
+          if (m.Reset) Reset();   // a pooled connection handed out again: back to the state of the login
           switch (m.Type)
           {
             case 0x12: PreLogin(); break;
@@ -87,8 +88,8 @@ namespace SqlServer
       try
       {
         db = new NpgsqlConnection(pg); db.Open();
-        Use(catalog.ToLowerInvariant());
-        using (var c = new NpgsqlCommand("SET DateStyle = 'ISO, MDY'", db)) c.ExecuteNonQuery();
+        schema = catalog.ToLowerInvariant();
+        Reset();
       }
       catch (Exception e)
       {
@@ -106,6 +107,12 @@ namespace SqlServer
     }
 
     static string Str(byte[] d, int at) => System.Text.Encoding.Unicode.GetString(d, BitConverter.ToUInt16(d, at), BitConverter.ToUInt16(d, at + 2) * 2);
+
+    void Reset()
+    {
+      using (var c = new NpgsqlCommand("DISCARD ALL; SET DateStyle = 'ISO, MDY'", db)) c.ExecuteNonQuery();
+      Use(schema);
+    }
 
     void Use(string schema)
     {

@@ -9,7 +9,7 @@ using System.Text;
 
 namespace SqlServer
 {
-  class TdsMessage { public byte Type; public byte[] Data; }
+  class TdsMessage { public byte Type; public byte[] Data; public bool Reset; }
 
   class TdsStream
   {
@@ -26,15 +26,15 @@ namespace SqlServer
     // one message: the packets up to the one marked end-of-message
     public TdsMessage Read()
     {
-      var ms = new MemoryStream(); var h = new byte[8]; byte type;
+      var ms = new MemoryStream(); var h = new byte[8]; byte type; bool reset = false;
       while (true)
       {
-        ReadExact(h, 0, 8); type = h[0];
+        ReadExact(h, 0, 8); type = h[0]; reset |= (h[1] & 0x18) != 0;
         int len = (h[2] << 8) | h[3]; var body = new byte[len - 8];
         ReadExact(body, 0, body.Length); ms.Write(body, 0, body.Length);
         if ((h[1] & 1) != 0) break;
       }
-      return new TdsMessage { Type = type, Data = ms.ToArray() };
+      return new TdsMessage { Type = type, Data = ms.ToArray(), Reset = reset };
     }
 
     public void Send(byte[] data)

@@ -29,7 +29,7 @@
               Width="664px" Height="48px">
               <asp:Label id="Label3" style="Z-INDEX: 101; POSITION: absolute; TOP: 0px; LEFT: 256px" runat="server"
                 Width="56px" Font-Bold="True">Aviso</asp:Label>
-              <asp:Literal id="Literal1" style="Z-INDEX: 102; POSITION: absolute; TOP: 32px; LEFT: 176px"
+              <asp:Literal id="Literal1"
                 runat="server" Text="Usted no se ha autenticado en el sistema"></asp:Literal></asp:Panel>
           </asp:Panel>
           <asp:Panel id="Panel2" style="Z-INDEX: 104; POSITION: absolute; TOP: 112px; LEFT: 552px"

@@ -26,9 +26,9 @@
 								Font-Italic="True">Archivos Propios de Cydevex Dalverex</ASP:Label></TD>
 						</TR></TABLE>
 			</ASP:PANEL>
-			<ASP:HYPERLINK style="Z-INDEX: 115; POSITION: absolute; TOP: 88px; LEFT: 312px" id="hlMotos" runat="server"
+			<ASP:HYPERLINK style="Z-INDEX: 115; POSITION: absolute; TOP: 88px; LEFT: 312px" id="hlMotos" runat="server" NavigateUrl="WebForm1Motos.aspx"
 				Width="106px" Font-Bold="True" BackColor="ActiveCaptionText" ForeColor="Black" Font-Underline="True"
-				ImageUrl="/images/btn_full_importmsg.gif">Motorcycle Messages</ASP:HYPERLINK><ASP:HYPERLINK style="Z-INDEX: 117; POSITION: absolute; TOP: 120px; LEFT: 312px" id="hlPAM" runat="server"
+				ImageUrl="/images/btn_full_importmsg.gif">Motorcycle Messages</ASP:HYPERLINK><ASP:HYPERLINK style="Z-INDEX: 117; POSITION: absolute; TOP: 120px; LEFT: 312px" id="hlPAM" runat="server" NavigateUrl="WebForm1PAM.aspx"
 				Width="106px" Font-Bold="True" BackColor="ActiveCaptionText" ForeColor="Black" Font-Underline="True"
 				ImageUrl="/images/btn_full_importmsg.gif">PAM Messages</ASP:HYPERLINK>
 			<ASP:Panel style="Z-INDEX: 111; POSITION: absolute; TOP: 416px; LEFT: 40px" id="Panel2" runat="server"
