@@ -35,7 +35,22 @@
       <asp:Panel id="PnBackForward" runat="server"></asp:Panel>
       <asp:Button id="Button2" runat="server" Text="OK"></asp:Button><br>
       <asp:Label id="lbFolio" runat="server"></asp:Label><br>
-      <tms:AdvWebGrid id="DynGrid21" runat="server"></tms:AdvWebGrid><br>
+      <tms:AdvWebGrid id="DynGrid21" runat="server">
+        <Columns>
+          <tms:GridColumn FieldName="CausaDeRetraso" Header="Delay Cause" Editable="True"></tms:GridColumn>
+          <tms:GridColumn FieldName="OrderingDealer" Header="Ordering Dealer"></tms:GridColumn>
+          <tms:GridColumn FieldName="HDMCInvoiceNumber" Header="HDMC Invoice Number"></tms:GridColumn>
+          <tms:GridColumn FieldName="ETABorder" Header="ETA Border"></tms:GridColumn>
+          <tms:GridColumn FieldName="DateReceived" Header="Date Received"></tms:GridColumn>
+          <tms:GridColumn FieldName="DaysInWarehouse" Header="Days In Warehouse"></tms:GridColumn>
+          <tms:GridColumn FieldName="DateInspected" Header="Date Inspected"></tms:GridColumn>
+          <tms:GridColumn FieldName="DCausaDeRetraso" Header="Delay Cause Description"></tms:GridColumn>
+          <tms:GridColumn FieldName="anoasn" Header="ASN Year"></tms:GridColumn>
+          <tms:GridColumn FieldName="folioasn" Header="ASN Folio"></tms:GridColumn>
+          <tms:GridColumn FieldName="ProductValue" Header="Product Value"></tms:GridColumn>
+          <tms:GridColumn FieldName="ControlFH" Header="Control FH"></tms:GridColumn>
+        </Columns>
+      </tms:AdvWebGrid><br>
       <tms:AdvWebGrid id="GrEntrega" runat="server"></tms:AdvWebGrid><br>
       <tms:AdvWebGrid id="GrEncabezadoEntrega" runat="server"></tms:AdvWebGrid><br>
       <tms:AdvWebGrid id="GrPickList" runat="server"></tms:AdvWebGrid><br>

@@ -9,7 +9,7 @@
       <asp:Label id="lblUser1" runat="server" Visible="False">Usuario:</asp:Label><br>
       <asp:Label id="lblUser" runat="server" Visible="False">Usuario:</asp:Label><br>
       <asp:LinkButton id="ln_Consulta" runat="server">Inventory</asp:LinkButton><br>
-      <asp:LinkButton id="LinkButton2" runat="server">WCM Status</asp:LinkButton><br>
+      <asp:LinkButton id="LinkButton2" runat="server"></asp:LinkButton><br>
       <asp:LinkButton id="LinkButton9" runat="server">WCM Status</asp:LinkButton><br>
       <asp:LinkButton id="lnStatus" runat="server">Order Status</asp:LinkButton><br>
       <asp:LinkButton id="lnReporting" runat="server">Reporting</asp:LinkButton><br>
@@ -21,9 +21,9 @@
       <asp:LinkButton id="btChangePassword" runat="server">Change Password</asp:LinkButton><br>
       <asp:LinkButton id="logout" runat="server">Logout</asp:LinkButton><br>
       <asp:Label id="Label5" runat="server">User:</asp:Label><br>
-      cve_usuario <asp:Label id="lblUsuario" runat="server"></asp:Label><br>
+      <asp:Label id="lblUsuario" runat="server"></asp:Label><br>
       <asp:Label id="Label7" runat="server">Password:</asp:Label><br>
-      password_usuario <asp:Label id="lblPassword" runat="server"></asp:Label><br>
+      <asp:Label id="lblPassword" runat="server"></asp:Label><br>
       <asp:Label id="Label8" runat="server">New Password:</asp:Label><br>
       <asp:TextBox id="tbPassword" runat="server" TextMode="Password"></asp:TextBox><br>
       <asp:Label id="Label9" runat="server">Confirm New Password:</asp:Label><br>

@@ -20,7 +20,7 @@
       <asp:LinkButton id="lnAdmon" runat="server">Admon</asp:LinkButton><br>
       <asp:LinkButton id="lnSwap" runat="server">Swap</asp:LinkButton><br>
       <asp:LinkButton id="LinkButton1" runat="server">PAM</asp:LinkButton><br>
-      Titulo <asp:Label id="Label1" runat="server">Report</asp:Label><br>
+      <asp:Label id="Label1" runat="server">Report</asp:Label><br>
       <asp:ImageButton id="ImageButton1" runat="server" AlternateText="Excel"></asp:ImageButton><br>
       <asp:Button id="Button2" runat="server" Text="Export to Excel"></asp:Button><br>
       <asp:DataGrid id="DGResultado" runat="server" AutoGenerateColumns="False" AllowPaging="True" AllowSorting="True" Visible="False">

@@ -158,10 +158,11 @@
           <asp:BoundColumn DataField="ASNQuantity" HeaderText="ASNQuantity" SortExpression="ORDER BY 9"></asp:BoundColumn>
           <asp:BoundColumn DataField="ETABorder" HeaderText="ETABorder" SortExpression="ORDER BY 10"></asp:BoundColumn>
           <asp:BoundColumn DataField="DateReceived" HeaderText="DateReceived" SortExpression="ORDER BY 11"></asp:BoundColumn>
-          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
+          <asp:BoundColumn DataField="PartNumber" HeaderText="PartNumber" SortExpression="ORDER BY 7"></asp:BoundColumn>
           <asp:BoundColumn DataField="DaysInWarehouse" HeaderText="DaysInWarehouse" SortExpression="ORDER BY 12"></asp:BoundColumn>
           <asp:BoundColumn DataField="SalesClass" HeaderText="SalesClass" SortExpression="ORDER BY 15"></asp:BoundColumn>
           <asp:BoundColumn DataField="ProfitCenter" HeaderText="ProfitCenter" SortExpression="ORDER BY 16"></asp:BoundColumn>
+          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
         </Columns>
       </asp:DataGrid><br>
       <asp:DataGrid id="DGResultado8" runat="server" AutoGenerateColumns="False" AllowSorting="True" Visible="False">
@@ -176,10 +177,11 @@
           <asp:BoundColumn DataField="ETABorder" HeaderText="ETABorder" SortExpression="ORDER BY 9"></asp:BoundColumn>
           <asp:BoundColumn DataField="DateReceived" HeaderText="DateReceived" SortExpression="ORDER BY 10"></asp:BoundColumn>
           <asp:BoundColumn DataField="DaysInWarehouse" HeaderText="DaysInWarehouse" SortExpression="ORDER BY 11"></asp:BoundColumn>
-          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
+          <asp:BoundColumn DataField="PartNumber" HeaderText="PartNumber" SortExpression="ORDER BY 6"></asp:BoundColumn>
           <asp:BoundColumn DataField="DiasHabilesInWH" HeaderText="DiasHabilesInWH" SortExpression="ORDER BY 12"></asp:BoundColumn>
           <asp:BoundColumn DataField="SalesClass" HeaderText="SalesClass" SortExpression="ORDER BY 15"></asp:BoundColumn>
           <asp:BoundColumn DataField="ProfitCenter" HeaderText="ProfitCenter" SortExpression="ORDER BY 16"></asp:BoundColumn>
+          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
         </Columns>
       </asp:DataGrid><br>
       <asp:DataGrid id="DGResultado9" runat="server" AutoGenerateColumns="False" AllowSorting="True" Visible="False">
@@ -197,10 +199,11 @@
           <asp:BoundColumn DataField="QuantityReceived" HeaderText="QuantityReceived" SortExpression="ORDER BY 13"></asp:BoundColumn>
           <asp:BoundColumn DataField="UnitOfMeasurment" HeaderText="UnitOfMeasurment" SortExpression="ORDER BY 14"></asp:BoundColumn>
           <asp:BoundColumn DataField="DateInspected" HeaderText="DateInspected" SortExpression="ORDER BY 15"></asp:BoundColumn>
-          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
+          <asp:BoundColumn DataField="PartNumber" HeaderText="PartNumber" SortExpression="ORDER BY 6"></asp:BoundColumn>
           <asp:BoundColumn DataField="DiasHabilesInWH" HeaderText="DiasHabilesInWH" SortExpression="ORDER BY 12"></asp:BoundColumn>
           <asp:BoundColumn DataField="SalesClass" HeaderText="SalesClass" SortExpression="ORDER BY 19"></asp:BoundColumn>
           <asp:BoundColumn DataField="ProfitCenter" HeaderText="ProfitCenter" SortExpression="ORDER BY 20"></asp:BoundColumn>
+          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
         </Columns>
       </asp:DataGrid><br>
       <asp:DataGrid id="DGResultado10" runat="server" AutoGenerateColumns="False" AllowSorting="True" Visible="False">
@@ -224,7 +227,7 @@
           <asp:BoundColumn DataField="YearReceived" HeaderText="YearReceived" SortExpression="ORDER BY 19"></asp:BoundColumn>
           <asp:BoundColumn DataField="FHIHTSCode" HeaderText="FHIHTSCode" SortExpression="ORDER BY 20"></asp:BoundColumn>
           <asp:BoundColumn DataField="UnitPrice" HeaderText="UnitPrice" SortExpression="ORDER BY 21"></asp:BoundColumn>
-          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
+          <asp:BoundColumn DataField="PartNumber" HeaderText="PartNumber" SortExpression="ORDER BY 7"></asp:BoundColumn>
           <asp:BoundColumn DataField="ExtendedPrice" HeaderText="ExtendedPrice" SortExpression="ORDER BY 22"></asp:BoundColumn>
           <asp:BoundColumn DataField="ReasonForSplit" HeaderText="ReasonForSplit" SortExpression="ORDER BY 23"></asp:BoundColumn>
           <asp:BoundColumn DataField="WeekShipped" HeaderText="WeekShipped" SortExpression="ORDER BY 24"></asp:BoundColumn>
@@ -232,6 +235,7 @@
           <asp:BoundColumn DataField="DateShipped" HeaderText="DateShipped" SortExpression="ORDER BY 26"></asp:BoundColumn>
           <asp:BoundColumn DataField="SalesClass" HeaderText="SalesClass" SortExpression="ORDER BY 30"></asp:BoundColumn>
           <asp:BoundColumn DataField="ProfitCenter" HeaderText="ProfitCenter" SortExpression="ORDER BY 31"></asp:BoundColumn>
+          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
         </Columns>
       </asp:DataGrid><br>
       <asp:DataGrid id="DGResultado11" runat="server" AutoGenerateColumns="False" AllowSorting="True" Visible="False">
@@ -247,9 +251,10 @@
           <asp:BoundColumn DataField="DateShippedFromMexicanBorder" HeaderText="DateShippedFromMexicanBorder" SortExpression="ORDER BY 10"></asp:BoundColumn>
           <asp:BoundColumn DataField="CustomsReleaseDate" HeaderText="CustomsReleaseDate" SortExpression="ORDER BY 13"></asp:BoundColumn>
           <asp:BoundColumn DataField="SalesClass" HeaderText="SalesClass" SortExpression="ORDER BY 15"></asp:BoundColumn>
-          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
+          <asp:BoundColumn DataField="PartNumber" HeaderText="PartNumber" SortExpression="ORDER BY 5"></asp:BoundColumn>
           <asp:BoundColumn DataField="HDMCInvoiceNumber" HeaderText="HDMCInvoiceNumber" SortExpression="ORDER BY 11"></asp:BoundColumn>
           <asp:BoundColumn DataField="ProfitCenter" HeaderText="ProfitCenter" SortExpression="ORDER BY 16"></asp:BoundColumn>
+          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
         </Columns>
       </asp:DataGrid><br>
       <asp:DataGrid id="DGResultado12" runat="server" AutoGenerateColumns="False" AllowSorting="True" Visible="False">
@@ -264,12 +269,13 @@
           <asp:BoundColumn DataField="QuantityReceivedAtDealer" HeaderText="QuantityReceivedAtDealer" SortExpression="ORDER BY 7"></asp:BoundColumn>
           <asp:BoundColumn DataField="UnitOfMeasurement" HeaderText="UnitOfMeasurement" SortExpression="ORDER BY 8"></asp:BoundColumn>
           <asp:BoundColumn DataField="CustomsReleaseDate" HeaderText="CustomsReleaseDate" SortExpression="ORDER BY 9"></asp:BoundColumn>
-          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
+          <asp:BoundColumn DataField="PartNumber" HeaderText="PartNumber" SortExpression="ORDER BY 4"></asp:BoundColumn>
           <asp:BoundColumn DataField="HDMCInvoiceNumber" HeaderText="HDMCInvoiceNumber" SortExpression="ORDER BY 11"></asp:BoundColumn>
           <asp:BoundColumn DataField="CantidadDañada" HeaderText="CantidadDañada" SortExpression="ORDER BY 14"></asp:BoundColumn>
           <asp:BoundColumn DataField="DateReceivedByDealer" HeaderText="DateReceivedByDealer" SortExpression="ORDER BY 10"></asp:BoundColumn>
           <asp:BoundColumn DataField="SalesClass" HeaderText="SalesClass" SortExpression="ORDER BY 15"></asp:BoundColumn>
           <asp:BoundColumn DataField="ProfitCenter" HeaderText="ProfitCenter" SortExpression="ORDER BY 16"></asp:BoundColumn>
+          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
         </Columns>
       </asp:DataGrid><br>
       <asp:DataGrid id="DGResultado13" runat="server" AutoGenerateColumns="False" AllowSorting="True" Visible="False">
@@ -285,8 +291,9 @@
           <asp:BoundColumn DataField="Carrier" HeaderText="Carrier" SortExpression="ORDER BY 10"></asp:BoundColumn>
           <asp:BoundColumn DataField="Pronumber" HeaderText="Pronumber" SortExpression="ORDER BY 11"></asp:BoundColumn>
           <asp:BoundColumn DataField="SalesClass" HeaderText="SalesClass" SortExpression="ORDER BY 12"></asp:BoundColumn>
-          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
+          <asp:BoundColumn DataField="PartNumber" HeaderText="PartNumber" SortExpression="ORDER BY 5"></asp:BoundColumn>
           <asp:BoundColumn DataField="ProfitCenter" HeaderText="ProfitCenter" SortExpression="ORDER BY 13"></asp:BoundColumn>
+          <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
         </Columns>
       </asp:DataGrid><br>
       <asp:DataGrid id="DGResultado14" runat="server" AutoGenerateColumns="True" Visible="False"></asp:DataGrid><br>

@@ -40,7 +40,23 @@
       <asp:Panel id="PnBackForward" runat="server"></asp:Panel>
       <asp:Button id="Button2" runat="server" Text="OK"></asp:Button><br>
       <asp:Label id="lbFolio" runat="server"></asp:Label><br>
-      <tms:AdvWebGrid id="DynGrid21" runat="server"></tms:AdvWebGrid><br>
+      <tms:AdvWebGrid id="DynGrid21" runat="server" ShowSelection="True">
+        <Columns>
+          <tms:GridColumn FieldName="Ordering Dealer" Header="Ordering Dealer"></tms:GridColumn>
+          <tms:GridColumn Header="Consignee" Editable="True"></tms:GridColumn>
+          <tms:GridColumn Header="Destination" Editable="True"></tms:GridColumn>
+          <tms:GridColumn Header="Comments" Editable="True"></tms:GridColumn>
+          <tms:GridColumn FieldName="Model" Header="Model"></tms:GridColumn>
+          <tms:GridColumn FieldName="VIN #" Header="VIN #"></tms:GridColumn>
+          <tms:GridColumn FieldName="Family" Header="Family"></tms:GridColumn>
+          <tms:GridColumn FieldName="Year" Header="Year"></tms:GridColumn>
+          <tms:GridColumn FieldName="Color" Header="Color"></tms:GridColumn>
+          <tms:GridColumn FieldName="Wheel" Header="Wheel"></tms:GridColumn>
+          <tms:GridColumn FieldName="Security System" Header="Security System"></tms:GridColumn>
+          <tms:GridColumn FieldName="FO#" Header="FO#"></tms:GridColumn>
+          <tms:GridColumn FieldName="Date In Warehouse" Header="Date In Warehouse"></tms:GridColumn>
+        </Columns>
+      </tms:AdvWebGrid><br>
       <asp:Panel id="PnLlenaPL" runat="server"></asp:Panel>
       <tms:AdvWebGrid id="GrEntrega" runat="server"></tms:AdvWebGrid><br>
       <tms:AdvWebGrid id="GrEncabezadoEntrega" runat="server"></tms:AdvWebGrid><br>

@@ -32,14 +32,26 @@
       <asp:Panel id="Panel5" runat="server"></asp:Panel>
       <tms:AdvWebGrid id="GrEntrega" runat="server"></tms:AdvWebGrid><br>
       <tms:AdvWebGrid id="GrEncabezadoEntrega" runat="server"></tms:AdvWebGrid><br>
-      <tms:AdvWebGrid id="DynGrid21" runat="server"></tms:AdvWebGrid><br>
+      <tms:AdvWebGrid id="DynGrid21" runat="server">
+        <Columns>
+          <tms:GridColumn FieldName="OrderNumber" Header="Order Number"></tms:GridColumn>
+          <tms:GridColumn FieldName="PartNumber" Header="Part Number"></tms:GridColumn>
+          <tms:GridColumn FieldName="Description" Header="Description"></tms:GridColumn>
+          <tms:GridColumn FieldName="QuantityExpected" Header="Quantity Received" Editable="True"></tms:GridColumn>
+          <tms:GridColumn FieldName="QuantityExpected" Header="Quantity Expected"></tms:GridColumn>
+          <tms:GridColumn FieldName="pedimento" Header="Pedimento"></tms:GridColumn>
+          <tms:GridColumn FieldName="orderingdealer" Header="Dealer"></tms:GridColumn>
+          <tms:GridColumn FieldName="QuantityDamaged" Header="Quantity Damaged" Editable="True"></tms:GridColumn>
+          <tms:GridColumn FieldName="LineItemNumber" Header="Line"></tms:GridColumn>
+        </Columns>
+      </tms:AdvWebGrid><br>
       <tms:AdvWebGrid id="GrDiferencias" runat="server"></tms:AdvWebGrid><br>
       <asp:Label id="lbAviso" runat="server" Visible="False"></asp:Label><br>
       <asp:Button id="btBack" runat="server" Visible="False" Text="Back"></asp:Button><br>
       <asp:Button id="Bt_Reporte" runat="server" Text="Receive"></asp:Button><br>
       <asp:TextBox id="TextBox1" runat="server"></asp:TextBox><br>
       <asp:Label id="lbPDF" runat="server"></asp:Label><br>
-      <asp:TextBox id="tbAviso" runat="server" Visible="False" TextMode="MultiLine" Rows="3" Columns="60"></asp:TextBox><br>
+      <asp:TextBox id="tbAviso" runat="server" Visible="False" TextMode="MultiLine" Rows="3" Columns="60" Text="The quantity received does not match the quantity expected. Please check."></asp:TextBox><br>
       <asp:Button id="btBackEntregado" runat="server" Visible="False" Text="Back"></asp:Button><br>
     </form>
   </body>

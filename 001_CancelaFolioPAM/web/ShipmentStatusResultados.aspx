@@ -38,6 +38,7 @@
           <asp:BoundColumn DataField="DateShippedFromMexicanBorder" HeaderText="DateShippedFromMexicanBorder" SortExpression="ORDER BY 17"></asp:BoundColumn>
           <asp:BoundColumn DataField="DateReceivedByDealer" HeaderText="DateReceivedByDealer" SortExpression="ORDER BY 18"></asp:BoundColumn>
           <asp:BoundColumn DataField="POD" HeaderText="POD" SortExpression="ORDER BY 19"></asp:BoundColumn>
+          <asp:BoundColumn DataField="PartNumber" HeaderText="PartNumber" SortExpression="ORDER BY 5"></asp:BoundColumn>
           <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
         </Columns>
       </asp:DataGrid><br>

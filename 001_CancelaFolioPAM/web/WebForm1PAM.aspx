@@ -42,11 +42,11 @@
       <asp:Image id="imBikesAtStore" runat="server" Visible="False"></asp:Image>
       <asp:LinkButton id="lnBikesAtStore" runat="server" Visible="False">PAM delivered to dealer</asp:LinkButton><br>
       <asp:Image id="imBikesSold" runat="server" Visible="False"></asp:Image>
-      <asp:LinkButton id="lnBikesSold" runat="server" Visible="False">User Admon</asp:LinkButton><br>
+      <asp:LinkButton id="lnBikesSold" runat="server" Visible="False">PAM returned to ACE</asp:LinkButton><br>
       <asp:Image id="Im_Rep6" runat="server" Visible="False"></asp:Image>
       <asp:LinkButton id="ln_BikeStatus" runat="server" Visible="False">Shipment Status</asp:LinkButton><br>
       <asp:Panel id="Pa_Filtro" runat="server" Visible="False">
-        Dealer <asp:DropDownList id="cmb_Dealer" runat="server"></asp:DropDownList><br>
+        <asp:DropDownList id="cmb_Dealer" runat="server"></asp:DropDownList><br>
         Border <asp:DropDownList id="cmb_Border" runat="server">
           <asp:ListItem>All</asp:ListItem>
           <asp:ListItem>Tijuana</asp:ListItem>

@@ -18,7 +18,7 @@
       <asp:LinkButton id="lnSelling" runat="server">Selling</asp:LinkButton><br>
       <asp:LinkButton id="lnAdmon" runat="server">Admon</asp:LinkButton><br>
       <asp:LinkButton id="lnSwap" runat="server">Swap</asp:LinkButton><br>
-      Titulo <asp:Label id="Label1" runat="server">Report</asp:Label><br>
+      <asp:Label id="Label1" runat="server">Report</asp:Label><br>
       <asp:ImageButton id="ImageButton1" runat="server" AlternateText="Excel"></asp:ImageButton><br>
       <asp:Button id="Button2" runat="server" Text="Export to Excel"></asp:Button><br>
       <asp:DataGrid id="DgResultado" runat="server" AutoGenerateColumns="True" AllowPaging="True" Visible="False"></asp:DataGrid><br>

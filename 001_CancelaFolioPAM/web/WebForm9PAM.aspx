@@ -46,7 +46,7 @@
       <asp:Image id="Im_Rep6" runat="server" Visible="False"></asp:Image>
       <asp:LinkButton id="ln_BikeStatus" runat="server" Visible="False">Shipment Status</asp:LinkButton><br>
       <asp:Panel id="Pa_Filtro" runat="server" Visible="False">
-        Dealer <asp:DropDownList id="cmb_Dealer" runat="server"></asp:DropDownList><br>
+        <asp:DropDownList id="cmb_Dealer" runat="server"></asp:DropDownList><br>
         <asp:RadioButtonList id="rbInformation" runat="server">
           <asp:ListItem Value="General Information">General Information</asp:ListItem>
           <asp:ListItem Value="Detailed Information" Selected="True">Detailed Information</asp:ListItem>

@@ -104,10 +104,13 @@ namespace TMSWebControls
         {
             DataView V = View();
             if (V == null) return;
+            // The pages read built grids as three leading columns, then the fields in name order.
             FBuilt = new List<string>();
             foreach (DataColumn C in V.Table.Columns)
                 if (FColumns.FindIndex(G => string.Equals(G.FieldName, C.ColumnName, StringComparison.OrdinalIgnoreCase)) < 0)
                     FBuilt.Add(C.ColumnName);
+            FBuilt.Sort(StringComparer.OrdinalIgnoreCase);
+            if (FColumns.Count == 0) FBuilt.InsertRange(0, new[] { "", "", "" });
             if (FDataSource != null) FPending = true;
         }
 
