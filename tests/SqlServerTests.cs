@@ -80,6 +80,7 @@ namespace Tests
 
                 Assert.Equal(2, Run(c, "UPDATE tds_t SET name = @p0 WHERE id IN (1, 2)", "x"));
                 Assert.Equal(0, Run(c, "DELETE FROM tds_t WHERE id = 3"));
+                Assert.Equal(0, Run(c, "UPDATE tds_t SET name = @p0 WHERE id = @p1", "y", ""));   // a blank string is 0 where a number is wanted
 
                 using (var r = new SqlCommand("SELECT id FROM tds_t WHERE id = 1; SELECT name, id FROM tds_t WHERE id = 2", c).ExecuteReader())
                 {

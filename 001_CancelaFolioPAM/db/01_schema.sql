@@ -114,13 +114,14 @@ CREATE TABLE reportesweb (
 -- ---- HDPAM only (PAM: parts and accessories)
 SET search_path = hdpam, public;
 
--- orderingdealer is char(5): see the + operator above; CantRenglon is text ('12.00'), as the pages treat it;
+-- orderingdealer is char(5): see the + operator above; CantRenglon is decimal(9,2): the pages cast it to int, cut
+-- its text's last 3 characters ('12.00') and compare it with numbers, which only a decimal column takes all of;
 -- the pages read the description as DesEsp and, in one query, as DescEsp: one value under both names
 CREATE TABLE asppam (
   pedimento varchar(30), orderingdealer char(5), invoicenumber varchar(30), partno varchar(30),
   ordernumber varchar(30), lineitemnumber int, desesp varchar(200),
   descesp varchar(200) GENERATED ALWAYS AS (desesp) STORED,
-  cantrenglon varchar(20), quantityreceivedatdealer int, cantidaddañada int, namereceivedatdealer varchar(100),
+  cantrenglon numeric(9,2), quantityreceivedatdealer int, cantidaddañada int, namereceivedatdealer varchar(100),
   frecibodealer timestamp, pod varchar(100), uomcomercializacion varchar(20));
 
 CREATE TABLE entradascannerpam (

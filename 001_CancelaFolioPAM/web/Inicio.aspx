@@ -30,8 +30,8 @@
       <asp:LinkButton id="sGrupoUsuarios" runat="server"></asp:LinkButton><br>
       <asp:LinkButton id="sNumIntentos" runat="server"></asp:LinkButton><br>
       <asp:Panel id="pnLigas" runat="server" Visible="False">
-        <asp:HyperLink id="liPAM" runat="server">PAM Messages</asp:HyperLink><br>
-        <asp:HyperLink id="liMotos" runat="server">Motorcycle Messages</asp:HyperLink><br>
+        <asp:HyperLink id="liPAM" runat="server" NavigateUrl="WebForm1PAM.aspx">PAM Messages</asp:HyperLink><br>
+        <asp:HyperLink id="liMotos" runat="server" NavigateUrl="WebForm1Motos.aspx">Motorcycle Messages</asp:HyperLink><br>
       </asp:Panel><br>
     </form>
   </body>

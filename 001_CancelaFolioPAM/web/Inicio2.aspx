@@ -20,8 +20,8 @@
         <asp:Button id="btLogin" runat="server" Text="Login"></asp:Button><br>
       </asp:Panel><br>
       <asp:Panel id="pnLigas" runat="server">
-        <asp:HyperLink id="hlPAM" runat="server">PAM Messages</asp:HyperLink><br>
-        <asp:HyperLink id="hlMotos" runat="server">Motorcycle Messages</asp:HyperLink><br>
+        <asp:HyperLink id="hlPAM" runat="server" NavigateUrl="WebForm1PAM.aspx">PAM Messages</asp:HyperLink><br>
+        <asp:HyperLink id="hlMotos" runat="server" NavigateUrl="WebForm1Motos.aspx">Motorcycle Messages</asp:HyperLink><br>
       </asp:Panel><br>
       <asp:Panel id="pnAviso" runat="server">
         <asp:Label id="Label6" runat="server">Usted no se ha autenticado en el sistema</asp:Label><br>

@@ -22,8 +22,8 @@
       <asp:Panel id="Pa_Filtro" runat="server">
         <asp:DropDownList id="cmbInvoice" runat="server" AutoPostBack="True"></asp:DropDownList><br>
         <asp:TextBox id="TBVIN" runat="server"></asp:TextBox><br>
-        <asp:Label id="lbPedimento" runat="server">Pedimento</asp:Label><br>
-        <asp:Label id="lbDealer" runat="server">Dealer</asp:Label><br>
+        Pedimento <asp:Label id="lbPedimento" runat="server"></asp:Label><br>
+        Dealer <asp:Label id="lbDealer" runat="server"></asp:Label><br>
       </asp:Panel><br>
       <asp:Panel id="Panel1" runat="server"></asp:Panel>
       <asp:Panel id="Panel2" runat="server"></asp:Panel>

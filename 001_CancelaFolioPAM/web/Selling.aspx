@@ -20,10 +20,9 @@
       <asp:LinkButton id="logout" runat="server">Logout</asp:LinkButton><br>
       <asp:Label id="Label1" runat="server">Bikes Sold by Dealer</asp:Label><br>
       <asp:Button id="Bt_Reporte" runat="server" Text="Save"></asp:Button><br>
-      <asp:Panel id="Pa_Filtro" runat="server">
-        Comments <asp:TextBox id="tbCommentsShipped" runat="server" TextMode="MultiLine" Rows="4" Columns="50"></asp:TextBox><br>
-        VIN # <asp:DropDownList id="cmbVIN" runat="server" AutoPostBack="True"></asp:DropDownList><br>
-      </asp:Panel><br>
+      Comments <asp:TextBox id="tbCommentsShipped" runat="server" TextMode="MultiLine" Rows="4" Columns="50"></asp:TextBox><br>
+      VIN # <asp:DropDownList id="cmbVIN" runat="server" AutoPostBack="True"></asp:DropDownList><br>
+      <asp:Panel id="Pa_Filtro" runat="server"></asp:Panel>
     </form>
   </body>
 </HTML>

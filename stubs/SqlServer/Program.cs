@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Numerics;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Npgsql;
 using NpgsqlTypes;
@@ -172,9 +173,12 @@ namespace SqlServer
           if (st.Use != null) { Use(st.Use); w.EnvChange(1, st.Use, ""); lastDone = w.Length; w.Done(done, TdsWriter.More, 0, 0); continue; }
           using (var cmd = new NpgsqlCommand(st.Sql, db))
           {
+            string[] types = st.Params.Any(p => args.TryGetValue(p, out var b) && b != null && b.Trim() == "") ? Types(st.Sql) : null;
             for (int i = 0; i < st.Params.Count; i++)
             {
               if (!args.TryGetValue(st.Params[i], out var v)) throw new Missing(st.Params[i]);
+              // a blank string converts to 0 where SQL Server wants a whole or float number; PostgreSQL refuses it
+              if (types != null && v != null && v.Trim() == "" && Array.IndexOf(new[] { "integer", "bigint", "smallint", "real", "double precision" }, types[i]) >= 0) v = "0";
               cmd.Parameters.Add(new NpgsqlParameter("p" + i, NpgsqlDbType.Unknown) { Value = (object)v ?? DBNull.Value });
             }
             long rows = -1;
@@ -208,6 +212,18 @@ namespace SqlServer
     }
 
     class Missing : Exception { public Missing(string n) : base(n) { } }
+
+    // the types PostgreSQL gives the statement's parameters @p0, @p1 ... (null when it can't prepare it)
+    string[] Types(string sql)
+    {
+      try
+      {
+        using (var c = new NpgsqlCommand("PREPARE tsql_types AS " + Regex.Replace(sql, @"@p(\d+)\b", m => "$" + (int.Parse(m.Groups[1].Value) + 1)), db)) c.ExecuteNonQuery();
+        using (var c = new NpgsqlCommand("SELECT parameter_types::text[] FROM pg_prepared_statements WHERE name = 'tsql_types'; DEALLOCATE tsql_types", db))
+          return (string[])c.ExecuteScalar();
+      }
+      catch (PostgresException) { return null; }
+    }
 
     static void Fail(TdsWriter w, byte done, string tsql, string sql, int number, string msg)
     {

@@ -2,6 +2,10 @@
 CREATE OR REPLACE FUNCTION public.getdate() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT localtimestamp(3) $$;
 
 CREATE OR REPLACE FUNCTION public.len(text) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT length(rtrim($1)) $$;
+-- string functions take a number as its text, as SQL Server converts it (decimal 12.00 -> '12.00')
+CREATE OR REPLACE FUNCTION public.len(numeric) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT length($1::text) $$;
+CREATE OR REPLACE FUNCTION public.rtrim(numeric) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT $1::text $$;
+CREATE OR REPLACE FUNCTION public.substring(numeric, int, int) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT substring($1::text, $2, $3) $$;
 
 -- canonical name of a DATEDIFF/DATEPART/DATEADD date part (d, dd, wk, mm, yy, hh ...)
 CREATE OR REPLACE FUNCTION public.tsql_part(text) RETURNS text LANGUAGE sql IMMUTABLE AS $$

@@ -112,7 +112,7 @@ namespace Tests
                     var options = Regex.Matches(m.Value, "<option\\b([^>]*)>(.*?)</option>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     Match chosen = null;
                     foreach (Match o in options) if (chosen == null || Attr(o.Value, "selected") != null && Attr(chosen.Value, "selected") == null) chosen = o;
-                    if (chosen != null) Fields[name] = Attr(chosen.Groups[1].Value, "value") ?? WebUtility.HtmlDecode(chosen.Groups[2].Value.Trim());
+                    if (chosen != null) Fields[name] = Attr(chosen.Groups[1].Value + ">", "value") ?? WebUtility.HtmlDecode(chosen.Groups[2].Value.Trim());
                 }
                 else if (kind == "textarea") Fields[name] = WebUtility.HtmlDecode(Regex.Replace(m.Value, "^<[^>]*>|</textarea>$", "", RegexOptions.IgnoreCase).TrimStart('\r', '\n'));
                 else if (kind == "checkbox" || kind == "radio") { if (Attr(tag, "checked") != null) Fields[name] = Attr(tag, "value") ?? "on"; }

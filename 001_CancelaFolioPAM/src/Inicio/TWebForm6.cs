@@ -64,6 +64,8 @@ namespace Inicio
 
 		private void InitializeComponent()
 		{
+			this.Button1.Click += new System.EventHandler(this.Button1_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 
 		private void Button1_Click(object sender, System.EventArgs e)

@@ -498,7 +498,7 @@ namespace ReceivePAMDealer {
                 Bt_Reporte.Visible = false;
                 return;
             }
-            while (I < (DynGrid21.RowCount - 1)) {
+            while (I < DynGrid21.RowCount) {
                 if ((CompareStr(DynGrid21[7, I].ToString(), "") != 0) 
                             && (SysUtils.StrToInt(DynGrid21[7, I].ToString()) > SysUtils.StrToInt(DynGrid21[3, I].ToString()))) {
                     sMensaje += DynGrid21[1, I].ToString() + ("\r");
@@ -1140,7 +1140,7 @@ namespace ReceivePAMDealer {
             Pdf = new FlexCelPdfExport(xls) ; 
             Pdf.Export(ms);
             FileStream fileStreamD;
-            String carpetaPOD = Path.GetFullPath(@"c:\yamahapa\Bdp_Cydevex_Dalverex  Ver 2.2\POD\");
+            String carpetaPOD = Path.GetFullPath(@"c:\yamahapa\Bdp_Cydevex_Dalverex  Ver 2.2\POD\.") + Path.DirectorySeparatorChar;
             String rutaPOD = Path.GetFullPath(Path.Combine(carpetaPOD, lbDealer.Text + "-" + lbPedimento.Text + ".pdf"));
             if (!rutaPOD.StartsWith(carpetaPOD, StringComparison.OrdinalIgnoreCase)) {
                 throw new HttpException(400, "Invalid proof of delivery file name.");
@@ -1170,7 +1170,7 @@ namespace ReceivePAMDealer {
                 DRFacturas = TablaFacturas.NewRow();
                 DRFacturas["PartNumber"] = GrEntrega[8, I];
                 DRFacturas["Description"] = GrEntrega[4, I];
-                DRFacturas["QuantityReceived"] = GrEntrega[11, I];
+                DRFacturas["QuantityReceived"] = GrEntrega[10, I];
                 DRFacturas["CustomerPONumber"] = GrEntrega[3, I];
                 TablaFacturas.Rows.Add(DRFacturas);
             }

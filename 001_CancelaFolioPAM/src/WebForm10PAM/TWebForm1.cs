@@ -196,6 +196,18 @@ namespace WebForm10PAM
             lnBikesAtStore.Click += new EventHandler(lnBikesAtStore_Click);
             lnBikesSold.Click += new EventHandler(lnBikesSold_Click1);
             ln_BikeStatus.Click += new EventHandler(ln_BikeStatus_Click1);
+            login.Click += new EventHandler(login_Click);
+            ln_Go.Click += new EventHandler(ln_Go_Click);
+            LinkButton2.Click += new EventHandler(LinkButton2_Click1);
+            lnStatus.Click += new EventHandler(LinkButton4_Click);
+            lnReporting.Click += new EventHandler(lnReporting_Click);
+            lnDealers.Click += new EventHandler(lnDealers_Click);
+            lnShipment.Click += new EventHandler(lnShipment_Click);
+            lnSelling.Click += new EventHandler(LinkButton4_Click1);
+            lnAdmon.Click += new EventHandler(LinkButton4_Click4);
+            btMail.Click += new EventHandler(lbMail_Click);
+            btChangePassword.Click += new EventHandler(LinkButton4_Click3);
+            logout.Click += new EventHandler(logout_Click1);
             this.Load += new EventHandler(Page_Load);
         }
 

@@ -183,6 +183,31 @@ namespace WebForm9PAM
 
 		private void InitializeComponent()
 		{
+			this.login.Click += new System.EventHandler(this.login_Click);
+			this.ln_Go.Click += new System.EventHandler(this.ln_Go_Click);
+			this.LinkButton1.Click += new System.EventHandler(this.LinkButton1_Click);
+			this.ln_Consulta.Click += new System.EventHandler(this.LinkButton2_Click);
+			this.LinkButton2.Click += new System.EventHandler(this.LinkButton2_Click1);
+			this.lnStatus.Click += new System.EventHandler(this.LinkButton4_Click);
+			this.lnReporting.Click += new System.EventHandler(this.lnReporting_Click);
+			this.lnDealers.Click += new System.EventHandler(this.lnDealers_Click);
+			this.lnShipment.Click += new System.EventHandler(this.lnShipment_Click);
+			this.lnSelling.Click += new System.EventHandler(this.LinkButton4_Click1);
+			this.lnAdmon.Click += new System.EventHandler(this.LinkButton4_Click4);
+			this.lnSwap.Click += new System.EventHandler(this.lnSwap_Click);
+			this.Bt_Reporte.Click += new System.EventHandler(this.Bt_Reporte_Click);
+			this.ln_Rep1.Click += new System.EventHandler(this.ln_Rep1_Click);
+			this.lnPAMinUSWarehouse.Click += new System.EventHandler(this.lnPAMinUSWarehouse_Click);
+			this.ln_Rep3.Click += new System.EventHandler(this.ln_Rep3_Click);
+			this.lnRepSplitPrior.Click += new System.EventHandler(this.lnRepSplitPrior_Click);
+			this.ln_Rep4.Click += new System.EventHandler(this.ln_Rep4_Click);
+			this.ln_Rep5.Click += new System.EventHandler(this.ln_Rep5_Click);
+			this.lnBikesAtStore.Click += new System.EventHandler(this.LinkButton4_Click2);
+			this.lnBikesSold.Click += new System.EventHandler(this.lnBikesSold_Click);
+			this.ln_BikeStatus.Click += new System.EventHandler(this.ln_BikeStatus_Click);
+			this.btMail.Click += new System.EventHandler(this.lbMail_Click);
+			this.btChangePassword.Click += new System.EventHandler(this.LinkButton4_Click3);
+			this.logout.Click += new System.EventHandler(this.logout_Click1);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 
