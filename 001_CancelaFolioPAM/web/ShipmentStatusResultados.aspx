@@ -42,11 +42,11 @@
           <asp:ButtonColumn Text="Detail" CommandName="PartNumber"></asp:ButtonColumn>
         </Columns>
       </asp:DataGrid><br>
-      <asp:Label id="Label1" runat="server" Visible="False">Shortage / Overage</asp:Label><br>
+      <asp:Label id="Label1" runat="server" Visible="False">ASN quantity against quantity received at US border</asp:Label><br>
       <asp:DataGrid id="DGDiferencias1" runat="server" AutoGenerateColumns="True" Visible="False"></asp:DataGrid><br>
-      <asp:Label id="Label6" runat="server" Visible="False">Ordered quantity over 5000</asp:Label><br>
+      <asp:Label id="Label6" runat="server" Visible="False">Quantity received at US border against quantity shipped from Mexican border</asp:Label><br>
       <asp:DataGrid id="DGDiferencias2" runat="server" AutoGenerateColumns="True" Visible="False"></asp:DataGrid><br>
-      <asp:Label id="Label7" runat="server" Visible="False">Ordered quantity over 5000</asp:Label><br>
+      <asp:Label id="Label7" runat="server" Visible="False">Quantity shipped from Mexican border against quantity received by dealer</asp:Label><br>
       <asp:DataGrid id="DGDiferencias3" runat="server" AutoGenerateColumns="True" Visible="False"></asp:DataGrid><br>
       <asp:Button id="Button2" runat="server" Text="Export to Excel"></asp:Button><br>
       <asp:Label id="lbDiscrepancies" runat="server">Differences in Quantities</asp:Label><br>

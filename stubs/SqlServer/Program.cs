@@ -178,7 +178,7 @@ namespace SqlServer
             {
               if (!args.TryGetValue(st.Params[i], out var v)) throw new Missing(st.Params[i]);
               // a blank string converts to 0 where SQL Server wants a whole or float number; PostgreSQL refuses it
-              if (types != null && v != null && v.Trim() == "" && Array.IndexOf(new[] { "integer", "bigint", "smallint", "real", "double precision" }, types[i]) >= 0) v = "0";
+              if (types != null && i < types.Length && v != null && v.Trim() == "" && Array.IndexOf(new[] { "integer", "bigint", "smallint", "real", "double precision" }, types[i]) >= 0) v = "0";
               cmd.Parameters.Add(new NpgsqlParameter("p" + i, NpgsqlDbType.Unknown) { Value = (object)v ?? DBNull.Value });
             }
             long rows = -1;

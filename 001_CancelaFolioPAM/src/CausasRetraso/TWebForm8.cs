@@ -337,7 +337,7 @@ namespace CausasRetraso
         internal void LeeGrid()
         {
           
-            for(int idx = 0; idx < DynGrid21.RowCount - 1; idx ++)
+            for(int idx = 0; idx < DynGrid21.RowCount; idx ++)
             {           
             String SQ;          
             String SW,OS,sSucOrigen;           
