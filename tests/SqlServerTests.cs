@@ -175,6 +175,7 @@ namespace Tests
                                        "UNION SELECT '/' folio, '' partno ORDER BY p.partno", c).Fill(u);
                     Assert.Equal(new[] { "/", "abc/F1" }, new[] { (string)u.Rows[0]["folio"], (string)u.Rows[1]["folio"] });
                     Assert.Equal("xyz", new SqlCommand("SELECT TOP 1 partno FROM sqltest_parts WHERE qty IN (SELECT TOP 1 qty FROM sqltest_parts ORDER BY qty) ", c).ExecuteScalar());
+                    Assert.Equal("3/3.00", new SqlCommand("SELECT substring(qty, 1, len(qty) - 3) + '/' + rtrim(qty) FROM sqltest_parts WHERE [fo#] = 'F1'", c).ExecuteScalar());
                     Assert.Equal(1, Run(c, "UPDATE HDPAM..sqltest_parts SET qty = CAST(CantRenglon as decimal) WHERE [FO#] = @p0", "F3"));
                     Assert.Equal(2m, new SqlCommand("SELECT qty FROM sqltest_parts WHERE \"fo#\" = 'F3'", c).ExecuteScalar());
                 }

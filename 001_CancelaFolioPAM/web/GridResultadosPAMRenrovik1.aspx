@@ -1,4 +1,4 @@
-<%@ Page language="c#" AutoEventWireup="false" Inherits="GridResultadosPAMRenrovik1.TWebForm6" %>
+<%@ Page language="c#" AutoEventWireup="false" Culture="es-MX" Inherits="GridResultadosPAMRenrovik1.TWebForm6" %>
 <%@ Register TagPrefix="tms" Namespace="TMSWebControls" Assembly="TMSWebControls" %>
 <HTML>
   <HEAD>

@@ -107,7 +107,7 @@ namespace ApproveRequest{
 					}
 					this.SendEmail(Emailst,"Bike with \nModel: "+e.Item.Cells[3].Text+"\n"+"Year: "+e.Item.Cells[2].Text+"\n"+"Color: "+e.Item.Cells[4].Text+"\n"+"Wheel: "+e.Item.Cells[6].Text+"\n"+"Security System: "+e.Item.Cells[7].Text+"\n"+"FO#: "+e.Item.Cells[8].Text+"\n"+"VIN #: "+e.Item.Cells[12].Text+"\n"+"has been requested by dealer "+NoCliente+" "+NombreS+" and approved by Cydevex-Dalverex Motor Company.","Requested has been approved.");
 					this.DGResultado.Visible = false;
-					string SQLStr = Session["SelStr"].ToString()+" AND ad.serie = "+"'"+e.Item.Cells[12].Text.Replace("'","''")+"'";
+					string SQLStr = Session["Sentencia"].ToString()+" AND ad.serie = "+"'"+e.Item.Cells[12].Text.Replace("'","''")+"'";
 					this.LlenaDGConfirma(CNXBEXT,SQLStr);
 					this.dgConfirma.Visible = true;
 					this.lbConfirma.Text = "The bike has been requested and approved.";

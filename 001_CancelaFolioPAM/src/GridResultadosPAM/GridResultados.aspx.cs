@@ -2491,10 +2491,10 @@ namespace GridResultadosPAM
             {
                 DataRow = BindImageData.NewRow();
                 {
-                    // The grid index starts at 4 and skips 5 and 9. "crd", "drd" and
+                    // The grid index starts at 5 and skips 9. "crd", "drd" and
                     // "QuantityShippedFromMexicanBorder"-adjacent gaps follow the query layout, so
                     // keep them aligned when the SQL changes.
-                    DataRow["CustomerPONumber"] = this.GrPAMDeliveredToDealer[4, i];
+                    DataRow["CustomerPONumber"] = this.GrPAMDeliveredToDealer[5, i];
                     DataRow["CustomsReleaseDate"] = this.GrPAMDeliveredToDealer[6, i];
                     DataRow["DateReceivedByDealer"] = this.GrPAMDeliveredToDealer[7, i];
                     DataRow["Description"] = this.GrPAMDeliveredToDealer[8, i];

@@ -2849,7 +2849,7 @@ namespace GridResultadosPAMDealer
 			for ( ii = 0;ii<GrPAMDeliveredToDealer.RowCount;ii++)
 			{
 				_asRowPAMITD = _virtual.NewRow();
-				_asRowPAMITD["CustomerPONumber"] = GrPAMDeliveredToDealer[4,ii]; 
+				_asRowPAMITD["CustomerPONumber"] = GrPAMDeliveredToDealer[5,ii]; 
 				_asRowPAMITD["CustomsReleaseDate"] = GrPAMDeliveredToDealer[6,ii]; 
 				_asRowPAMITD["DateReceivedByDealer"] = GrPAMDeliveredToDealer[7,ii]; 
 				_asRowPAMITD["Description"] = GrPAMDeliveredToDealer[8,ii]; 

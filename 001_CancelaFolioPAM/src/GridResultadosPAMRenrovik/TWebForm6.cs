@@ -2068,7 +2068,7 @@ namespace GridResultadosPAMRenrovik
 			for (I = 0; I < GrPAMDeliveredToDealer.RowCount; I++)
 			{
 				fila = tabla.NewRow();
-				fila["CustomerPONumber"] = GrPAMDeliveredToDealer[4, I];
+				fila["CustomerPONumber"] = GrPAMDeliveredToDealer[5, I];
 				fila["CustomsReleaseDate"] = GrPAMDeliveredToDealer[6, I];
 				fila["DateReceivedByDealer"] = GrPAMDeliveredToDealer[7, I];
 				fila["Description"] = GrPAMDeliveredToDealer[8, I];

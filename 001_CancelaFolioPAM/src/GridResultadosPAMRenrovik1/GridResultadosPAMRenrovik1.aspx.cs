@@ -159,6 +159,10 @@ namespace GridResultadosPAMRenrovik1
             this.DGResultado12.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.DGResultado12_SortCommand1);
             this.DGResultado13.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.DGResultado13_ItemCommand1);
             this.DGResultado13.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.DGResultado13_SortCommand1);
+            this.DataGrid1.ItemCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.DataGrid1_ItemCommand);
+            this.DataGrid1.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.DataGrid1_PageIndexChanged1);
+            this.DataGrid1.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.DataGrid1_SortCommand);
+            this.Button2.Click += new System.EventHandler(this.Button2_Click);
             this.DGResultado14.SortCommand += new System.Web.UI.WebControls.DataGridSortCommandEventHandler(this.DGResultado14_SortCommand);
             this.Load += new System.EventHandler(this.Page_Load);
 
@@ -2872,7 +2876,7 @@ namespace GridResultadosPAMRenrovik1
             for ( int i=0; i<this.GrPAMDeliveredToDealer.RowCount ; i++)
             {                
                 DataRow NewRecord=T28.NewRow();               
-                NewRecord["CustomerPONumber"] = GrPAMDeliveredToDealer[4, i];
+                NewRecord["CustomerPONumber"] = GrPAMDeliveredToDealer[5, i];
                 NewRecord["CustomsReleaseDate"] = GrPAMDeliveredToDealer[6, i];
                 NewRecord["DateReceivedByDealer"] = GrPAMDeliveredToDealer[7, i];
                 NewRecord["Description"] = GrPAMDeliveredToDealer[8, i];  

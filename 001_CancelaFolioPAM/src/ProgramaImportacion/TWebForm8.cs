@@ -273,7 +273,7 @@ namespace ProgramaImportacion
 				Cnx.Close();
 			}
 			string lsVin, lsConsignee, lsDestination, lsComments;
-			for (liRow = 0;liRow < DynGrid21.RowCount - 1;++liRow)
+			for (liRow = 0;liRow < DynGrid21.RowCount;++liRow)
 			{
 				if (DynGrid21.Selected[liRow])
 				{

@@ -494,7 +494,7 @@ namespace ReceiveMotosDealer
             }
             else
             {
-                for (I = 0; I < DynGrid21.RowCount - 1; I++)
+                for (I = 0; I < DynGrid21.RowCount; I++)
                 {
                     if (!System.String.IsNullOrEmpty(DynGrid21[7, I].ToString()))
                     {
@@ -1196,7 +1196,7 @@ namespace ReceiveMotosDealer
                 NewRow = newTable.NewRow();
                 NewRow["PartNumber"] = GrEntrega[8, I];
                 NewRow["Description"] = GrEntrega[4, I];
-                NewRow["QuantityReceived"] = GrEntrega[11, I];
+                NewRow["QuantityReceived"] = GrEntrega[10, I];
                 NewRow["CustomerPONumber"] = GrEntrega[3, I];
                 newTable.Rows.Add(NewRow);
             }
