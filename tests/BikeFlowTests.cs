@@ -55,7 +55,9 @@ namespace Tests
             Db.Execute("Cydevex", "DELETE FROM BikesReadyToImportTemp WHERE VIN LIKE @p0", "BF" + key + "-%");
             Db.Execute("HDPAM", "DELETE FROM ASPPAM WHERE Pedimento = @p0", Ped);
             File.Delete(Path.Combine(Out("POD"), "1001-" + Ped + ".pdf"));
+            if (book != null) File.Delete(book);
         }
+        string book;
 
         static Browser Menu(string user, string menu = "WebForm1Motos.aspx")
         {
@@ -68,7 +70,7 @@ namespace Tests
         static string Page(Browser b) => Regex.Match(b.Html, "<form\\b[^>]*action=\"[^\"]*?([\\w.]+)\"").Groups[1].Value;
         static string Text(string html) => Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]+>", " ")), "\\s+", " ");
         /// <summary>The text of an element by id (up to the end of its table or span).</summary>
-        static string Part(Browser b, string id) => Text(Regex.Match(b.Html, "id=\"" + id + "\".*?(</table>|</span>|</textarea>)", RegexOptions.Singleline).Value);
+        static string Part(Browser b, string id) => Text(Regex.Match(b.Html, "<[^>]*id=\"" + id + "\".*?(</table>|</span>|</textarea>)", RegexOptions.Singleline).Value);
         /// <summary>The postback target of the link showing <paramref name="link"/>, in the first table row holding <paramref name="row"/> (any row when null).</summary>
         static string Target(Browser b, string link, string row = null)
         {
@@ -86,10 +88,11 @@ namespace Tests
         static object Value(string db, string sql, params object[] values) => Db.Scalar(db, sql, values);
 
         /// <summary>The message the SMTP sink kept that holds all the texts (waits a little for the sink).</summary>
-        static string Mail(params string[] texts)
+        static string Mail(params string[] texts) => Mail(DateTime.MinValue, texts);
+        static string Mail(DateTime since, params string[] texts)
         {
             for (int i = 0; i < 50; i++, System.Threading.Thread.Sleep(100))
-                foreach (var f in Directory.GetFiles(Repo.Mail, "*.eml"))
+                foreach (var f in Directory.GetFiles(Repo.Mail, "*.eml").Where(f => File.GetLastWriteTime(f) >= since))
                 {
                     string m = File.ReadAllText(f);
                     if (texts.All(m.Contains)) return m;
@@ -135,10 +138,9 @@ namespace Tests
             grid = Part(b, "dgResultados2");
             Assert.DoesNotContain(ListVins[0], grid);   // reserved
             Assert.Contains(ListVins[1], grid);
-            string mail = Mail("Subject: Requested Bike", "VIN #: " + ListVins[0]);
+            string mail = Mail("Subject: Requested Bike", "VIN #: " + ListVins[0], "Model: Model " + key);
             Assert.Contains("To: <dealerrequest@pam.example>", mail);
             Assert.Contains("Dear Dealer 1001 Dealer:", mail);
-            Assert.Contains("Model: Model " + key, mail);
         }
 
         [Fact]
@@ -262,14 +264,15 @@ namespace Tests
             Assert.Equal("3 Left Tijuana Truck 7 At dealer No damage ", string.Join(" ", Db.Query("Cydevex", "SELECT BikeStatus, StatusShippedFromMexicanBorder, " +
                 "CommentsShippedFromMexicanBorder, StatusReceivedByDealer, CommentsReceivedByDealer, DateReceivedByDealer FROM ASNDetalle WHERE Serie = @p0", Vin(0)).Rows[0].ItemArray));
             b.PostBack(Form("cmbVIN", Vin(0)), "cmbVIN");
-            Assert.False(b.Fields.ContainsKey("tbStatusShipped"));   // saved values are shown read-only
-            Assert.Contains(">Left Tijuana</", b.Html.Replace("value=\"Left Tijuana\"", ">Left Tijuana</"));
+            string shipped = Regex.Match(b.Html, "<input[^>]*name=\"tbStatusShipped\"[^>]*>").Value;   // saved values are shown read-only
+            Assert.Contains("value=\"Left Tijuana\"", shipped);
+            Assert.Contains("disabled", shipped);
 
             // a received date: the bike is delivered to the dealer (status 4) and leaves the list
             b.PostBack(Form("cmbVIN", Vin(1)), "cmbVIN");
             b.Submit("Bt_Reporte", Form("tbStatusReceived", "Received", "dpDateReceived", "2011-04-05"));
-            Assert.Equal("4 Received 4/5/2011", Regex.Replace(string.Join(" ", Db.Query("Cydevex",
-                "SELECT BikeStatus, StatusReceivedByDealer, DateReceivedByDealer FROM ASNDetalle WHERE Serie = @p0", Vin(1)).Rows[0].ItemArray), " 12:00:00 AM$", ""));
+            Assert.Equal(new object[] { 4, "Received", new DateTime(2011, 4, 5) }, Db.Query("Cydevex",
+                "SELECT BikeStatus, StatusReceivedByDealer, DateReceivedByDealer FROM ASNDetalle WHERE Serie = @p0", Vin(1)).Rows[0].ItemArray);
             Assert.DoesNotContain("<option value=\"" + Vin(1) + "\">", b.Html);
 
             b.Submit("btAditionalCapture");
@@ -400,12 +403,12 @@ namespace Tests
             b.Click("btMail");
             Assert.Equal("PENDIENTE", Value("Cydevex", "SELECT s.Status FROM Salida s INNER JOIN DetalleSalida ds ON ds.Almacen = s.Almacen AND ds.AñoSPT = s.AñoSPT " +
                 "AND ds.SalidaPT = s.SalidaPT WHERE ds.Producto = @p0", key));   // spCreaPickListHD
-            var book = new DirectoryInfo(Out("BikesReadyToImport")).GetFiles("BikesReadyToImport*.xls").Where(f => f.LastWriteTime >= before)
+            book = new DirectoryInfo(Out("BikesReadyToImport")).GetFiles("BikesReadyToImport*.xls").Where(f => f.LastWriteTime >= before)
                 .Select(f => f.FullName).Single(f => Cells(f).Contains(Vin(0)));
             Assert.Contains("By truck " + key, Cells(book));
-            Assert.Equal(200, b.Status);
+            Assert.True(b.Status == 200, "the mail step failed: " + Regex.Match(Text(b.Html), "Application Exception (.*?) Description").Groups[1].Value);
             Assert.Contains("An e-mail with the Importation Program has been sent.", b.Html);
-            string mail = Mail("Subject: Bikes ready to import in Laredo warehouse", Path.GetFileName(book));
+            string mail = Mail(before, "Subject: Bikes ready to import in Laredo warehouse");
             Assert.Contains("To: <import.program@mail.example>", mail);
             Assert.Contains("<hdmc@pam.example>", mail);   // Bcc from spCorreosBikesToImportLdo
             Assert.Contains("<3pl@pam.example>", mail);

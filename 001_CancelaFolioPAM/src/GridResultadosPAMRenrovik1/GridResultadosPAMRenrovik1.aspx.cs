@@ -2921,7 +2921,7 @@ namespace GridResultadosPAMRenrovik1
             for ( int i=0; i<this.GrPAMDeliveredToDealerG.RowCount ; i++)
             {                
                 DataRow NewRecord=T28.NewRow();
-                NewRecord["ControlFH"] = GrPAMDeliveredToDealerG[3, i];
+                NewRecord["ControlFH"] = GrPAMDeliveredToDealerG[4, i];
                 NewRecord["CustomerPONumber"] = GrPAMDeliveredToDealerG[6, i];
                 NewRecord["CustomsReleaseDate"] = GrPAMDeliveredToDealerG[7, i];
                 NewRecord["DateReceivedByDealer"] = GrPAMDeliveredToDealerG[8, i];

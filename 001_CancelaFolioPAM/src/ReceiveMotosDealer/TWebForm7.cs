@@ -73,6 +73,8 @@ namespace ReceiveMotosDealer
             this.btBack.Click += new System.EventHandler(this.btBack_Click);
             this.btBackEntregado.Click += new System.EventHandler(this.btBackEntregado_Click);
             this.logout.Click += new System.EventHandler(this.logout_Click);
+            this.DynGrid21.CellClick += new TMSWebControls.ModEventHandler(this.DynGrid21_CellClick);
+            this.DynGrid21.RowClick += new TMSWebControls.RowEventHandler(this.DynGrid21_RowClick);
             this.Load += new System.EventHandler(this.Page_Load);
         }
 
