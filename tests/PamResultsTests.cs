@@ -94,7 +94,7 @@ namespace Tests
         }
 
         /// <summary>From a PAM menu: shows the reports, picks one, and runs it for this invoice.</summary>
-        void Report(Browser b, string link, bool general, bool detail = false)
+        void Report(Browser b, string link, bool general)
         {
             b.PostBack(eventTarget: "ln_Consulta");
             b.PostBack(eventTarget: link);
@@ -216,7 +216,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ShipmentStatusPartDetailGoesBackAndLeftInTheSessionShowsTheDiscrepancyGrids()
+        public void PartDetailGoesBackToShipmentStatusWhoseTitleShowsTheDiscrepancyGrids()
         {
             var b = Menu("hdm", "WebForm1PAM.aspx");
             b.PostBack(eventTarget: "ln_Consulta");

@@ -76,18 +76,18 @@
       <tms:AdvWebGrid id="GrBikesInTransitToUSWarehouse" runat="server" Visible="False"></tms:AdvWebGrid><br>
       <asp:DataGrid id="DGResultado4" runat="server" AutoGenerateColumns="False" AllowPaging="True" AllowSorting="True" Visible="False">
         <Columns>
-          <asp:BoundColumn DataField="Import Control" HeaderText="Import Control"></asp:BoundColumn>
-          <asp:BoundColumn DataField="Ordering Dealer" HeaderText="Ordering Dealer"></asp:BoundColumn>
-          <asp:BoundColumn DataField="Family" HeaderText="Family"></asp:BoundColumn>
-          <asp:BoundColumn DataField="Year" HeaderText="Year"></asp:BoundColumn>
-          <asp:BoundColumn DataField="Model" HeaderText="Model"></asp:BoundColumn>
-          <asp:BoundColumn DataField="Color" HeaderText="Color"></asp:BoundColumn>
-          <asp:BoundColumn DataField="Wheel" HeaderText="Wheel"></asp:BoundColumn>
-          <asp:BoundColumn DataField="Security System" HeaderText="Security System"></asp:BoundColumn>
-          <asp:BoundColumn DataField="F/O #" HeaderText="F/O #"></asp:BoundColumn>
-          <asp:BoundColumn DataField="Date Shipped from Mexican Border" HeaderText="Date Shipped from Mexican Border"></asp:BoundColumn>
+          <asp:BoundColumn DataField="Import Control" HeaderText="Import Control" SortExpression="ORDER BY 2"></asp:BoundColumn>
+          <asp:BoundColumn DataField="Ordering Dealer" HeaderText="Ordering Dealer" SortExpression="ORDER BY 3"></asp:BoundColumn>
+          <asp:BoundColumn DataField="Family" HeaderText="Family" SortExpression="ORDER BY 4"></asp:BoundColumn>
+          <asp:BoundColumn DataField="Year" HeaderText="Year" SortExpression="ORDER BY 5"></asp:BoundColumn>
+          <asp:BoundColumn DataField="Model" HeaderText="Model" SortExpression="ORDER BY 6"></asp:BoundColumn>
+          <asp:BoundColumn DataField="Color" HeaderText="Color" SortExpression="ORDER BY 7"></asp:BoundColumn>
+          <asp:BoundColumn DataField="Wheel" HeaderText="Wheel" SortExpression="ORDER BY 9"></asp:BoundColumn>
+          <asp:BoundColumn DataField="Security System" HeaderText="Security System" SortExpression="ORDER BY 10"></asp:BoundColumn>
+          <asp:BoundColumn DataField="F/O #" HeaderText="F/O #" SortExpression="ORDER BY 11"></asp:BoundColumn>
+          <asp:BoundColumn DataField="Date Shipped from Mexican Border" HeaderText="Date Shipped from Mexican Border" SortExpression="ORDER BY 12"></asp:BoundColumn>
           <asp:ButtonColumn Text="Detail" CommandName="VIN"></asp:ButtonColumn>
-          <asp:BoundColumn DataField="VIN #" HeaderText="VIN #"></asp:BoundColumn>
+          <asp:BoundColumn DataField="VIN #" HeaderText="VIN #" SortExpression="ORDER BY 8"></asp:BoundColumn>
         </Columns>
       </asp:DataGrid><br>
       <tms:AdvWebGrid id="GrBikesInUSWarehouse" runat="server" Visible="False"></tms:AdvWebGrid><br>

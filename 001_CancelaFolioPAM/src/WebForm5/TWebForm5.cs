@@ -563,19 +563,19 @@ namespace WebForm5
 			for (i = 0; i < GrBikesDeliveredToDealer.RowCount; i++)
 			{
 				Registro = myData.NewRow();
-				Registro["Color"] = GrBikesDeliveredToDealer[3, i];
-				Registro["CustomsReleaseDate"] = GrBikesDeliveredToDealer[4, i];
-				Registro["DateReceivedByDealer"] = GrBikesDeliveredToDealer[5, i];
-				Registro["DateSoldByDealer"] = GrBikesDeliveredToDealer[6, i];
-				Registro["Family"] = GrBikesDeliveredToDealer[7, i];
-				Registro["FO"] = GrBikesDeliveredToDealer[8, i];
-				Registro["Model"] = GrBikesDeliveredToDealer[9, i];
-				Registro["OrderingDealer"] = GrBikesDeliveredToDealer[10, i];
-				Registro["SecuritySystem"] = GrBikesDeliveredToDealer[11, i];
-				Registro["VIN"] = GrBikesDeliveredToDealer[12, i];
-				Registro["WarehouseWithdrawalDate"] = GrBikesDeliveredToDealer[13, i];
-				Registro["Wheel"] = GrBikesDeliveredToDealer[14, i];
-				Registro["Year"] = GrBikesDeliveredToDealer[15, i];
+				Registro["Color"] = GrBikesDeliveredToDealer[4, i];
+				Registro["CustomsReleaseDate"] = GrBikesDeliveredToDealer[6, i];
+				Registro["DateReceivedByDealer"] = GrBikesDeliveredToDealer[7, i];
+				Registro["DateSoldByDealer"] = GrBikesDeliveredToDealer[8, i];
+				Registro["Family"] = GrBikesDeliveredToDealer[9, i];
+				Registro["FO"] = GrBikesDeliveredToDealer[10, i];
+				Registro["Model"] = GrBikesDeliveredToDealer[11, i];
+				Registro["OrderingDealer"] = GrBikesDeliveredToDealer[12, i];
+				Registro["SecuritySystem"] = GrBikesDeliveredToDealer[13, i];
+				Registro["VIN"] = GrBikesDeliveredToDealer[14, i];
+				Registro["WarehouseWithdrawalDate"] = GrBikesDeliveredToDealer[15, i];
+				Registro["Wheel"] = GrBikesDeliveredToDealer[16, i];
+				Registro["Year"] = GrBikesDeliveredToDealer[17, i];
 				myData.Rows.Add(Registro);
 			}
 		}
