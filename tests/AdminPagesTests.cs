@@ -163,7 +163,7 @@ namespace Tests
                 Db.Execute("Cydevex", "INSERT INTO ASNDetalle (AñoASN, FolioASN, Producto, Serie, BikeStatus, CommentsSelling) VALUES (2024, @p0, @p0, @p1, 4, @p2)", n, bike.Item2, bike.Item3);
             }
             var b = Open("dealer", "pamdealer", "lnSelling");
-            Assert.Contains("<option value=\"" + sold + "\">", b.Html);
+            Assert.Matches("<option[^>]* value=\"" + sold + "\">", b.Html);
             b.PostBack(new Dictionary<string, string> { ["cmbVIN"] = reserved }, "cmbVIN");
             Assert.Matches("<textarea[^>]*disabled[^>]*>\\s*Reserved " + Key, b.Html);
             b.PostBack(new Dictionary<string, string> { ["cmbVIN"] = sold }, "cmbVIN");

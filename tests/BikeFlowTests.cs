@@ -256,7 +256,7 @@ namespace Tests
             b.PostBack(eventTarget: "lnShipment");
             Assert.Equal("ShipmentInformation.aspx", Page(b));
             Assert.Equal("submit", b.Inputs["btAditionalCapture"]);
-            Assert.Contains("<option value=\"" + Vin(1) + "\">", b.Html);
+            Assert.Matches("<option[^>]* value=\"" + Vin(1) + "\">", b.Html);
 
             // no date picked: status and comments only
             b.PostBack(Form("cmbVIN", Vin(0)), "cmbVIN");
@@ -273,7 +273,7 @@ namespace Tests
             b.Submit("Bt_Reporte", Form("tbStatusReceived", "Received", "dpDateReceived", "2011-04-05"));
             Assert.Equal(new object[] { 4, "Received", new DateTime(2011, 4, 5) }, Db.Query("Cydevex",
                 "SELECT BikeStatus, StatusReceivedByDealer, DateReceivedByDealer FROM ASNDetalle WHERE Serie = @p0", Vin(1)).Rows[0].ItemArray);
-            Assert.DoesNotContain("<option value=\"" + Vin(1) + "\">", b.Html);
+            Assert.DoesNotMatch("<option[^>]* value=\"" + Vin(1) + "\">", b.Html);
 
             b.Submit("btAditionalCapture");
             Assert.Equal("CapturaTijuana.aspx", Page(b));
@@ -288,7 +288,7 @@ namespace Tests
             b.PostBack(eventTarget: "lnShipment");
             b.Submit("btAditionalCapture");
             Assert.Equal("CapturaTijuana.aspx", Page(b));
-            Assert.Contains("<option value=\"" + Vin(0) + "\">", b.Html);
+            Assert.Matches("<option[^>]* value=\"" + Vin(0) + "\">", b.Html);
 
             b.PostBack(Form("cmbVin", Vin(0)), "cmbVin");
             Assert.Equal("Model " + key, Part(b, "lblModel").Trim());
