@@ -7,15 +7,6 @@ CREATE SCHEMA hdpam;
 -- user ids and profiles compare case-insensitively, as under SQL Server's default collation
 CREATE EXTENSION IF NOT EXISTS citext SCHEMA public;
 
--- char(n) + text keeps the padding, as in SQL Server: CancelaFolioPAM cuts the pedimento from
--- position 7 of ASPPAM's "orderingdealer + '/' + pedimento", orderingdealer being char(5)
-CREATE OR REPLACE FUNCTION public.tsql_charcat(character, text) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT concat($1, $2) $$;
-DO $$ BEGIN
-  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '+' AND oprleft = 'character'::regtype AND oprright = 'text'::regtype) THEN
-    CREATE OPERATOR public.+ (LEFTARG = character, RIGHTARG = text, FUNCTION = public.tsql_charcat);
-  END IF;
-END $$;
-
 SET search_path = cydevex, public;
 -- dealer numbers (cliente.NumeroCliente and the columns joined to it) are int: the dealer combos add
 -- "UNION SELECT -1, ' All dealers'"; the pages' quoted '2344' literals convert as SQL Server would convert them

@@ -114,3 +114,12 @@ BEGIN
     END IF;
   END LOOP;
 END $$;
+
+-- char(n) + text keeps the padding, as in SQL Server: CancelaFolioPAM cuts the pedimento from
+-- position 7 of ASPPAM's "orderingdealer + '/' + pedimento", orderingdealer being char(5)
+CREATE OR REPLACE FUNCTION public.tsql_charcat(character, text) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT concat($1, $2) $$;
+DO $$ BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '+' AND oprleft = 'character'::regtype AND oprright = 'text'::regtype) THEN
+    CREATE OPERATOR public.+ (LEFTARG = character, RIGHTARG = text, FUNCTION = public.tsql_charcat);
+  END IF;
+END $$;

@@ -1,4 +1,4 @@
-// Stand-in for the TMS web controls: AdvWebGrid, a grid server control that shows a DataSource as an HTML table.
+// Stand-in for the TMSWebControls library: AdvWebGrid, a grid server control that shows a DataSource as an HTML table.
 namespace TMSWebControls
 {
     using System;

@@ -1,4 +1,4 @@
-// Stand-in for the TMS web controls: DatePicker, a date input server control (unpicked: DateTime.MinValue).
+// Stand-in for the TMSWebControls library: DatePicker, a date input server control (unpicked: DateTime.MinValue).
 namespace TMSWebControls
 {
     using System;
