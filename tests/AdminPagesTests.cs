@@ -1,7 +1,6 @@
 // Pages reached from the Motos menu: UserAdmon, ChangePassword, MailSugerencias, Reporteador (+ Aviso), Selling, GetLastError.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -113,8 +112,7 @@ namespace Tests
             var before = DateTime.Now.AddSeconds(-1);
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["tbBodyMail"] = body });
             Assert.Contains("Your e-mail has been sent. Thank You.", b.Html);
-            var mail = Directory.GetFiles(Repo.Mail, "*.eml").Where(f => File.GetLastWriteTime(f) >= before)
-                .Select(File.ReadAllText).Single(t => t.Contains(body));
+            var mail = Repo.MailsSince(before).Single(t => t.Contains(body));
             Assert.Contains("X-Sink-From: <soporte@company.example>", mail);
             Assert.Contains("X-Sink-To: <comments@company.example>", mail);
             Assert.Contains("Subject: Web Site HD. Comments Suggestions.", mail);

@@ -2,10 +2,8 @@
 // dealer shipping (ShipmentInformation, CapturaTijuana), the dealer's receipt (ReceiveMotosDealer), the import program.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -67,10 +65,8 @@ namespace Tests
             return b;
         }
 
-        static string Page(Browser b) => Regex.Match(b.Html, "<form\\b[^>]*action=\"[^\"]*?([\\w.]+)\"").Groups[1].Value;
-        static string Text(string html) => Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]+>", " ")), "\\s+", " ");
         /// <summary>The text of an element by id (up to the end of its table or span).</summary>
-        static string Part(Browser b, string id) => Text(Regex.Match(b.Html, "<[^>]*id=\"" + id + "\".*?(</table>|</span>|</textarea>)", RegexOptions.Singleline).Value);
+        static string Part(Browser b, string id) => Browser.Text(Regex.Match(b.Html, "<[^>]*id=\"" + id + "\".*?(</table>|</span>|</textarea>)", RegexOptions.Singleline).Value);
         /// <summary>The postback target of the link showing <paramref name="link"/>, in the first table row holding <paramref name="row"/> (any row when null).</summary>
         static string Target(Browser b, string link, string row = null)
         {
@@ -92,18 +88,9 @@ namespace Tests
         static string Mail(DateTime since, params string[] texts)
         {
             for (int i = 0; i < 50; i++, System.Threading.Thread.Sleep(100))
-                foreach (var f in Directory.GetFiles(Repo.Mail, "*.eml").Where(f => File.GetLastWriteTime(f) >= since))
-                {
-                    string m = File.ReadAllText(f);
+                foreach (string m in Repo.MailsSince(since))
                     if (texts.All(m.Contains)) return m;
-                }
             throw new Xunit.Sdk.XunitException("no mail with " + string.Join(", ", texts));
-        }
-
-        static string PdfText(string file)
-        {
-            var psi = new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
-            using (var p = Process.Start(psi)) { string text = p.StandardOutput.ReadToEnd(); p.WaitForExit(); return Regex.Replace(text, "[ \\t]+", " "); }
         }
 
         [Fact]
@@ -113,7 +100,7 @@ namespace Tests
             Bike("Cydevex", 1, ListVins[1], 2344, 2);
             var b = Menu("dealerRequest");
             b.PostBack(eventTarget: "LinkButton2");
-            Assert.Equal("WebForm4.aspx", Page(b));
+            Assert.Equal("WebForm4.aspx", b.Page);
             string grid = Part(b, "dgResultados2");
             Assert.Contains("Touring 2011 Model " + key + " Black " + ListVins[0] + " Cast Smart FO" + key + " Mar 01, 11", grid);
             // VIN: ascending (the menu left " DESC"), then descending
@@ -157,7 +144,7 @@ namespace Tests
             {
                 var b = Menu("administrator");
                 b.PostBack(eventTarget: "lnStatus");
-                Assert.Equal("ApproveRequest.aspx", Page(b));
+                Assert.Equal("ApproveRequest.aspx", b.Page);
                 // VIN # descending (two clicks from the menu's " DESC"): ten of ours on page one, the eleventh on page two
                 b.PostBack(eventTarget: Target(b, "VIN #"));
                 b.PostBack(eventTarget: Target(b, "VIN #"));
@@ -187,9 +174,9 @@ namespace Tests
                 Assert.Contains("but not approved.", Mail("Subject: Requested not approved.", "VIN #: " + Zz(4)));
 
                 b.PostBack(eventTarget: Target(b, "Detail", Zz(3)));
-                Assert.Equal("DetalleBike.aspx", Page(b));
-                Assert.Contains("Model " + (key + 3), Text(b.Html));
-                Assert.Contains(Zz(3), Text(b.Html));
+                Assert.Equal("DetalleBike.aspx", b.Page);
+                Assert.Contains("Model " + (key + 3), Browser.Text(b.Html));
+                Assert.Contains(Zz(3), Browser.Text(b.Html));
             }
             finally { Db.Execute("Cydevex", "DELETE FROM Pedido WHERE PedidoCliente LIKE @p0", "ZZ" + key + "-%"); }
         }
@@ -215,7 +202,7 @@ namespace Tests
             Db.Execute("HDPAM", "INSERT INTO Cliente (Cliente, NumeroCliente, RazonSocial, GrupoUsuarios) VALUES (@p0, @p0, @p1, 'other')", key, "Swap " + key);
             var b = Menu("dealer", "WebForm1PAM.aspx");
             b.PostBack(eventTarget: "lnSwap");
-            Assert.Equal("SwapOption.aspx", Page(b));
+            Assert.Equal("SwapOption.aspx", b.Page);
             string grid = Part(b, "dgResultados2");
             Assert.Contains("Swap Touring 2011 Model " + key + " Black " + Vin(0) + " Cast Smart FO" + key, grid);
             b.PostBack(eventTarget: Target(b, "VIN"));
@@ -254,7 +241,7 @@ namespace Tests
 
             var b = Menu("operator");   // Laura Ortiz
             b.PostBack(eventTarget: "lnShipment");
-            Assert.Equal("ShipmentInformation.aspx", Page(b));
+            Assert.Equal("ShipmentInformation.aspx", b.Page);
             Assert.Equal("submit", b.Inputs["btAditionalCapture"]);
             Assert.Matches("<option[^>]* value=\"" + Vin(1) + "\">", b.Html);
 
@@ -276,7 +263,7 @@ namespace Tests
             Assert.DoesNotMatch("<option[^>]* value=\"" + Vin(1) + "\">", b.Html);
 
             b.Submit("btAditionalCapture");
-            Assert.Equal("CapturaTijuana.aspx", Page(b));
+            Assert.Equal("CapturaTijuana.aspx", b.Page);
         }
 
         [Fact]
@@ -287,7 +274,7 @@ namespace Tests
             var b = Menu("operator");
             b.PostBack(eventTarget: "lnShipment");
             b.Submit("btAditionalCapture");
-            Assert.Equal("CapturaTijuana.aspx", Page(b));
+            Assert.Equal("CapturaTijuana.aspx", b.Page);
             Assert.Matches("<option[^>]* value=\"" + Vin(0) + "\">", b.Html);
 
             b.PostBack(Form("cmbVin", Vin(0)), "cmbVin");
@@ -318,7 +305,7 @@ namespace Tests
         {
             var b = Menu("dealer");
             b.PostBack(eventTarget: "lnDealers");
-            Assert.Equal("ReceiveMotosDealer.aspx", Page(b));
+            Assert.Equal("ReceiveMotosDealer.aspx", b.Page);
             Assert.Contains("<option value=\"" + Ped + "\">1001 /" + Ped + "</option>", b.Html);
             b.PostBack(Form("cmbInvoice", Ped), "cmbInvoice");
             Assert.Equal(Ped, Part(b, "lbPedimento").Trim());
@@ -339,7 +326,7 @@ namespace Tests
             Assert.Equal("application/pdf", b.ContentType);
             string pod = Path.Combine(Out("POD"), "1001-" + Ped + ".pdf");
             Assert.Equal(b.Body, File.ReadAllBytes(pod));
-            string pdf = PdfText(pod);
+            string pdf = Repo.PdfText(pod);
             Assert.Contains("Dealer User 1001 /" + Ped + " ENTREGA CON DIFERENCIAS", pdf);
             Assert.Contains("Moto A PN-A 1 ORD-A", pdf);
             Assert.Contains("Moto B PN-B 2 ORD-B", pdf);
@@ -383,10 +370,10 @@ namespace Tests
             Bike("Cydevex", 0, Vin(0), 1001, 2);
             var b = Menu("hdmc");
             b.PostBack(eventTarget: "lnSwap");
-            Assert.Equal("ProgramaImportacion.aspx", Page(b));
+            Assert.Equal("ProgramaImportacion.aspx", b.Page);
             // our row of the stock grid (TOP 10): its selection box and its editable Consignee (1), Destination (2), Comments (3)
             string row = Regex.Match(b.Html, "<tr>(?:(?!</tr>).)*" + Vin(0) + "(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
-            Assert.Contains("Dealer 1001 Model " + key + " " + Vin(0) + " Touring 2011 Black Cast Smart FO" + key + " Mar 01, 11", Text(row));
+            Assert.Contains("Dealer 1001 Model " + key + " " + Vin(0) + " Touring 2011 Black Cast Smart FO" + key + " Mar 01, 11", Browser.Text(row));
             string r = Regex.Match(row, "name=\"DynGrid21\\$sel\" value=\"(\\d+)\"").Groups[1].Value;
             var choice = Form("DynGrid21$sel", r, "DynGrid21$" + r + "$1", "1001", "DynGrid21$" + r + "$2", "1001", "DynGrid21$" + r + "$3", "By truck " + key);
 

@@ -39,7 +39,6 @@ namespace Tests
         static readonly string[] NavLinks = { "ln_Consulta", "LinkButton2", "lnStatus", "lnReporting", "lnDealers", "lnShipment", "lnSelling", "lnAdmon", "lnSwap" };
         static readonly string[] ReportLinks = { "ln_Rep2", "ln_Rep3", "ln_Rep4", "ln_Rep5", "lnBikesAtStore", "lnBikesSold", "ln_BikeStatus" };
 
-        static string Page(Browser b) => Regex.Match(b.Html, "<form\\b[^>]*action=\"[^\"]*?([\\w.]+)\"").Groups[1].Value;
         static string Input(Browser b, string name) => Regex.Match(b.Html, "<input[^>]*name=\"" + name + "\"[^>]*>").Value;
         static bool Enabled(Browser b, string id) => !Regex.Match(b.Html, "<a[^>]*id=\"" + id + "\"[^>]*>").Value.Contains("aspNetDisabled");
         static string[] Shown(Browser b, IEnumerable<string> ids) => ids.Where(id => b.Html.Contains("id=\"" + id + "\"")).ToArray();
@@ -59,19 +58,19 @@ namespace Tests
         {
             var b = new Browser();
             b.Login("hdm", "pamhdm");
-            Assert.Equal("MainMenu.aspx", Page(b));
+            Assert.Equal("MainMenu.aspx", b.Page);
             Assert.Equal("WebForm1Motos.aspx", Href(b, "hlMotos"));
             Assert.Equal("WebForm1PAM.aspx", Href(b, "hlPAM"));
             b.Get(Href(b, "hlMotos"));
             Assert.Contains(">HDM User</span>", b.Html);
             b.Get("MainMenu.aspx");
             b.Get(Href(b, "hlPAM"));
-            Assert.Equal("WebForm1PAM.aspx", Page(b));
+            Assert.Equal("WebForm1PAM.aspx", b.Page);
             Assert.Contains(">HDM User</span>", b.Html);
 
             b = new Browser();
             b.Login("acounting", "pamacounting");
-            Assert.Equal("MainMenu2.aspx", Page(b));
+            Assert.Equal("MainMenu2.aspx", b.Page);
             Assert.Equal("WebForm1Motos.aspx", Href(b, "hlMotos"));
             Assert.Equal("WebForm1PAM.aspx", Href(b, "hlPAM"));
             b.Get(Href(b, "hlMotos"));
@@ -85,11 +84,11 @@ namespace Tests
             b.Get("Inicio4.aspx");
             Assert.DoesNotContain("no se ha autenticado", b.Html);
             b.Click("btLogin", new Dictionary<string, string> { ["edUser"] = "hdm", ["edPassword"] = "wrong" });
-            Assert.Equal("Inicio4.aspx", Page(b));
+            Assert.Equal("Inicio4.aspx", b.Page);
             Assert.Contains("Usted no se ha autenticado en el sistema", b.Html);
             Assert.Equal("", b.Fields["edUser"]);
             b.Click("btLogin", new Dictionary<string, string> { ["edUser"] = "hdm", ["edPassword"] = "pamhdm" });
-            Assert.Equal("MainMenu.aspx", Page(b));
+            Assert.Equal("MainMenu.aspx", b.Page);
         }
 
         [Fact]
@@ -148,7 +147,7 @@ namespace Tests
             }
             var anonymous = new Browser();
             anonymous.Get("WebForm1Motos.aspx");
-            Assert.Equal("Inicio4.aspx", Page(anonymous));
+            Assert.Equal("Inicio4.aspx", anonymous.Page);
         }
 
         [Fact]
@@ -183,14 +182,14 @@ namespace Tests
             var b = Motos("administrator", "ln_Consulta");
             b.PostBack(eventTarget: "ln_Rep2");
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["cmb_Dealer"] = "1001" });
-            Assert.Equal("GridResultados.aspx", Page(b));
+            Assert.Equal("GridResultados.aspx", b.Page);
             Assert.Contains("Bikes In US Warehouse", b.Html);
             Assert.Contains(Vin, b.Html);
 
             b = Motos("dealer", "ln_Consulta");
             b.PostBack(eventTarget: "ln_Rep2");
             b.Submit("Bt_Reporte");
-            Assert.Equal("WebForm5.aspx", Page(b));
+            Assert.Equal("WebForm5.aspx", b.Page);
             Assert.Contains(Vin, b.Html);
         }
 
@@ -201,10 +200,10 @@ namespace Tests
             var b = Motos("hdmc", "ln_Consulta");
             b.PostBack(eventTarget: "ln_BikeStatus");
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["TBVIN"] = "NO" + Vin });
-            Assert.Equal("WebForm1Motos.aspx", Page(b));
+            Assert.Equal("WebForm1Motos.aspx", b.Page);
             Assert.Equal("", b.Fields["TBVIN"]);
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["TBVIN"] = Vin });
-            Assert.Equal("DetalleBike.aspx", Page(b));
+            Assert.Equal("DetalleBike.aspx", b.Page);
             Assert.Contains("Street Glide", b.Html);
         }
 
@@ -222,7 +221,7 @@ namespace Tests
             foreach (var (user, link, page) in targets)
             {
                 var b = Motos(user, link);
-                Assert.True(page == Page(b), user + " " + link + " -> " + Page(b));
+                Assert.True(page == b.Page, user + " " + link + " -> " + b.Page);
             }
         }
 
@@ -242,7 +241,7 @@ namespace Tests
             b.PostBack(eventTarget: "lnDealers");
             b.PostBack(eventTarget: "ln_Rep2");
             b.Submit("Bt_Reporte");
-            Assert.Equal("WebForm5.aspx", Page(b));
+            Assert.Equal("WebForm5.aspx", b.Page);
             Assert.Contains(Vin, b.Html);
         }
     }

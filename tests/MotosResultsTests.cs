@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text.RegularExpressions;
 using FlexCel.XlsAdapter;
 using Xunit;
@@ -85,9 +84,8 @@ namespace Tests
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["TBFO"] = Fo });
         }
 
-        static string Page(Browser b) => Regex.Match(b.Html, "<form\\b[^>]*action=\"[^\"]*?([\\w.]+)\"").Groups[1].Value;
         static string[] Vins(Browser b, string grid) => Rows(b, grid).Select(r => r.Cells.First(c => c.StartsWith("MR"))).ToArray();
-        static string Text(string html) => Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]+>", " ")), "\\s+", " ").Trim();
+        static string Text(string html) => Browser.Text(html).Trim();
         static string Span(Browser b, string id) => Text(Regex.Match(b.Html, "<span id=\"" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value);
         static string Table(Browser b, string id) => Regex.Match(b.Html, "<table[^>]*id=\"" + id + "\".*?</table>", RegexOptions.Singleline).Value;
 
@@ -142,12 +140,12 @@ namespace Tests
             {
                 Report(b, link);
                 string vin = Vin((int)stage + 1);
-                Assert.Equal(("GridResultados.aspx", title), (Page(b), Span(b, "Label1")));
+                Assert.Equal(("GridResultados.aspx", title), (b.Page, Span(b, "Label1")));
                 Assert.Equal(new[] { vin }, Vins(b, grid));
                 string detail = Target(Table(b, grid), "Detail", vin);
                 AssertExport(b, (int)stage + 1);
                 b.PostBack(eventTarget: detail);
-                Assert.Equal(("DetalleBike.aspx", vin), (Page(b), Span(b, "lblVin")));
+                Assert.Equal(("DetalleBike.aspx", vin), (b.Page, Span(b, "lblVin")));
             }
         }
 
@@ -160,7 +158,7 @@ namespace Tests
             {
                 var b = LoggedIn(user);
                 Report(b, "ln_Rep2");
-                Assert.Equal((page, 10), (Page(b), Rows(b, grid).Count));
+                Assert.Equal((page, 10), (b.Page, Rows(b, grid).Count));
                 string sortByVin = Target(Table(b, grid), "VIN #");
                 b.PostBack(eventTarget: sortByVin);
                 Assert.Equal(Enumerable.Range(1, 10).Select(Vin), Vins(b, grid));
@@ -185,7 +183,7 @@ namespace Tests
                 ("lnBikesSold", "Bikes Sold", "DGResultado4", new[] { 3 }) })
             {
                 Report(b, link);
-                Assert.Equal(("WebForm5.aspx", title), (Page(b), Span(b, "Label1")));
+                Assert.Equal(("WebForm5.aspx", title), (b.Page, Span(b, "Label1")));
                 Assert.Equal(bikes.Select(Vin), Vins(b, grid).OrderBy(v => v));
                 AssertExport(b, bikes);
             }

@@ -57,7 +57,6 @@ namespace Tests
             ["lnBikesAtStore"] = "PAM delivered to dealer", ["lnBikesSold"] = "PAM returned to ACE", ["ln_BikeStatus"] = "Shipment Status" };
         static readonly Dictionary<string, string> March = new Dictionary<string, string> { ["DateRecIni"] = "2024-03-01", ["DateRecFin"] = "2024-03-31" };
 
-        static string Page(Browser b) => Regex.Match(b.Html, "<form\\b[^>]*action=\"[^\"]*?([\\w.]+)\"").Groups[1].Value;
         static bool Enabled(Browser b, string id) => b.Html.Contains("__doPostBack(&#39;" + id + "&#39;");
         static string[] Shown(Browser b) => Reports.Keys.Where(id => b.Html.Contains("id=\"" + id + "\"")).ToArray();
         static string[] Dealers(Browser b) => Regex.Matches(Regex.Match(b.Html, "<select name=\"cmbDealer\".*?</select>", RegexOptions.Singleline).Value,
@@ -76,7 +75,7 @@ namespace Tests
             b.Login(user, "pam" + user);
             if (menu == "WebForm10PAM.aspx") { b.Get("WebForm1Motos.aspx"); b.PostBack(eventTarget: "LinkButton1"); }
             else b.Get(menu);
-            Assert.Equal(menu, Page(b));
+            Assert.Equal(menu, b.Page);
             return b;
         }
 
@@ -123,7 +122,7 @@ namespace Tests
             {
                 var b = Pam(user);
                 Run(b, "ln_Rep1", button, Filter());
-                Assert.Equal(target, Page(b));
+                Assert.Equal(target, b.Page);
                 Assert.Contains("PAM IN TRANSIT TO WAREHOUSE", b.Html);
                 Assert.Contains(Invoice, b.Html);
                 Assert.Contains(Part, b.Html);
@@ -144,7 +143,7 @@ namespace Tests
                 {
                     b.Get("WebForm1PAM.aspx");
                     Run(b, report.Key, "Bt_Reporte", Filter(new Dictionary<string, string>(March) { ["rbInformation"] = info }));
-                    Assert.True(Page(b) == "GridResultadosPAM.aspx" && b.Html.Contains(report.Value.ToUpper()) && b.Html.Contains(Invoice), report.Value + ", " + info);
+                    Assert.True(b.Page == "GridResultadosPAM.aspx" && b.Html.Contains(report.Value.ToUpper()) && b.Html.Contains(Invoice), report.Value + ", " + info);
                 }
         }
 
@@ -159,7 +158,7 @@ namespace Tests
             Assert.StartsWith("<script language=\"JavaScript\">window.alert('E-mail is required to send the report.');</script>", b.Html);
             b.Submit("Bt_Reporte", new Dictionary<string, string>(March) { ["tbEmail"] = Email });
             Assert.StartsWith("<script language=\"JavaScript\">window.alert('The report will be send via e-mail');</script>", b.Html);
-            Assert.Equal("WebForm1PAM.aspx", Page(b));
+            Assert.Equal("WebForm1PAM.aspx", b.Page);
             var row = Db.Query("HDPAM", "SELECT FInicial, FFinal, status FROM ReporteWeb WHERE email = @p0", Email).Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal(new object[] { new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), "S" }, row.ItemArray);
         }
@@ -177,7 +176,7 @@ namespace Tests
             Assert.Equal("date", b.Inputs["DateRecIni"]);
             Assert.Equal("date", b.Inputs["DateRecFin"]);
             b.Submit("Bt_Reporte", Filter(March));
-            Assert.Equal("GridResultadosPAM.aspx", Page(b));
+            Assert.Equal("GridResultadosPAM.aspx", b.Page);
             Assert.Contains(Part, b.Html);
 
             b.Get("WebForm1PAM.aspx");
@@ -198,7 +197,7 @@ namespace Tests
                 var b = Pam(user);
                 if (link == "ln_BikeStatus") b.PostBack(eventTarget: "ln_Consulta");
                 b.PostBack(eventTarget: link);
-                Assert.True(target == Page(b), user + " " + link + " -> " + Page(b));
+                Assert.True(target == b.Page, user + " " + link + " -> " + b.Page);
             }
             Assert.False(Enabled(Pam("administrator"), "lnDealers"));
         }
@@ -209,7 +208,7 @@ namespace Tests
             Seed();
             var b = Pam("acounting", "WebForm10PAM.aspx");
             Run(b, "ln_Rep3", "Bt_Reporte", Filter());
-            Assert.Equal("GridResultadosPAMContabilidad1.aspx", Page(b));
+            Assert.Equal("GridResultadosPAMContabilidad1.aspx", b.Page);
             Assert.Contains("PAM INSPECTED IN US WAREHOUSE", b.Html);
             Assert.Contains(Part, b.Html);
 
@@ -226,9 +225,9 @@ namespace Tests
             Seed();
             var b = Pam("acounting");
             Run(b, "ln_Rep1", "Bt_Reporte", Filter());
-            Assert.Equal("GridResultadosPAMRenrovik.aspx", Page(b));
+            Assert.Equal("GridResultadosPAMRenrovik.aspx", b.Page);
             b.PostBack(eventTarget: "ln_Consulta");
-            Assert.Equal("WebForm7PAM.aspx", Page(b));
+            Assert.Equal("WebForm7PAM.aspx", b.Page);
             Assert.Contains(">Delay Causes</a>", b.Html);
 
             foreach (var (link, target) in new[] { ("ln_BikeStatus", "ShipmentStatus.aspx"), ("LinkButton1", "WebForm1Motos.aspx"), ("lnSwap", "CausasRetraso.aspx"),
@@ -238,7 +237,7 @@ namespace Tests
                 b = Pam("acounting", "WebForm10PAM.aspx");
                 if (link == "ln_BikeStatus") b.PostBack(eventTarget: "ln_Consulta");
                 b.PostBack(eventTarget: link);
-                Assert.True(target == Page(b), link + " -> " + Page(b));
+                Assert.True(target == b.Page, link + " -> " + b.Page);
             }
             Assert.False(Enabled(Pam("acounting", "WebForm10PAM.aspx"), "lnDealers"));
         }
@@ -250,12 +249,12 @@ namespace Tests
             var b = Pam("administrator", "WebForm9PAM.aspx");
             Assert.Contains(">Admin User</span>", b.Html);
             Run(b, "lnPAMinUSWarehouse", "Bt_Reporte", Filter());
-            Assert.Equal("GridResultadosPAM.aspx", Page(b));
+            Assert.Equal("GridResultadosPAM.aspx", b.Page);
             Assert.Contains("PAM IN US WAREHOUSE", b.Html);
             Assert.Contains(Part, b.Html);
             b.Get("WebForm9PAM.aspx");
             b.PostBack(eventTarget: "lnReporting");
-            Assert.Equal("Reporteador.aspx", Page(b));
+            Assert.Equal("Reporteador.aspx", b.Page);
         }
     }
 }

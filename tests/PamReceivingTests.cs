@@ -1,6 +1,5 @@
 // PAM shipment status (search and results), the dealer's receipt with its proof of delivery, cancelling a receipt, delay causes.
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,10 +48,8 @@ namespace Tests
             File.Delete(PodFile);
         }
 
-        static string Page(Browser b) => Regex.Match(b.Html, "<form\\b[^>]*action=\"[^\"]*?([\\w.]+)\"").Groups[1].Value;
-        static string Text(string html) => Regex.Replace(System.Net.WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]+>", " ")), "\\s+", " ");
         /// <summary>The text of an element by id (up to the end of its table or span).</summary>
-        static string Part(Browser b, string id) => Text(Regex.Match(b.Html, "id=\"" + id + "\"[^>]*>(.*?)(</table>|</span>|</textarea>)", RegexOptions.Singleline).Groups[1].Value);
+        static string Part(Browser b, string id) => Browser.Text(Regex.Match(b.Html, "id=\"" + id + "\"[^>]*>(.*?)(</table>|</span>|</textarea>)", RegexOptions.Singleline).Groups[1].Value);
         static object Value(string sql, params object[] values) => Db.Scalar("HDPAM", sql, values);
 
         static Browser Menu(string user)
@@ -63,18 +60,12 @@ namespace Tests
             return b;
         }
 
-        static string PdfText(string file)
-        {
-            var psi = new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
-            using (var p = Process.Start(psi)) { string text = p.StandardOutput.ReadToEnd(); p.WaitForExit(); return Regex.Replace(text, "[ \\t]+", " "); }
-        }
-
         /// <summary>The dealer's receiving page with this test's pedimento chosen in the combo.</summary>
         Browser Receiving()
         {
             var b = Menu("dealer");
             b.PostBack(eventTarget: "lnDealers");
-            Assert.Equal("ReceivePAMDealer.aspx", Page(b));
+            Assert.Equal("ReceivePAMDealer.aspx", b.Page);
             Assert.Contains("<option value=\"" + Ped + "\">1001 /" + Ped + "</option>", b.Html);
             b.PostBack(new Dictionary<string, string> { ["cmbInvoice"] = Ped }, "cmbInvoice");
             Assert.Equal(Ped, Part(b, "lbPedimento").Trim());
@@ -89,9 +80,9 @@ namespace Tests
             var b = Menu("hdm");
             b.PostBack(eventTarget: "ln_Consulta");
             b.PostBack(eventTarget: "ln_BikeStatus");
-            Assert.Equal("ShipmentStatus.aspx", Page(b));
+            Assert.Equal("ShipmentStatus.aspx", b.Page);
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["tbOrderNumber"] = Order });
-            Assert.Equal("ShipmentStatusResultados.aspx", Page(b));
+            Assert.Equal("ShipmentStatusResultados.aspx", b.Page);
             Assert.Equal("SHIPMENT STATUS", Part(b, "Label11").Trim());
             string grid = Part(b, "DGShipmentStatus");
             Assert.Contains("Dealer 1001 " + Order + " PO1 RI" + key + " Brake pad 4 4 4.00 3", grid);
@@ -111,7 +102,7 @@ namespace Tests
 
             string detail = Regex.Match(b.Html, "RI" + key + "</td><td>Mirror</td>.*?__doPostBack\\(&#39;([^&]+)&#39;", RegexOptions.Singleline).Groups[1].Value;
             b.PostBack(eventTarget: detail);
-            Assert.Equal("DetallePAM.aspx", Page(b));
+            Assert.Equal("DetallePAM.aspx", b.Page);
             Assert.Contains("RI" + key, b.Html);
 
             b = Menu("hdm");
@@ -119,7 +110,7 @@ namespace Tests
             b.PostBack(eventTarget: "ln_BikeStatus");
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["tbOrderNumber"] = Order });
             b.Submit("btBack");
-            Assert.Equal("ShipmentStatus.aspx", Page(b));
+            Assert.Equal("ShipmentStatus.aspx", b.Page);
         }
 
         [Fact]
@@ -151,7 +142,7 @@ namespace Tests
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["DynGrid21$0$3"] = "3", ["DynGrid21$1$7"] = "1" });
             Assert.Equal("application/pdf", b.ContentType);
             Assert.Equal(File.ReadAllBytes(PodFile), b.Body);
-            string proof = PdfText(PodFile);
+            string proof = Repo.PdfText(PodFile);
             Assert.Contains("Dealer User 1001 /" + Ped + " ENTREGA CON DIFERENCIAS", proof);
             Assert.Contains("Balata PA" + key + " 3 " + Order, proof);
             Assert.Contains("Espejo PB" + key + " 1 " + Order, proof);
@@ -163,8 +154,7 @@ namespace Tests
             Assert.Equal("1001-" + Ped + ".pdf", rows.Rows[0]["POD"]);
             Assert.Equal(2L, Convert.ToInt64(Value("SELECT count(*) FROM ASNDetalle WHERE AñoASN = 2094 AND FolioASN = @p0 AND PAMStatus = 6", key)));
             Assert.Equal("Dealer User", Value("SELECT Nombre FROM BitacoraPOD WHERE Pedimento = @p0 AND Evento = 'Creación'", Ped));
-            string mail = Directory.GetFiles(Repo.Mail, "*.eml").Where(f => File.GetLastWriteTime(f) >= before).Select(File.ReadAllText)
-                .Single(m => m.Contains("Subject: Order " + Ped + " with diferences."));
+            string mail = Repo.MailsSince(before).Single(m => m.Contains("Subject: Order " + Ped + " with diferences."));
             Assert.Contains("To: <dealer1001@pam.example>", mail);
             Assert.Matches("PA" + key + " +Balata +1.00 +Faltante +" + Order + " +RI" + key, mail);
 
@@ -193,11 +183,11 @@ namespace Tests
             var before = DateTime.Now.AddSeconds(-2);
             b.Submit("Bt_Reporte");
             Assert.Equal("application/pdf", b.ContentType);
-            string proof = PdfText(PodFile);
+            string proof = Repo.PdfText(PodFile);
             Assert.Contains("ENTREGA COMPLETA", proof);
             Assert.Contains("Balata PA" + key + " 4 " + Order, proof);
             Assert.DoesNotContain("Faltante", proof);
-            Assert.DoesNotContain(Directory.GetFiles(Repo.Mail, "*.eml").Where(f => File.GetLastWriteTime(f) >= before).Select(File.ReadAllText), m => m.Contains(Ped));
+            Assert.DoesNotContain(Repo.MailsSince(before), m => m.Contains(Ped));
         }
 
         [Fact]
@@ -208,7 +198,7 @@ namespace Tests
                 "RQ" + key, "RI" + key, "PA" + key);
             var b = Menu("operator");
             b.PostBack(eventTarget: "lnShipment");
-            Assert.Equal("CancelaFolioPAM.aspx", Page(b));
+            Assert.Equal("CancelaFolioPAM.aspx", b.Page);
             Assert.Contains("<option value=\"1001 /" + Ped + "\">", b.Html);
             Assert.DoesNotContain("RQ" + key, b.Html);   // received two days ago
             b.PostBack(new Dictionary<string, string> { ["cmbInvoice"] = "1001 /" + Ped }, "cmbInvoice");
@@ -230,9 +220,9 @@ namespace Tests
             b.Login("acounting", "pamacounting");
             b.Get("WebForm1Motos.aspx");
             b.PostBack(eventTarget: "LinkButton1");
-            Assert.Equal("WebForm10PAM.aspx", Page(b));
+            Assert.Equal("WebForm10PAM.aspx", b.Page);
             b.PostBack(eventTarget: "lnSwap");
-            Assert.Equal("CausasRetraso.aspx", Page(b));
+            Assert.Equal("CausasRetraso.aspx", b.Page);
             string Row(string invoice) => Regex.Match(b.Html, "name=\"DynGrid21\\$(\\d+)\\$0\"[^>]*></td><td>[^<]*</td><td>" + invoice + "<").Groups[1].Value;
             Assert.NotEqual("", Row("RI" + key));
             Assert.NotEqual("", Row("RJ" + key));

@@ -57,7 +57,6 @@ namespace Tests
                 Db.Execute("Cydevex", sql, key + 20);
         }
 
-        static string Page(Browser b) => Regex.Match(b.Html, "<form\\b[^>]*action=\"[^\"]*?([\\w.]+)\"").Groups[1].Value;
         static string Grid(Browser b, string id) => Regex.Match(b.Html, "<table[^>]*id=\"" + id + "\".*?</table>", RegexOptions.Singleline).Value;
         static string[] Grids(Browser b) => Regex.Matches(b.Html, "<table[^>]*id=\"(\\w+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
         static string Row(string grid, string text) => Regex.Match(grid, "<tr[^>]*>(?:(?!</tr>).)*?" + Regex.Escape(text) + ".*?</tr>", RegexOptions.Singleline).Value;
@@ -89,7 +88,7 @@ namespace Tests
             b.Login(user, "pam" + user);
             b.Get(Regex.Match(b.Html, "id=\"" + (menu == "WebForm1PAM.aspx" ? "hlPAM" : "hlMotos") + "\"[^>]*href=\"([^\"]+)\"").Groups[1].Value);
             if (menu == "WebForm10PAM.aspx") b.PostBack(eventTarget: "LinkButton1");
-            Assert.Equal(menu, Page(b));
+            Assert.Equal(menu, b.Page);
             return b;
         }
 
@@ -125,14 +124,14 @@ namespace Tests
                 string link = (string)t[0], grid = (string)t[2], colour = (string)t[page == "GridResultadosPAM.aspx" ? 3 : 4], what = link + (t[1] is true ? " G" : " D");
                 int line = (int)t[5];
                 Report(b, link, (bool)t[1]);
-                Assert.True(Page(b) == page && Grids(b).SequenceEqual(new[] { grid }), what + ": " + Page(b) + " " + string.Join(",", Grids(b)));
+                Assert.True(b.Page == page && Grids(b).SequenceEqual(new[] { grid }), what + ": " + b.Page + " " + string.Join(",", Grids(b)));
                 string row = Row(Grid(b, grid), line == 0 ? Invoice : Part(line));
                 Assert.True(row != "", what);
                 Assert.True(colour == null ? !row.Contains("background-color") : row.Contains("background-color:" + colour + ";"), what + ": " + row.Substring(0, Math.Min(80, row.Length)));
                 if (line != 0)
                 {
                     b.PostBack(eventTarget: Link(row, "Detail"));
-                    Assert.True(Page(b) == "DetallePAM.aspx" && Label(b, "lblProductDecription") == (string)t[6] && Label(b, "lblInvoiceNumber") == Invoice, what + " detail");
+                    Assert.True(b.Page == "DetallePAM.aspx" && Label(b, "lblProductDecription") == (string)t[6] && Label(b, "lblInvoiceNumber") == Invoice, what + " detail");
                 }
                 b.Get(menu);
             }
@@ -158,11 +157,11 @@ namespace Tests
             b.Get("WebForm1PAM.aspx");
             Report(b, "lnBikesAtStore", false);
             b.PostBack(eventTarget: Link(Row(Grid(b, "DGResultado12"), Part(8)), "Detail"));
-            Assert.Equal("DetallePAM.aspx", Page(b));
+            Assert.Equal("DetallePAM.aspx", b.Page);
             Assert.Equal("Parte 8", Label(b, "lblProductDecription"));
             Assert.Equal("CF" + key, Label(b, "Label6"));
             b.Submit("btBack");
-            Assert.Equal("GridResultadosPAM.aspx", Page(b));
+            Assert.Equal("GridResultadosPAM.aspx", b.Page);
             Assert.NotEqual("", Row(Grid(b, "DGResultado12"), Part(8)));
         }
 
@@ -171,9 +170,9 @@ namespace Tests
         {
             var b = Menu("dealer", "WebForm1PAM.aspx");
             Report(b, "ln_Rep1", false);
-            Assert.Equal("GridResultadosPAMDealer.aspx", Page(b));
+            Assert.Equal("GridResultadosPAMDealer.aspx", b.Page);
             b.PostBack(eventTarget: Link(Row(Grid(b, "DGResultado7"), Part(1)), "Detail"));
-            Assert.Equal("GridResultadosPAMDealer.aspx", Page(b));
+            Assert.Equal("GridResultadosPAMDealer.aspx", b.Page);
             b.Click("ImageButton1");
             Assert.Equal(Invoice, Cell(Sheet(b), Part(1), "HDMCInvoiceNumber"));
         }
@@ -183,7 +182,7 @@ namespace Tests
         {
             var b = Menu("acounting", "WebForm1PAM.aspx");
             Report(b, "lnPAMinUSWarehouse", false);
-            Assert.Equal("GridResultadosPAMRenrovik.aspx", Page(b));
+            Assert.Equal("GridResultadosPAMRenrovik.aspx", b.Page);
             var row = Row(Grid(b, "DGResultado8"), Part(2));
             b.Submit("Button2");
             Assert.Equal(Invoice, Cell(Sheet(b), Part(2), "HDMCInvoiceNumber"));
@@ -193,7 +192,7 @@ namespace Tests
             b.PostBack(eventTarget: Link(row, "Detail"));
             Assert.Equal("Parte 2", Label(b, "lblProductDecription"));
             b.Submit("btBack");
-            Assert.Equal("GridResultadosPAM.aspx", Page(b));
+            Assert.Equal("GridResultadosPAM.aspx", b.Page);
         }
 
         [Fact]
@@ -211,7 +210,7 @@ namespace Tests
             b.PostBack(eventTarget: Link(Row(Grid(b, "DGResultado9"), Part(3)), "Detail"));
             Assert.Equal("Parte 3", Label(b, "lblProductDecription"));
             b.Submit("btBack");
-            Assert.Equal("GridResultadosPAMRenrovik1.aspx", Page(b));
+            Assert.Equal("GridResultadosPAMRenrovik1.aspx", b.Page);
             Assert.NotEqual("", Row(Grid(b, "DGResultado9"), Part(3)));
         }
 
@@ -225,7 +224,7 @@ namespace Tests
             b.PostBack(eventTarget: Link(Row(Grid(b, "DGShipmentStatus"), Part(2)), "Detail"));
             Assert.Equal("Parte 2", Label(b, "lblProductDecription"));
             b.Submit("btBack");
-            Assert.Equal("ShipmentStatusResultados.aspx", Page(b));
+            Assert.Equal("ShipmentStatusResultados.aspx", b.Page);
 
             b.Get("GridResultadosPAM.aspx");
             Assert.Equal(new[] { "DGShipmentStatus", "DGDiferencias1", "DGDiferencias2", "DGDiferencias3" }, Grids(b));
@@ -261,7 +260,7 @@ namespace Tests
             var vin = shown()[0];
             b.PostBack(eventTarget: Link(Row(Grid(b, "DGResultado"), vin), "Detail"));
             Assert.Contains(vin, b.Html);
-            Assert.Equal("DetalleBike.aspx", Page(b));
+            Assert.Equal("DetalleBike.aspx", b.Page);
         }
     }
 }

@@ -28,6 +28,12 @@ namespace Tests
         public Dictionary<string, string> Inputs { get; } = new Dictionary<string, string>();
         string action;
 
+        /// <summary>The page that answered: the file name the form posts back to (Server.Transfer keeps the URL).</summary>
+        public string Page => Regex.Match(Html, "<form\\b[^>]*action=\"[^\"]*?([\\w.]+)\"").Groups[1].Value;
+
+        /// <summary>The text of some HTML: tags as spaces, entities decoded, white space folded.</summary>
+        public static string Text(string html) => Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]+>", " ")), "\\s+", " ");
+
         public string Get(string page) => Send(new Uri(Url ?? new Uri(BaseUrl), page), null);
 
         public string Login(string user, string password)
