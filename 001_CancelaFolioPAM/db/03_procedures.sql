@@ -120,14 +120,17 @@ $$;
 -- ================= HDPAM
 SET search_path = hdpam, public;
 
--- part detail by part number and HDMC invoice (DetallePAM); NULL where no table holds the value
-CREATE FUNCTION sp_webhddetallepam(partnumber varchar, invoicenumber varchar)
-RETURNS TABLE ("Ordering Dealer" varchar, "Model" int, "Profit Center" varchar, "Product Group" varchar,
+-- the columns DetallePAM reads, of both part-detail procedures
+CREATE TYPE detallepam AS ("Ordering Dealer" varchar, "Model" int, "Profit Center" varchar, "Product Group" varchar,
   "Sales Class" varchar, "Description" varchar, "HDMCtoHDMInvoice#" varchar, "Invoice Date" text, "Unit Price" numeric,
   "Invoice Line Number" int, "Order Number" varchar, "Customer PO Number" varchar, "Forwarder Control Number" varchar,
   "Invoice Due Date" text, "Bike Status" int, "Pedimento #" varchar, "Importing dealer" varchar,
   "Mexican Freight Bill" varchar, "NumDealer" int, "Value of Merchandise Imported" numeric, "DTA" numeric,
-  "Import Duty" numeric, "IVA" numeric)
+  "Import Duty" numeric, "IVA" numeric);
+
+-- part detail by part number and HDMC invoice (DetallePAM); NULL where no table holds the value
+CREATE FUNCTION sp_webhddetallepam(partnumber varchar, invoicenumber varchar)
+RETURNS SETOF detallepam
 LANGUAGE sql STABLE SET search_path = hdpam, public AS $$
   SELECT co.razonsocial, ad.model, pd.prftcntr, pd.prdgrp, pd.slscls,
     coalesce((SELECT ip.descripcion FROM idiomaproducto ip WHERE ip.producto = p.producto LIMIT 1), p.descripcion),
@@ -147,12 +150,7 @@ $$;
 
 -- the same for the split lines prior to 2010 (CISplit2010Agrupada / Split2010Backup)
 CREATE FUNCTION sp_webhddetallepam2(partnumber varchar, invoicenumber varchar)
-RETURNS TABLE ("Ordering Dealer" varchar, "Model" int, "Profit Center" varchar, "Product Group" varchar,
-  "Sales Class" varchar, "Description" varchar, "HDMCtoHDMInvoice#" varchar, "Invoice Date" text, "Unit Price" numeric,
-  "Invoice Line Number" int, "Order Number" varchar, "Customer PO Number" varchar, "Forwarder Control Number" varchar,
-  "Invoice Due Date" text, "Bike Status" int, "Pedimento #" varchar, "Importing dealer" varchar,
-  "Mexican Freight Bill" varchar, "NumDealer" int, "Value of Merchandise Imported" numeric, "DTA" numeric,
-  "Import Duty" numeric, "IVA" numeric)
+RETURNS SETOF detallepam
 LANGUAGE sql STABLE SET search_path = hdpam, public AS $$
   SELECT ci.dealer, NULL::int, pd.prftcntr, pd.prdgrp, pd.slscls,
     (SELECT p.descripcion FROM producto p WHERE p.claveproducto = ci.partno LIMIT 1),
