@@ -1,4 +1,4 @@
-// Pages reached from the Motos menu: UserAdmon, ChangePassword, MailSugerencias, Reporteador (+ Aviso), Selling, GetLastError.
+// Pages reached from the Motos menu (UserAdmon and ChangePassword also from the PAM menu): UserAdmon, ChangePassword, MailSugerencias, Reporteador (+ Aviso), Selling, GetLastError.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,14 +11,22 @@ namespace Tests
     {
         static readonly string Key = DateTime.Now.ToString("HHmmssfff");
 
-        /// <summary>Logs in, opens the Motos menu (MainMenu's hlMotos) and follows one of its links.</summary>
-        static Browser Open(string user, string password, string link)
+        /// <summary>Logs in, opens the Motos menu (MainMenu's hlMotos), or the PAM menu, and follows one of its links.</summary>
+        static Browser Open(string user, string password, string link, string menu = "WebForm1Motos.aspx")
         {
             var b = new Browser();
             b.Login(user, password);
-            b.Get("WebForm1Motos.aspx");
+            b.Get(menu);
             b.PostBack(eventTarget: link);
             return b;
+        }
+
+        /// <summary>The page a login on Inicio4 ends on: its menu, or Inicio4 itself when refused.</summary>
+        static string PageAfterLogin(string user, string password)
+        {
+            var b = new Browser();
+            b.Login(user, password);
+            return b.Page;
         }
 
         static void AddUser(string id, string profile, int? dealer) =>
@@ -53,11 +61,13 @@ namespace Tests
             Assert.Equal(new object[] { "Renamed", "dealerRequest", "S" }, row.ItemArray);
         }
 
-        [Fact]
-        public void UserAdmonCreatesAUserInTheDealersGroupAndDeletesIt()
+        [Theory]
+        [InlineData("WebForm1Motos.aspx")]
+        [InlineData("WebForm1PAM.aspx")]
+        public void UserAdmonCreatesAUserInTheDealersGroupWhoLogsInAndDeletesIt(string menu)
         {
-            string id = "ub" + Key;
-            var b = Open("hdmc", "pamhdmc", "lnAdmon");
+            string id = "ub" + menu[8] + Key;
+            var b = Open("hdmc", "pamhdmc", "lnAdmon", menu);
             b.Submit("btNewUser");
             Assert.Contains("<option value=\"1001\">Dealer 1001</option>", b.Html);
             b.Submit("Button1", new Dictionary<string, string> {
@@ -65,6 +75,7 @@ namespace Tests
                 ["tbEmail2"] = id + "@pam.example", ["cmb_perfil2"] = "dealer" });
             Assert.Contains("User Id " + id + " succesfully added.", b.Html);
             Assert.Equal("1001", Db.Scalar("Cydevex", "SELECT GrupoUsuarios FROM usuariosweb WHERE UserId = @p0", id));
+            Assert.Equal("MainMenu.aspx", PageAfterLogin(id, "pw"));
             SelectUser(b, id);
             b.Submit("btDeleteUser");
             Assert.Contains("User Id " + id + " has been deleted.", b.Html);
@@ -89,12 +100,14 @@ namespace Tests
             Assert.Equal(1001, Db.Scalar("Cydevex", "SELECT DealerNo FROM usuariosweb WHERE UserId = @p0", id));
         }
 
-        [Fact]
-        public void ChangePasswordChangesItOnlyWhenBothBoxesMatch()
+        [Theory]
+        [InlineData("WebForm1Motos.aspx")]
+        [InlineData("WebForm1PAM.aspx")]
+        public void ChangePasswordChangesTheLoginsPasswordOnlyWhenBothBoxesMatch(string menu)
         {
-            string id = "pw" + Key;
+            string id = "pw" + menu[8] + Key;
             AddUser(id, "hdmc", null);
-            var b = Open(id, "pw" + id, "btChangePassword");
+            var b = Open(id, "pw" + id, "btChangePassword", menu);
             Assert.Contains(">pw" + id + "<", b.Html);
             b.Submit("btActualizaPassword", new Dictionary<string, string> { ["tbPassword"] = "a", ["tbConfirmaPassword"] = "b" });
             Assert.Contains("Password can not be changed", b.Html);
@@ -102,6 +115,8 @@ namespace Tests
             b.Submit("btActualizaPassword", new Dictionary<string, string> { ["tbPassword"] = "new", ["tbConfirmaPassword"] = "new" });
             Assert.Contains("Password has been changed", b.Html);
             Assert.Equal("new", Db.Scalar("Cydevex", "SELECT Password FROM usuariosweb WHERE UserId = @p0", id));
+            Assert.Equal("MainMenu.aspx", PageAfterLogin(id, "new"));
+            Assert.Equal("Inicio4.aspx", PageAfterLogin(id, "pw" + id));
         }
 
         [Fact]

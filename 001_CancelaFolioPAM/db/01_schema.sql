@@ -87,10 +87,12 @@ CREATE TABLE datosexternoshd (
 DO $$
 DECLARE t text;
 BEGIN
-  FOR t IN SELECT tablename FROM pg_tables WHERE schemaname = 'cydevex' LOOP
+  FOR t IN SELECT tablename FROM pg_tables WHERE schemaname = 'cydevex' AND tablename <> 'usuariosweb' LOOP
     EXECUTE format('CREATE TABLE hdpam.%I (LIKE cydevex.%I INCLUDING ALL)', t, t);
   END LOOP;
 END $$;
+-- one table of web users: HDPAM's shows (and writes) the rows the logins read in Cydevex
+CREATE VIEW hdpam.usuariosweb AS SELECT * FROM cydevex.usuariosweb;
 
 -- ---- Cydevex only
 CREATE TABLE bikesreadytoimporttemp (
