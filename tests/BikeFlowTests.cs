@@ -17,7 +17,9 @@ namespace Tests
         string Ped => "BP" + key;
         // two VINs of the fixed list the "WCM Status" request query shows
         static readonly string[] ListVins = { "5HD1PR8C1AB950061", "5HD1JM5A9AB012770" };
-        static string Out(string folder) => Path.Combine(Repo.Run, "C:", "yamahapa", "Bdp_Cydevex_Dalverex  Ver 2.2", folder);
+        // the files the pages write under their Windows paths: one plain file name each in run/, the web host's folder
+        string Pod => Path.Combine(Repo.Run, @"c:\yamahapa\Bdp_Cydevex_Dalverex  Ver 2.2\POD\1001-" + Ped + ".pdf");
+        const string BookPrefix = @"C:\yamahapa\Bdp_Cydevex_Dalverex  Ver 2.2\BikesReadyToImport\BikesReadyToImport";
 
         /// <summary>A bike in catalog <paramref name="db"/>: ASN of its own for the dealer, in stock (unless status 4) with its entry.</summary>
         void Bike(string db, int n, string vin, int dealer, int status, bool stock = true)
@@ -52,7 +54,7 @@ namespace Tests
                     Db.Execute(db, sql, key, "BF" + key + "-%", ListVins[0], ListVins[1]);
             Db.Execute("Cydevex", "DELETE FROM BikesReadyToImportTemp WHERE VIN LIKE @p0", "BF" + key + "-%");
             Db.Execute("HDPAM", "DELETE FROM ASPPAM WHERE Pedimento = @p0", Ped);
-            File.Delete(Path.Combine(Out("POD"), "1001-" + Ped + ".pdf"));
+            File.Delete(Pod);
             if (book != null) File.Delete(book);
         }
         string book;
@@ -324,9 +326,11 @@ namespace Tests
             var b = Receiving();
             b.Submit("Bt_Reporte", Form("DynGrid21$0$3", "1", "DynGrid21$1$7", "1"));   // one piece of A missing, one of B damaged
             Assert.Equal("application/pdf", b.ContentType);
-            string pod = Path.Combine(Out("POD"), "1001-" + Ped + ".pdf");
-            Assert.Equal(b.Body, File.ReadAllBytes(pod));
-            string pdf = Repo.PdfText(pod);
+            Assert.Equal(b.Body, File.ReadAllBytes(Pod));
+            var served = new Browser();
+            served.Get("hd3/POD/1001-" + Ped + ".pdf");
+            Assert.Equal(b.Body, served.Body);
+            string pdf = Repo.PdfText(Pod);
             Assert.Contains("Dealer User 1001 /" + Ped + " ENTREGA CON DIFERENCIAS", pdf);
             Assert.Contains("Moto A PN-A 1 ORD-A", pdf);
             Assert.Contains("Moto B PN-B 2 ORD-B", pdf);
@@ -354,7 +358,7 @@ namespace Tests
             b.Submit("Bt_Reporte", Form("DynGrid21$1$7", "4"));
             Assert.Equal("text/html", b.ContentType.Split(';')[0]);
             Assert.Contains("The amount of damage can not exceed the total amount received. Please check: \rPart No. \rPN-B", b.Fields["tbAviso"]);
-            Assert.False(File.Exists(Path.Combine(Out("POD"), "1001-" + Ped + ".pdf")));
+            Assert.False(File.Exists(Pod));
             Assert.Equal(3, Convert.ToInt32(Value("Cydevex", "SELECT BikeStatus FROM ASNDetalle WHERE Serie = @p0", Vin(0))));
 
             b.Submit("btBack");
@@ -365,7 +369,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ImportProgramPutsTheChosenBikeOnAPickListAndSavesTheWorkbook()
+        public void ImportProgramPutsTheChosenBikeOnAPickListAndMailsTheSavedWorkbook()
         {
             Bike("Cydevex", 0, Vin(0), 1001, 2);
             var b = Menu("hdmc");
@@ -385,21 +389,26 @@ namespace Tests
             Assert.DoesNotContain("id=\"DGResultado\"", b.Html);
 
             b.Click("ImageButton1", choice);
-            b.ThrowOnError = false;
             var before = DateTime.Now.AddSeconds(-1);
             b.Click("btMail");
             Assert.Equal("PENDIENTE", Value("Cydevex", "SELECT s.Status FROM Salida s INNER JOIN DetalleSalida ds ON ds.Almacen = s.Almacen AND ds.AñoSPT = s.AñoSPT " +
                 "AND ds.SalidaPT = s.SalidaPT WHERE ds.Producto = @p0", key));   // spCreaPickListHD
-            book = new DirectoryInfo(Out("BikesReadyToImport")).GetFiles("BikesReadyToImport*.xls").Where(f => f.LastWriteTime >= before)
-                .Select(f => f.FullName).Single(f => Cells(f).Contains(Vin(0)));
-            Assert.Contains("By truck " + key, Cells(book));
-            // The mail that follows can't be sent here: Mono 6.8's File.Exists ignores MONO_IOMAP, so System.Web.Mail's
-            // MailAttachment doesn't find the workbook under the Windows path the page names (the page answers 500).
+            book = Directory.GetFiles(Repo.Run).Where(f => Path.GetFileName(f).StartsWith(BookPrefix) && File.GetLastWriteTime(f) >= before)
+                .Single(f => Cells(File.ReadAllBytes(f)).Contains(Vin(0)));
+            Assert.Contains("By truck " + key, Cells(File.ReadAllBytes(book)));
+            // the mail goes to spCorreosBikesToImportLdo's users with that workbook attached
+            string mail = Mail(before, "Subject: Bikes ready to import in Laredo warehouse");
+            Assert.Matches("X-Sink-To: .*<hdmc@pam.example>", mail);
+            Assert.Matches("X-Sink-To: .*<3pl@pam.example>", mail);
+            var attached = Regex.Match(mail, "Content-Disposition: attachment;.*\\r?\\nContent-Transfer-Encoding: base64\\r?\\n\\r?\\n([A-Za-z0-9+/=\\r\\n]+)", RegexOptions.IgnoreCase);
+            byte[] workbook = Convert.FromBase64String(attached.Groups[1].Value);
+            Assert.Contains(Vin(0), Cells(workbook));
+            Assert.Equal(File.ReadAllBytes(book), workbook);
         }
 
-        static string Cells(string xls)
+        static string Cells(byte[] xls)
         {
-            using (var f = File.OpenRead(xls))
+            using (var f = new MemoryStream(xls))
             {
                 var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(f).GetSheetAt(0);
                 var text = new List<string>();

@@ -15,7 +15,8 @@ namespace Tests
         readonly int key = 200000000 + (int)(DateTime.Now.Ticks / 10000 % 100000000);
         string Ped => "RP" + key;
         string Order => "RO" + key;
-        string PodFile => Path.Combine(Repo.Run, "C:", "yamahapa", "Bdp_Cydevex_Dalverex  Ver 2.2", "POD", "1001-" + Ped + ".pdf");
+        // the page's POD folder, "c:\yamahapa\...\POD\", is a folder of that name in run/, the web host's folder
+        string PodFile => Path.Combine(Repo.Run, @"c:\yamahapa\Bdp_Cydevex_Dalverex  Ver 2.2\POD\", "1001-" + Ped + ".pdf");
 
         /// <summary>A line in status 6 has been received: 3 of line A, all of line B, today.</summary>
         void Seed(int statusA, int statusB)
@@ -142,6 +143,9 @@ namespace Tests
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["DynGrid21$0$3"] = "3", ["DynGrid21$1$7"] = "1" });
             Assert.Equal("application/pdf", b.ContentType);
             Assert.Equal(File.ReadAllBytes(PodFile), b.Body);
+            var served = new Browser();
+            served.Get("hd3/POD/1001-" + Ped + ".pdf");
+            Assert.Equal(b.Body, served.Body);
             string proof = Repo.PdfText(PodFile);
             Assert.Contains("Dealer User 1001 /" + Ped + " ENTREGA CON DIFERENCIAS", proof);
             Assert.Contains("Balata PA" + key + " 3 " + Order, proof);

@@ -1140,7 +1140,7 @@ namespace ReceivePAMDealer {
             Pdf = new FlexCelPdfExport(xls) ; 
             Pdf.Export(ms);
             FileStream fileStreamD;
-            String carpetaPOD = Path.GetFullPath(@"c:\yamahapa\Bdp_Cydevex_Dalverex  Ver 2.2\POD\.") + Path.DirectorySeparatorChar;
+            String carpetaPOD = Path.GetFullPath(@"c:\yamahapa\Bdp_Cydevex_Dalverex  Ver 2.2\POD\");
             String rutaPOD = Path.GetFullPath(Path.Combine(carpetaPOD, lbDealer.Text + "-" + lbPedimento.Text + ".pdf"));
             if (!rutaPOD.StartsWith(carpetaPOD, StringComparison.OrdinalIgnoreCase)) {
                 throw new HttpException(400, "Invalid proof of delivery file name.");
