@@ -351,7 +351,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ReceivingRefusesMoreDamagedThanReceivedAndThenAnAlreadyReceivedShipment()
+        public void ReceivingRefusesMoreDamagedThanReceivedWithoutReceivingThenTakesTheCorrectedEntryOnce()
         {
             Shipment();
             var b = Receiving();
@@ -359,13 +359,18 @@ namespace Tests
             Assert.Equal("text/html", b.ContentType.Split(';')[0]);
             Assert.Contains("The amount of damage can not exceed the total amount received. Please check: \rPart No. \rPN-B", b.Fields["tbAviso"]);
             Assert.False(File.Exists(Pod));
+            Assert.Equal(0L, Convert.ToInt64(Value("HDPAM", "SELECT count(*) FROM ASPPAM WHERE Pedimento = @p0 AND (FReciboDealer IS NOT NULL OR POD IS NOT NULL)", Ped)));
             Assert.Equal(3, Convert.ToInt32(Value("Cydevex", "SELECT BikeStatus FROM ASNDetalle WHERE Serie = @p0", Vin(0))));
 
             b.Submit("btBack");
+            b.Submit("Bt_Reporte", Form("DynGrid21$1$7", "1"));
+            Assert.Equal("application/pdf", b.ContentType);
+            Assert.Equal(b.Body, File.ReadAllBytes(Pod));
+            Assert.Equal(4, Convert.ToInt32(Value("Cydevex", "SELECT BikeStatus FROM ASNDetalle WHERE Serie = @p0", Vin(0))));
+
             b.Submit("Bt_Reporte");
             Assert.Equal("The shipment number 1001/" + Ped + " has been already received at the dealer", Part(b, "lbAviso").Trim());
             Assert.Equal("submit", b.Inputs["btBackEntregado"]);
-            Assert.Equal(3, Convert.ToInt32(Value("Cydevex", "SELECT BikeStatus FROM ASNDetalle WHERE Serie = @p0", Vin(0))));
         }
 
         [Fact]

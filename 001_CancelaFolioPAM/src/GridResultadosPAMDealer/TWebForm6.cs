@@ -2661,8 +2661,8 @@ namespace GridResultadosPAMDealer
 				_asRowPAMIUSW["OrderingDealer"] = GrPAMInspectedInUSWarehouse[16,ii]; 
 				_asRowPAMIUSW["OrderNumber"] = GrPAMInspectedInUSWarehouse[17,ii]; 
 				_asRowPAMIUSW["PartNumber"] = GrPAMInspectedInUSWarehouse[18,ii];
-				_asRowPAMIUSW["QuantityReceived"] = GrPAMInspectedInUSWarehouse[19,ii]; 
-				_asRowPAMIUSW["UnitOfMeasurment"] = GrPAMInspectedInUSWarehouse[20,ii]; 
+				_asRowPAMIUSW["QuantityReceived"] = GrPAMInspectedInUSWarehouse[20,ii]; 
+				_asRowPAMIUSW["UnitOfMeasurment"] = GrPAMInspectedInUSWarehouse[22,ii]; 
 
 				_virtual.Rows.Add(_asRowPAMIUSW);
 			}
@@ -2759,8 +2759,8 @@ namespace GridResultadosPAMDealer
 				_asRowPAMITTD["OrderingDealer"] = GrPAMInTransitToDealer[12,ii]; 
 				_asRowPAMITTD["OrderNumber"] = GrPAMInTransitToDealer[13,ii]; 
 				_asRowPAMITTD["PartNumber"] = GrPAMInTransitToDealer[14,ii]; 
-				_asRowPAMITTD["QuantityShippedFromMexicanBorder"] = GrPAMInTransitToDealer[15,ii]; 
-				_asRowPAMITTD["UnitOfMeasurement"] = GrPAMInTransitToDealer[16,ii]; 
+				_asRowPAMITTD["QuantityShippedFromMexicanBorder"] = GrPAMInTransitToDealer[16,ii]; 
+				_asRowPAMITTD["UnitOfMeasurement"] = GrPAMInTransitToDealer[18,ii]; 
 
 				_virtual.Rows.Add(_asRowPAMITTD);
 			}
@@ -2856,9 +2856,9 @@ namespace GridResultadosPAMDealer
 				_asRowPAMITD["OrderingDealer"] = GrPAMDeliveredToDealer[11,ii]; 
 				_asRowPAMITD["OrderNumber"] = GrPAMDeliveredToDealer[12,ii]; 
 				_asRowPAMITD["PartNumber"] = GrPAMDeliveredToDealer[13,ii];
-				_asRowPAMITD["QuantityReceivedAtDealer"] = GrPAMDeliveredToDealer[14,ii]; 
-				_asRowPAMITD["QuantityShippedFromMexicanBorder"] = GrPAMDeliveredToDealer[15,ii]; 
-				_asRowPAMITD["UnitOfMeasurement"] = GrPAMDeliveredToDealer[16,ii]; 
+				_asRowPAMITD["QuantityReceivedAtDealer"] = GrPAMDeliveredToDealer[15,ii]; 
+				_asRowPAMITD["QuantityShippedFromMexicanBorder"] = GrPAMDeliveredToDealer[16,ii]; 
+				_asRowPAMITD["UnitOfMeasurement"] = GrPAMDeliveredToDealer[18,ii]; 
 
 				_virtual.Rows.Add(_asRowPAMITD);
 			}

@@ -2794,10 +2794,10 @@ namespace GridResultadosPAMRenrovik1
                 NewRecord["OrderingDealer"] = GrPAMInTransitToDealer[12, i];
                 NewRecord["OrderNumber"] = GrPAMInTransitToDealer[13, i];
                 NewRecord["PartNumber"] = GrPAMInTransitToDealer[14, i];
-                NewRecord["ProfitCenter"] = GrPAMInTransitToDealer[15, i];
-                NewRecord["QuantityShippedFromMexicanBorder"] = GrPAMInTransitToDealer[16, i];
-                NewRecord["SalesClass"] = GrPAMInTransitToDealer[17, i];
-                NewRecord["UnitOfMeasurement"] = GrPAMInTransitToDealer[18, i];
+                NewRecord["ProfitCenter"] = GrPAMInTransitToDealer[16, i];
+                NewRecord["QuantityShippedFromMexicanBorder"] = GrPAMInTransitToDealer[17, i];
+                NewRecord["SalesClass"] = GrPAMInTransitToDealer[18, i];
+                NewRecord["UnitOfMeasurement"] = GrPAMInTransitToDealer[19, i];
 
 
                 T28.Rows.Add(NewRecord);
@@ -2928,7 +2928,7 @@ namespace GridResultadosPAMRenrovik1
                 NewRecord["HDMC"] = GrPAMDeliveredToDealerG[10, i];
                 NewRecord["OrderingDealer"] = GrPAMDeliveredToDealerG[11, i];
                 NewRecord["OrderNumber"] = GrPAMDeliveredToDealerG[12, i];
-                NewRecord["ProductValue"] = GrPAMDeliveredToDealerG[13, i];
+                NewRecord["ProductValue"] = GrPAMDeliveredToDealerG[14, i];
 
 
                 T28.Rows.Add(NewRecord);

@@ -558,24 +558,6 @@ namespace ReceiveMotosDealer
                         }
                     }
                 }
-                // Actualizar informacion de entrega
-                C = "UPDATE HDPAM..ASPPAM SET  NameReceivedAtDealer = @Nombre" + ", " + " FReciboDealer = getdate(), POD = @Pod" + " WHERE pedimento = @Pedimento" + " AND orderingdealer = @Dealer";
-                SqlConnection conADO1 = new SqlConnection(TWebForm7.CNXBEXT);
-                SqlCommand cmdSQL1 = new SqlCommand(C, conADO1);
-                cmdSQL1.Parameters.AddWithValue("@Nombre", TBVIN.Text);
-                cmdSQL1.Parameters.AddWithValue("@Pod", lbDealer.Text + "-" + lbPedimento.Text + ".pdf");
-                cmdSQL1.Parameters.AddWithValue("@Pedimento", PedAct);
-                cmdSQL1.Parameters.AddWithValue("@Dealer", DealerAct);
-                conADO1.Open();
-                try
-                {
-                    cmdSQL1.ExecuteNonQuery();
-                }
-                finally
-                {
-                    conADO1.Close();
-                }
-
                 if (MasDanados)
                 {
                     tbAviso.Text = "The amount of damage can not exceed the total amount received. Please check: " + "\r" +
@@ -587,6 +569,24 @@ namespace ReceiveMotosDealer
                 }
                 else
                 {
+                    // Actualizar informacion de entrega
+                    C = "UPDATE HDPAM..ASPPAM SET  NameReceivedAtDealer = @Nombre" + ", " + " FReciboDealer = getdate(), POD = @Pod" + " WHERE pedimento = @Pedimento" + " AND orderingdealer = @Dealer";
+                    SqlConnection conADO1 = new SqlConnection(TWebForm7.CNXBEXT);
+                    SqlCommand cmdSQL1 = new SqlCommand(C, conADO1);
+                    cmdSQL1.Parameters.AddWithValue("@Nombre", TBVIN.Text);
+                    cmdSQL1.Parameters.AddWithValue("@Pod", lbDealer.Text + "-" + lbPedimento.Text + ".pdf");
+                    cmdSQL1.Parameters.AddWithValue("@Pedimento", PedAct);
+                    cmdSQL1.Parameters.AddWithValue("@Dealer", DealerAct);
+                    conADO1.Open();
+                    try
+                    {
+                        cmdSQL1.ExecuteNonQuery();
+                    }
+                    finally
+                    {
+                        conADO1.Close();
+                    }
+
                     C = "EXEC spMarcaMotoReceivedByDealer @Pedimento, @Dealer";
                     SqlConnection conADO2 = new SqlConnection(TWebForm7.CNXBEXT);
                     SqlCommand cmdSQL2 = new SqlCommand(C, conADO2);
