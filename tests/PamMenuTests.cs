@@ -229,6 +229,9 @@ namespace Tests
             b.PostBack(eventTarget: "ln_Consulta");
             Assert.Equal("WebForm7PAM.aspx", b.Page);
             Assert.Contains(">Delay Causes</a>", b.Html);
+            Run(b, "ln_Rep3", "Bt_Reporte", Filter());
+            Assert.Equal("GridResultadosPAMContabilidad1.aspx", b.Page);
+            Assert.Contains(Part, b.Html);
 
             foreach (var (link, target) in new[] { ("ln_BikeStatus", "ShipmentStatus.aspx"), ("LinkButton1", "WebForm1Motos.aspx"), ("lnSwap", "CausasRetraso.aspx"),
                 ("LinkButton2", "WebForm4.aspx"), ("lnStatus", "ApproveRequest.aspx"), ("lnReporting", "Reporteador.aspx"), ("lnShipment", "CancelaFolioPAM.aspx"),
