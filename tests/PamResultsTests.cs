@@ -176,23 +176,22 @@ namespace Tests
             b.Click("ImageButton1");
             Assert.Equal(Invoice, Cell(Sheet(b), Part(1), "HDMCInvoiceNumber"));
             // detail exports: each value under its own header (inspected, in transit to dealer, delivered)
-            Exports(b, "WebForm1PAM.aspx", () => b.Click("ImageButton1"),
-                ("ln_Rep3", false, Part(3), "QuantityReceived", "8"), ("ln_Rep3", false, Part(3), "UnitOfMeasurment", "EA"),
-                ("ln_Rep5", false, Part(5), "QuantityShippedFromMexicanBorder", "10.00"), ("ln_Rep5", false, Part(5), "UnitOfMeasurement", "EA"),
-                ("lnBikesAtStore", false, Part(6), "QuantityReceivedAtDealer", "10"),
-                ("lnBikesAtStore", false, Part(6), "QuantityShippedFromMexicanBorder", "10.00"), ("lnBikesAtStore", false, Part(6), "UnitOfMeasurement", "EA"));
+            Action export = () => b.Click("ImageButton1");
+            Export(b, "WebForm1PAM.aspx", export, "ln_Rep3", false, Part(3), ("QuantityReceived", "8"), ("UnitOfMeasurment", "EA"));
+            Export(b, "WebForm1PAM.aspx", export, "ln_Rep5", false, Part(5), ("QuantityShippedFromMexicanBorder", "10.00"), ("UnitOfMeasurement", "EA"));
+            Export(b, "WebForm1PAM.aspx", export, "lnBikesAtStore", false, Part(6),
+                ("QuantityReceivedAtDealer", "10"), ("QuantityShippedFromMexicanBorder", "10.00"), ("UnitOfMeasurement", "EA"));
         }
 
-        /// <summary>Runs each report from the menu, exports it, and checks the value under the header in the row holding the text.</summary>
-        void Exports(Browser b, string menu, Action export, params (string link, bool general, string row, string header, string value)[] cells)
+        /// <summary>Runs a report from the menu, exports it once, and checks the value under each header in the row holding the text.</summary>
+        void Export(Browser b, string menu, Action export, string link, bool general, string row, params (string header, string value)[] cells)
         {
+            b.Get(menu);
+            Report(b, link, general);
+            export();
+            var sheet = Sheet(b);
             foreach (var c in cells)
-            {
-                b.Get(menu);
-                Report(b, c.link, c.general);
-                export();
-                Assert.Equal(c.link + " " + c.header + " = " + c.value, c.link + " " + c.header + " = " + Cell(Sheet(b), c.row, c.header));
-            }
+                Assert.Equal(link + " " + c.header + " = " + c.value, link + " " + c.header + " = " + Cell(sheet, row, c.header));
         }
 
         [Fact]
@@ -222,10 +221,10 @@ namespace Tests
             var sheet = Sheet(b);
             Assert.Equal("CF" + key, Cell(sheet, Invoice, "ControlFH"));
             Assert.Equal("PO" + key, Cell(sheet, Invoice, "CustomerPONumber"));
-            Exports(b, "WebForm10PAM.aspx", () => b.Submit("Button2"),
-                ("lnBikesAtStore", true, Invoice, "ProductValue", "100.00"),
-                ("ln_Rep5", false, Part(5), "ProfitCenter", "PG"), ("ln_Rep5", false, Part(5), "QuantityShippedFromMexicanBorder", "10.00"),
-                ("ln_Rep5", false, Part(5), "SalesClass", "SC"), ("ln_Rep5", false, Part(5), "UnitOfMeasurement", "EA"));
+            Action export = () => b.Submit("Button2");
+            Export(b, "WebForm10PAM.aspx", export, "lnBikesAtStore", true, Invoice, ("ProductValue", "100.00"));
+            Export(b, "WebForm10PAM.aspx", export, "ln_Rep5", false, Part(5),
+                ("ProfitCenter", "PG"), ("QuantityShippedFromMexicanBorder", "10.00"), ("SalesClass", "SC"), ("UnitOfMeasurement", "EA"));
 
             b.Get("WebForm10PAM.aspx");
             Report(b, "ln_Rep3", false);
