@@ -70,8 +70,8 @@ namespace Borland.Vcl.Units
         }
 
         /// <summary>
-        /// Does work only while OverrideUICulture is null. Once a culture is stored, later calls
-        /// return at once, so the registry is read at most once after a culture has been chosen.
+        /// Reads the registry only while OverrideUICulture is null. Once a culture is stored, later
+        /// calls skip the lookup and only apply the stored culture to the calling thread.
         /// </summary>
         internal static void InitLocaleOverride()
         {
@@ -172,16 +172,16 @@ namespace Borland.Vcl.Units
                 }
 
                 // When nothing was found, the current UI culture is stored so that the null check
-                // above skips future registry lookups. A found culture is applied to the current
-                // thread only.
+                // above skips future registry lookups. The stored culture is applied to the calling
+                // thread on every call.
                 if (OverrideUICulture == null)
                 {
                     OverrideUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
                 }
-                else if (!System.Threading.Thread.CurrentThread.CurrentUICulture.Equals(OverrideUICulture))
-                {
-                    System.Threading.Thread.CurrentThread.CurrentUICulture = OverrideUICulture;
-                }
+            }
+            if (!System.Threading.Thread.CurrentThread.CurrentUICulture.Equals(OverrideUICulture))
+            {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = OverrideUICulture;
             }
         }
 
