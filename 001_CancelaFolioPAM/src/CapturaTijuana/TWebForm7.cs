@@ -153,6 +153,7 @@ namespace CapturaTijuana
 			dpDateCrossedIntoMexico.Date = DatePicker1.Date;
 			dpCustomsRealeseDate.Date = DatePicker1.Date;
 			dpShippedFromMexicanBorder.Date = DatePicker1.Date;
+			dpDateOutWarehouse.Date = DatePicker1.Date;
 			if (cmbVin.SelectedValue + "" != " No Selection")
 			{
 				string CNX1 = CNXBEXT;
@@ -266,6 +267,11 @@ namespace CapturaTijuana
 
 		private void Bt_Reporte_Click(object sender, System.EventArgs e)
 		{
+			if (Session["cve_usuario"] == null)
+			{
+				Server.Transfer("WebForm1.aspx");
+				return;
+			}
 			string CNX1 = CNXBEXT;
 			string SQL = "UPDATE DatosExternosHD SET InvoiceNumber = @InvoiceNumber";
 			if (tbBikeValue.Text + "" != "")
