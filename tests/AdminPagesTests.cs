@@ -108,14 +108,18 @@ namespace Tests
             string id = "pw" + menu[8] + Key;
             AddUser(id, "hdmc", null);
             var b = Open(id, "pw" + id, "btChangePassword", menu);
-            Assert.Contains(">pw" + id + "<", b.Html);
+            Assert.Contains(">********<", b.Html);
+            Assert.DoesNotContain("pw" + id + "<", b.Html);
             b.Submit("btActualizaPassword", new Dictionary<string, string> { ["tbPassword"] = "a", ["tbConfirmaPassword"] = "b" });
             Assert.Contains("Password can not be changed", b.Html);
             Assert.Equal("pw" + id, Db.Scalar("Cydevex", "SELECT Password FROM usuariosweb WHERE UserId = @p0", id));
             b.Submit("btActualizaPassword", new Dictionary<string, string> { ["tbPassword"] = "new", ["tbConfirmaPassword"] = "new" });
             Assert.Contains("Password has been changed", b.Html);
             Assert.Equal("new", Db.Scalar("Cydevex", "SELECT Password FROM usuariosweb WHERE UserId = @p0", id));
-            Assert.Equal("MainMenu.aspx", PageAfterLogin(id, "new"));
+            b.Submit("btActualizaPassword", new Dictionary<string, string> { ["tbPassword"] = "newer", ["tbConfirmaPassword"] = "newer" });
+            Assert.Contains("Password has been changed", b.Html);
+            Assert.Equal("newer", Db.Scalar("Cydevex", "SELECT Password FROM usuariosweb WHERE UserId = @p0", id));
+            Assert.Equal("MainMenu.aspx", PageAfterLogin(id, "newer"));
             Assert.Equal("Inicio4.aspx", PageAfterLogin(id, "pw" + id));
         }
 

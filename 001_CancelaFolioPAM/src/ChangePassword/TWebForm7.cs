@@ -83,6 +83,7 @@ namespace ChangePassword
         protected System.Web.UI.WebControls.Label Label10;
         protected System.Web.UI.WebControls.LinkButton lnAdmon;
         protected System.Web.UI.WebControls.Label lbAviso;
+        private bool passwordActualizado;
 
         /// <summary>Represents the method InitializeComponent.</summary>          
         private void InitializeComponent()
@@ -168,12 +169,25 @@ namespace ChangePassword
         /// <param name="e">Represents the parameter e of type System.EventArgs.</param>        
         private void btActualizaPassword_Click(object sender, System.EventArgs e)
         {
+            if (Session["cve_usuario"] == null || Session["password_usuario"] == null)
+            {
+                this.Server.Transfer("WebForm1.aspx");
+                return;
+            }
             if (System.String.CompareOrdinal(tbPassword.Text, tbConfirmaPassword.Text) == 0)
             {
                 this.CambiaPassword(Session["cve_usuario"].ToString(), Session["password_usuario"].ToString(), tbConfirmaPassword.Text);
-                this.lbAviso.Text = "Password has been changed";
-                this.lbAviso.Visible = true;
-                this.lblPassword.Text = tbConfirmaPassword.Text;
+                if (this.passwordActualizado)
+                {
+                    this.lbAviso.Text = "Password has been changed";
+                    this.lbAviso.Visible = true;
+                    this.lblPassword.Text = "********";
+                }
+                else
+                {
+                    this.lbAviso.Text = "Password can not be changed.";
+                    this.lbAviso.Visible = true;
+                }
             }
             else
             {
@@ -200,7 +214,7 @@ namespace ChangePassword
             {
                 this.ValidaSesion();
                 lblUsuario.Text = Session["cve_usuario"].ToString();
-                lblPassword.Text = Session["password_usuario"].ToString();
+                lblPassword.Text = "********";
             }
 
         }
@@ -336,7 +350,11 @@ namespace ChangePassword
             try
             {
                 cnx.Open();
-                cmdx.ExecuteNonQuery();
+                this.passwordActualizado = cmdx.ExecuteNonQuery() > 0;
+                if (this.passwordActualizado)
+                {
+                    Session["password_usuario"] = ANewPassword;
+                }
             }
             finally
             {
