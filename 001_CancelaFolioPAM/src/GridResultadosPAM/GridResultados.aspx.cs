@@ -1693,7 +1693,7 @@ namespace GridResultadosPAM
             // any template is chosen.
             TipReporte = Session["TipReporte"].ToString();
             // Plantilla stays empty when no title branch matches, for example a dealer profile on
-            // "Bikes In US Warehouse". The FileStream below then has no template path to open.
+            // "Bikes In US Warehouse". The export then ends without opening a template.
             Plantilla = "";
             FlexCelReport1 = new FlexCelReport();
             ds = new DataSet();
@@ -1838,6 +1838,8 @@ namespace GridResultadosPAM
              // report title.
              FlexCelReport1.AddTable(ds); 
              result = null;
+             if (Plantilla == "")
+                 return;
              // FileShare.ReadWrite lets the template be opened while another request or an editor
              // also has it open.
              src = new FileStream(Plantilla, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
