@@ -1538,6 +1538,10 @@ namespace GridResultadosPAMRenrovik
 			}
 			reporte.AddTable(datos);
 			bytes = null;
+			if (rutaPlantilla.Length == 0)
+			{
+				return;
+			}
 			plantilla = new FileStream(rutaPlantilla, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			salida = new MemoryStream();
 			reporte.Run(plantilla, salida);
