@@ -2254,6 +2254,11 @@ namespace GridResultadosPAMRenrovik1
 
             }
 
+            if (ARuta == "")
+            {
+                return;
+            }
+
             XlsReport.AddTable(Data);
 
             Byte[] Bytes = null;
