@@ -69,7 +69,6 @@ namespace Inicio3
             if (Intentos >= 3)
             {
                 btLogin.Enabled = false;
-                Intentos = 0;
                 i_num_intentos = Intentos;
                 string NumeroIntentos = Convert.ToString(i_num_intentos);
                 Session.Add("num_intentos", NumeroIntentos);
@@ -90,6 +89,14 @@ namespace Inicio3
                 else
                 {
                     Intentos = 0;
+                }
+            }
+            else if (Session["num_intentos"] != null)
+            {
+                Intentos = SysUtils.StrToInt(Session["num_intentos"].ToString());
+                if (Intentos >= 3)
+                {
+                    btLogin.Enabled = false;
                 }
             }
             else
