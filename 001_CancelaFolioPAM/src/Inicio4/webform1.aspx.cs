@@ -106,6 +106,11 @@ namespace Inicio4
     }
     private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+      if (Intentos >= 3)
+      {
+        btLogin.Enabled = false;
+        return;
+      }
       if (ValidaUsuario(edUser.Text, edPassword.Text))
       {
         pnAviso.Visible = false;
@@ -127,7 +132,6 @@ namespace Inicio4
       if (Intentos >= 3)
       {
         btLogin.Enabled = false;
-        Intentos = 0;
         int ints;
         string intss;
         ints = Intentos;
@@ -138,6 +142,11 @@ namespace Inicio4
     
     private void btLogin1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+      if (Intentos >= 3)
+      {
+        btLogin1.Enabled = false;
+        return;
+      }
       if (ValidaUsuario(edUser.Text, edPassword.Text))
       {
         pnAviso.Visible = false;
@@ -170,7 +179,6 @@ namespace Inicio4
       if (Intentos >= 3)
       {
         btLogin1.Enabled = false;
-        Intentos = 0;
         int ints;
         string intss;
         ints = Intentos;
@@ -195,7 +203,7 @@ namespace Inicio4
       }
       else
       {
-        Intentos = 0;
+        Intentos = (Session["num_intentos"] != null) ? Convert.ToInt32(Session["num_intentos"].ToString()) : 0;
         int ints;
         string intss;
         ints = Intentos;
