@@ -155,9 +155,14 @@ namespace ShipmentStatus
 							"  AND a.OrderingDealer IS NOT NULL " +
 							"  AND ad.cantidad > 0 ";
 
-			// Session["perfil_usuario"] and, for these profiles, Session["GrupoUsuarios"] must be
-			// set, or ToString throws. For these profiles the rows are limited to the user's own
-			// group.
+			// Without Session["perfil_usuario"] the user is sent back to the start page. For these
+			// profiles Session["GrupoUsuarios"] must be set, or ToString throws. For these profiles
+			// the rows are limited to the user's own group.
+			if (Session["perfil_usuario"] == null)
+			{
+				Server.Transfer("Inicio4.aspx");
+				return;
+			}
 			if ((Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "dealer") == 0) || (Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "dealerRequest") == 0))
 			{
 				cqry = cqry + " AND c.GrupoUsuarios='"+SqlText(Session["GrupoUsuarios"].ToString())+"'  ";
