@@ -235,7 +235,7 @@ namespace Tests
 
             foreach (var (link, target) in new[] { ("ln_BikeStatus", "ShipmentStatus.aspx"), ("LinkButton1", "WebForm1Motos.aspx"), ("lnSwap", "CausasRetraso.aspx"),
                 ("LinkButton2", "WebForm4.aspx"), ("lnStatus", "ApproveRequest.aspx"), ("lnReporting", "Reporteador.aspx"), ("lnShipment", "CancelaFolioPAM.aspx"),
-                ("lnAdmon", "UserAdmon.aspx"), ("btChangePassword", "ChangePassword.aspx"), ("btMail", "MailSugerencias.aspx"), ("logout", "Inicio4.aspx") })
+                ("lnAdmon", "WebForm1Motos.aspx"), ("btChangePassword", "ChangePassword.aspx"), ("btMail", "MailSugerencias.aspx"), ("logout", "Inicio4.aspx") })
             {
                 b = Pam("acounting", "WebForm10PAM.aspx");
                 if (link == "ln_BikeStatus") b.PostBack(eventTarget: "ln_Consulta");

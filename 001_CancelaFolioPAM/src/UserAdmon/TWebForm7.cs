@@ -338,6 +338,12 @@ namespace UserAdmon
 
         private void Page_Load(object sender, System.EventArgs e)
         {
+            string vperfil = System.Convert.ToString(Session["perfil_usuario"]);
+            if ( Session["cve_usuario"] == null || ( System.String.Compare(vperfil, "administrator") != 0 && System.String.Compare(vperfil, "hdmc") != 0 ) )
+            {
+                this.Response.Redirect("WebForm1Motos.aspx", true);
+                return;
+            }
 
             if ( ! this.IsPostBack )
             {
