@@ -318,6 +318,7 @@ namespace WebForm1
 		lblUser.Visible = false;
 		btChangePassword.Visible = false;
 		btMail.Visible = false;
+		Session.Abandon();
 	}
 	
 	private void LinkButton1_Click(object sender, EventArgs e)
@@ -382,6 +383,10 @@ namespace WebForm1
 				TBVIN.Text = "";
 				return;
 			}
+		}
+		else if(Bt_Reporte.Text.CompareTo("Bike Status") == 0)
+		{
+			return;
 		}
 		Session.Add("Titulo", Bt_Reporte.Text);
 		Session.Add("Sentencia", GeneraSentencia()); 
