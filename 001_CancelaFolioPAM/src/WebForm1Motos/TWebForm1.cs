@@ -339,6 +339,8 @@ namespace WebForm1Motos
      lblUser.Visible = false;
      btChangePassword.Visible = false;
      btMail.Visible = false;
+     Session.Clear();
+     Session.Abandon();
      Server.Transfer("Inicio4.aspx");
     }
 
