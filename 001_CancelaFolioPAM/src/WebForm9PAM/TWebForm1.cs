@@ -673,6 +673,11 @@ namespace WebForm9PAM
 			String Str;
 			int RowsAffected;
 			String emails = "hola";
+			if ( Session["perfil_usuario"] == null )
+			{
+				Server.Transfer("Inicio4.aspx");
+				return;
+			}
 			if ( ( Borland.Delphi.Units.System.rt(this.Bt_Reporte.Text , "Bike Status") == 0 ) &&
 				( ( Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "administrator") == 0 ) || ( Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "hdmc") == 0 ) )
 				)
@@ -2205,7 +2210,7 @@ namespace WebForm9PAM
 				if ( Borland.Delphi.Units.System.rt(this.rbInformation.SelectedValue , "General Information") == 0 )
 				{
 					QueryFinal = QueryFinal + " GROUP BY c.razonsocial, a.NumeroDocumento, ad.OrderNumber, " +
-						                     	 " ad.CustomerPONumber, DateReceivedInWarehouse, a.DateShipped ";
+						                     	 " ad.CustomerPONumber, DateReceivedInWarehouse, a.DateShipped, es.fReciboFactura ";
 				}
 			}
 			// Split PAM in US Warehouse
@@ -2410,7 +2415,7 @@ namespace WebForm9PAM
                QueryFinal = QueryFinal + " GROUP BY a.folioasn, c.razonsocial, ad.OrderNumber, ad.CustomerPONumber, a.NumeroDocumento, piso.DigitCode3, " +
             	            	" p.claveproducto, ip.descripcion, ad.cantidad, " +
                	            " es.cantidadScanner, es.ubicacion, ad.FHIHTSCode, ad.uniteprice, a.DateShipped, " +
-               	            " a.DateReceivedInWarehouse, es.fReciboFactura, a.DateShipped, ad.HTS, rs.Description ";
+               	            " a.DateReceivedInWarehouse, es.fReciboFactura, a.DateShipped, ad.HTS, rs.Description, ad.TotalValueOfLine ";
 
             }
       }
@@ -2600,7 +2605,7 @@ namespace WebForm9PAM
 				if ( Borland.Delphi.Units.System.rt(this.rbInformation.SelectedValue , "General Information") == 0 )
 				{
 					QueryFinal = QueryFinal + " GROUP BY c.razonsocial, a.NumeroDocumento, ad.OrderNumber, " +
-						                     	 " ad.CustomerPONumber, DateReceivedInWarehouse, a.DateShipped ";
+						                     	 " ad.CustomerPONumber, DateReceivedInWarehouse, a.DateShipped, a.ControlFH, ad.DateShippedFromMexicanBorder, ad.CustomsReleaseDate ";
 				}
 			}
 			// PAM delivered to dealer
@@ -2715,7 +2720,7 @@ namespace WebForm9PAM
 				if ( Borland.Delphi.Units.System.rt(this.rbInformation.SelectedValue , "General Information") == 0 )
 				{
 					QueryFinal = QueryFinal + " GROUP BY c.razonsocial, a.NumeroDocumento, ad.OrderNumber, " +
-			      						     	 " ad.CustomerPONumber, DateReceivedInWarehouse, a.DateShipped ";
+			      						     	 " ad.CustomerPONumber, DateReceivedInWarehouse, a.DateShipped, ad.CustomsReleaseDate, asp.FReciboDealer, POD ";
 				}
 			}
 			// PAM returned to ACE
@@ -2744,20 +2749,22 @@ namespace WebForm9PAM
 						    " WHERE PAMStatus = 7  " +
 		                     " AND ad.OrderNumber <> ''" +
 		                     " AND a.OrderingDealer IS NOT NULL " +
-							" AND ad.cantidad > 0 " +
-							" UNION " +
-							" SELECT DISTINCT ' ' OrderingDealer, race.Invoice HDMCInvoiceNumber, ' ' OrderNumber, ' ' CustomerPONumber, " +
-							" CONVERT(char(12), race.DateShippedFromUSWarehouse, 7) DateShippedFromUSWarehouse " +
-							" FROM SubeReturnedToACE2010 race ";
+							" AND ad.cantidad > 0 ";
 					if ( ( Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "dealer") == 0 ) || ( Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "dealerRequest")  == 0 ))
 					{
 						QueryFinal = QueryFinal + " AND c.GrupoUsuarios='" + SqlTexto(sGrupoUsuarios.Text.Trim()) + "'  ";
 					}
+					QueryFinal = QueryFinal + " GROUP BY c.razonsocial, a.NumeroDocumento, ad.OrderNumber, ad.CustomerPONumber, ad.DateShippedFromUSWarehouse " +
+							" UNION " +
+							" SELECT DISTINCT ' ' OrderingDealer, race.Invoice HDMCInvoiceNumber, ' ' OrderNumber, ' ' CustomerPONumber, " +
+							" CONVERT(char(12), race.DateShippedFromUSWarehouse, 7) DateShippedFromUSWarehouse " +
+							" , 0 [ProductValue] " +
+							" FROM SubeReturnedToACE2010 race ";
 					TipoReporte = "G";
 				}
 				else
 				{
-					QueryFinal = "SELECT c.razonsocial OrderingDealer, ad.OrderNumber, ad.CustomerPONumber, a.NumeroDocumento HDMCInvoiceNumber,  p.claveproducto PartNumber, ip.descripcion Description, sum(ad.QuantityShippedFromUSWarehouse) QuantityShippedFromUSWarehouse, asp.UOMComercializacion UnitOfMeasure,  CONVERT(char(12), ad.DateShippedFromUSWarehouse, 7) DateShippedFromUSWarehouse, ad.Carrier, ad.Pronumber,  (SELECT TOP 1 SLSCLS FROM  PARTD WHERE ITMID = p.claveproducto) SalesClass,   (SELECT TOP 1 PRFTCNTR FROM  PARTD WHERE ITMID = p.claveproducto) ProfitCenter  , ad.TotalValueOfLine [ProductValue] " +
+					QueryFinal = "SELECT c.razonsocial OrderingDealer, ad.OrderNumber, ad.CustomerPONumber, a.NumeroDocumento HDMCInvoiceNumber,  p.claveproducto PartNumber, ip.descripcion Description, sum(ad.QuantityShippedFromUSWarehouse) QuantityShippedFromUSWarehouse, asp.UOMComercializacion UnitOfMeasure,  CONVERT(char(12), ad.DateShippedFromUSWarehouse, 7) DateShippedFromUSWarehouse, ad.Carrier, ad.Pronumber,  (SELECT TOP 1 SLSCLS FROM  PARTD WHERE ITMID = p.claveproducto) SalesClass,   (SELECT TOP 1 PRFTCNTR FROM  PARTD WHERE ITMID = p.claveproducto) ProfitCenter  , sum(ad.TotalValueOfLine) [ProductValue] " +
 				                 " FROM ASN a " +
 				                 " INNER JOIN ASNDetalle ad " +
 				                 " ON a.añoasn = ad.añoasn " +
@@ -2777,6 +2784,10 @@ namespace WebForm9PAM
 		                     " AND ad.OrderNumber <> ''" +
 		                     " AND a.OrderingDealer IS NOT NULL " +
 							" AND ad.cantidad > 0 ";
+					if ( ( Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "dealer") == 0 ) || ( Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "dealerRequest")  == 0 ))
+					{
+						QueryFinal = QueryFinal + " AND c.GrupoUsuarios='" + SqlTexto(sGrupoUsuarios.Text.Trim()) + "'  ";
+					}
 					QueryFinal = QueryFinal + " GROUP BY c.razonsocial, ad.OrderNumber, ad.CustomerPONumber, a.NumeroDocumento, " + 
 						                     	 " p.claveproducto, ip.descripcion, asp.UOMComercializacion,   " +
 						                     	 " ad.DateShippedFromUSWarehouse, ad.Carrier, ad.Pronumber " +
@@ -2796,11 +2807,8 @@ namespace WebForm9PAM
 						              	" race.Pronumber, " +
 						              	" (SELECT TOP 1 SLSCLS FROM  PARTD WHERE ITMID = race.PartNumber) SalesClass, " +
 						              	" (SELECT TOP 1 PRFTCNTR FROM  PARTD WHERE ITMID = race.PartNumber) ProfitCenter  " +
+						              	" , 0 [ProductValue] " +
 				                 	" FROM SubeReturnedToACE2010 race ";
-					if ( ( Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "dealer") == 0 ) || ( Borland.Delphi.Units.System.rt(Session["perfil_usuario"].ToString(), "dealerRequest")  == 0 ))
-					{
-						QueryFinal = QueryFinal + " AND c.GrupoUsuarios='" + SqlTexto(sGrupoUsuarios.Text.Trim()) + "'  ";
-					}
 					TipoReporte = "D";
 				}
 			}
