@@ -64,10 +64,12 @@ namespace FlexCel.Core
 
 				object[,] ar = arg1 as object[,];
 				if (ar != null) arg1 = f.AggArray(ar);
+				if (!ReturnErrors && arg1 is TFlxFormulaErrorValue) return arg1;
 
 				TAverageValue ArgAvg = arg1 as TAverageValue;
 				if (ArgAvg != null) 
 				{
+					if (!ReturnErrors && ArgAvg.Error) return ArgAvg.ErrorValue;
 					// A partial average from an aggregate carries both a sum and a count. For
 					// example, Sum=6 and ValueCount=3 add 6 to the total and 3 to the count.
 					Result += ArgAvg.Sum;
