@@ -518,19 +518,21 @@ namespace FlexCel.Core
 			for (int i = 1; i < adr1.Count; i++)
 			{
 				colExpande = ExpandRanges(colExpande, adr1[i]);
+				if (colExpande == null) return TFlxFormulaErrorValue.ErrRef;
 			}
 
 			for (int j = 0; j < adr2.Count; j++)
 			{
 				colExpande = ExpandRanges(colExpande, adr2[j]);
+				if (colExpande == null) return TFlxFormulaErrorValue.ErrRef;
 			}
 
 			return colExpande;
 		}
 
 		/// <summary>
-		/// Areas that span several sheets or sit on different sheets return null. That null is then
-		/// passed into the next expansion step.
+		/// Areas that span several sheets or sit on different sheets return null. The caller then
+		/// returns #REF!.
 		/// </summary>
 		protected static TAddress[] ExpandRanges(TAddress[] c1, TAddress[] c2)
 		{
