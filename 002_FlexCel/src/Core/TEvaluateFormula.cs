@@ -125,10 +125,10 @@ namespace FlexCel.Core
 
 		    protected override void AddParsed3dRef(string ExternSheet, int Rw1, int grBit1)
 		    {
-                // Unlike the 2D reference methods, the two flags here are passed as true when bits
-                // 0x8000 and 0x4000 are set. Keep that polarity in step with what TRef3dToken
+                // As in the 2D reference methods, the two flags here are passed as true when bits
+                // 0x8000 and 0x4000 are clear. Keep that polarity in step with what TRef3dToken
                 // expects.
-                Push(new TRef3dToken(ExternSheet, Rw1, grBit1 & 0xff, ((grBit1 & 0x8000) != 0), ((grBit1 & 0x4000) != 0), Xls, SheetIndex));
+                Push(new TRef3dToken(ExternSheet, Rw1, grBit1 & 0xff, ((grBit1 & 0x8000) == 0), ((grBit1 & 0x4000) == 0), Xls, SheetIndex));
 			}
 
 		    protected override void AddParsed3dArea(string ExternSheet, int Rw1, int Rw2, int grBit1, int grBit2)
