@@ -209,6 +209,7 @@ namespace FlexCel.Core
 
 			while (i < sFormat.Length)
 			{
+				if (sFormat[i] == 'M' && IsMinutesBeforeSeconds(sFormat, i)) isTime = true;
 				if (IsDateMaskY(sFormat[i]) || (!isTime && sFormat[i] == 'M')) hasDates = true;
 				if (IsTimeMaskS(sFormat[i]) || (isTime && sFormat[i] == 'M')) hasTimes = true;
 
@@ -337,6 +338,14 @@ namespace FlexCel.Core
 		}
 
 		static readonly char[] PrintDateHhChars = new char[]{'H','h'};
+
+		private static bool IsMinutesBeforeSeconds(string sFormat, int i)
+		{
+			int k = i;
+			while (k < sFormat.Length && sFormat[k] == 'M') k++;
+			while (k < sFormat.Length && (sFormat[k] == ':' || sFormat[k] == ' ')) k++;
+			return k < sFormat.Length && sFormat[k] == 'S';
+		}
 
 
 		/// <summary>
@@ -467,10 +476,11 @@ namespace FlexCel.Core
 		private static string ShowBasicValue(object Value, string sValue, ref Color aColor)
 		{
 			bool UnUsedSection = false;
-			GetFormatSection(3, sValue, ref UnUsedSection);
+			string textSection = GetFormatSection(3, sValue, ref UnUsedSection);
 			// Text is formatted by the fourth section, or by the whole format if it contains '@';
 			// otherwise it is shown as it is.
 			if (!UnUsedSection && sValue.IndexOf('@') < 0) return Convert.ToString(Value);
+			if (UnUsedSection) sValue = textSection;
 
 			int i = 0;
 			NameColor(sValue, ref aColor, ref i);
