@@ -248,6 +248,7 @@ public class TFormula : System.ICloneable, IConvertible
 	/// <exclude/>
 	public object ToType(System.Type conversionType, System.IFormatProvider provider)
 	{
+		if (Result == null) return conversionType.IsValueType ? Activator.CreateInstance(conversionType) : null;
 		return ((IConvertible)Result).ToType(conversionType, provider);
 	}
 
