@@ -518,7 +518,7 @@ public class TRichString : ICloneable, IConvertible
 	/// <exclude/>
 	public override int GetHashCode()
 	{
-		return base.GetHashCode ();
+		return fValue == null ? 0 : fValue.GetHashCode();
 	}
 
 
