@@ -243,6 +243,7 @@ namespace FlexCel.XlsAdapter
                     FList.Add(iCell);
                     OnAdd(iCell, i);
                     if (iCell != null) adt += iCell.TotalSize();
+                    if (FSorted && AddUnSorts(iCell)) FSorted = false;
                 }
             }
         }
