@@ -254,9 +254,9 @@ namespace FlexCel.XlsAdapter
                         // corner moves by the same clamped amount.
                         Row2 = BitOps.AdjustLetS(Row2, Row1 - InitRow, 65535, Row1);
                     }
-                    // Unlike the row branch, any anchor right of the left edge moves, with no
-                    // check that its row lies inside the range.
-                    if (Col1 >= CellRange.Left)
+                    // Like the row branch, an anchor right of the left edge moves only when its
+                    // row lies inside the range.
+                    if (Col1 >= CellRange.Left && Row1 >= CellRange.Top && Row1 <= CellRange.Bottom)
                     {
                         int InitCol = Col1;
                         Col1 = BitOps.AdjustLetS(Col1, aColCount * CellRange.ColCount, 255, CellRange.Left);
@@ -557,7 +557,7 @@ namespace FlexCel.XlsAdapter
 
             }
 
-            if (aImgF == TXlsImgType.Wmf)
+            if (aImgF == TXlsImgType.Wmf || aImgF == TXlsImgType.Emf)
             {                
                 // Metafile data is passed on for conversion rather than written raw; the flag
                 // marks whether the type was recognized.
@@ -629,7 +629,7 @@ namespace FlexCel.XlsAdapter
         }
 
         /// <summary>
-        /// Each new shape bumps both the shape count and the last id; the count, not the last id,
+        /// Each new shape bumps both the shape count and the last id; the last id, not the count,
         /// is returned as the new id.
         /// </summary>
         internal long GetAnchorID()
@@ -637,7 +637,7 @@ namespace FlexCel.XlsAdapter
             BitOps.IncCardinal(Data, 0, 1);
             BitOps.IncCardinal(Data, 4, 1);
 
-            return BitOps.GetCardinal(Data, 0);
+            return BitOps.GetCardinal(Data, 4);
         }
 
         /// <summary>
