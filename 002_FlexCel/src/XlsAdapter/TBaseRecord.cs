@@ -92,7 +92,8 @@ namespace FlexCel.XlsAdapter
 
 		protected void SetWord(int tPos, int number)
 		{
-			BitOps.IntToArray(FBuffer, tPos, number);
+			FBuffer[tPos] = (byte)(number & 0xFF);
+			FBuffer[tPos + 1] = (byte)((number >> 8) & 0xFF);
 		}
 
 		protected void IncWord(int tPos, int Offset, int Max)
