@@ -44,18 +44,18 @@ namespace FlexCel.XlsAdapter
 		}
 
 		/// <summary>
-		/// Byte 4 is also the low byte of the word VisibleState uses, so writing either one changes
+		/// Byte 5 is also the high byte of the word VisibleState uses, so writing either one changes
 		/// the other.
 		/// </summary>
 		internal byte SheetType
 		{
 			get
 			{
-				return Data[4];
+				return Data[5];
 			}
 			set
 			{
-				Data[4] = value;
+				Data[5] = value;
 			}
 		}
 
