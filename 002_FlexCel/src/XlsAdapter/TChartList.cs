@@ -18,7 +18,7 @@ namespace FlexCel.XlsAdapter
 			FList = new ArrayList();
 		}
 
-		internal int Add(TChartList b)
+		internal int Add(TFlxChart b)
 		{
 			int Result = FList.Add(b);
 			return Result;
