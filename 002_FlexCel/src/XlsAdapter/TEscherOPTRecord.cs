@@ -229,6 +229,12 @@ namespace FlexCel.XlsAdapter
 
 			ARec.ShapeName = ShapeName;
 			ARec.PictureName =  PictureName;
+			ARec.Crop = (TCropArea)Crop.Clone();
+			ARec.DxLineNamePtr = DxLineNamePtr;
+			ARec.FWicthPercent = FWicthPercent;
+			ARec.FFWicthFixed = FFWicthFixed;
+			ARec.FFWicthLock = FFWicthLock;
+			ARec.FGroupShapeInfo = FGroupShapeInfo;
 
 			// When copying into another workbook, each picture is added to that workbook's picture
 			// store, or the equal record already there is reused and the temporary copy destroyed.
