@@ -9,7 +9,7 @@ namespace FlexCel.XlsAdapter
 	internal class TFlxChart : TSheet
 	{
 		/// <summary>
-		/// Owns every record of the chart sheet except BOF, EOF, DIMENSIONS and CODENAME, which are
+		/// Owns every record of the chart sheet except BOF, EOF and CODENAME, which are
 		/// kept apart. It is also the list the base class searches when it inserts margin records.
 		/// </summary>
 		private TChartRecordList FRecords;
@@ -125,9 +125,9 @@ namespace FlexCel.XlsAdapter
 				}
 				else if (aRecord is TDimensionsRecord)
 				{
-					// Dimensions is stored apart, so it is not written by SaveToStream.
+					// Dimensions is also cached, and stays in place so SaveToStream writes it.
 					Dimensions = (TDimensionsRecord)aRecord;
-					aRecord = null;
+					FRecords.Add(aRecord);
 				}
 				else if (aRecord is TEOFRecord)
 				{
