@@ -23,11 +23,11 @@ namespace FlexCel.XlsAdapter
 		{
 			get
 			{
-				// The id at offset 4 is read only when ObjType is 0x15. Every other type reports
+				// The id at offset 6 is read only when ObjType is 0x15. Every other type reports
 				// 0.
 				if (ObjType == 0x15)
 				{
-					return GetWord(4);
+					return GetWord(6);
 				}
 				return 0;
 			}
