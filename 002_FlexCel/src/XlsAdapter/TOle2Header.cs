@@ -92,12 +92,12 @@ namespace FlexCel.XlsAdapter
 
 		internal long GetOffset(long i)
 		{
-			return (i << SectorShift) + 512 + Offset;
+			return ((i + 1) << SectorShift) + Offset;
 		}
 
 		internal long GetOffset(long secid, long blockstart)
 		{
-			return (secid << SectorShift) + 512 + blockstart;
+			return ((secid + 1) << SectorShift) + blockstart;
 		}
 
 		#region Properties
