@@ -178,9 +178,9 @@ namespace FlexCel.XlsAdapter
 		internal long TotalRangeSize(TXlsCellRange aRange)
 		{
 			long c = 0;
-			// Rows Top to Bottom are read by index, so every row in the range must already exist
-			// in the list.
-			for (int i = aRange.Top; i <= aRange.Bottom; i++)
+			// Rows Top to Bottom are read by index. Rows past the end of the list hold no cells
+			// and add nothing.
+			for (int i = aRange.Top; i <= aRange.Bottom && i < Count; i++)
 			{
 				c += this[i].TotalRangeSize(aRange);
 			}
