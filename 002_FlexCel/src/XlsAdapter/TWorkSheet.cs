@@ -256,7 +256,7 @@ namespace FlexCel.XlsAdapter
             {
                 if (FPane == null && FViewRecords.Count > 1)
                 {  
-                    FViewRecords[1] = new TPaneRecord(TBiffHeaders.PANE, new byte[10]);
+                    FViewRecords.Insert(1, new TPaneRecord(TBiffHeaders.PANE, new byte[10]));
                     FPane = (TPaneRecord)FViewRecords[1];
                 }
             }
