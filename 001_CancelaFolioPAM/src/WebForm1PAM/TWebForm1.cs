@@ -2408,13 +2408,14 @@ namespace WebForm1PAM
 					+ "     ON asp.InvoiceNumber = a.NumeroDocumento "
 					+ "     AND asp.PartNo = p.claveproducto "
 					+ " WHERE PAMStatus = 7 " + " AND ad.OrderNumber <> '' AND a.OrderingDealer IS NOT NULL "
-					+ " AND ad.cantidad > 0 " + " UNION "
-					+ " SELECT DISTINCT ' ' OrderingDealer, race.Invoice HDMCInvoiceNumber, ' ' OrderNumber, ' ' CustomerPONumber, " + "                     CONVERT(char(12), race.DateShippedFromUSWarehouse, 7) DateShippedFromUSWarehouse  "
-					+ " FROM SubeReturnedToACE2010 race ";
+					+ " AND ad.cantidad > 0 ";
 					if (string.Compare(Session["perfil_usuario"].ToString(), "dealer") == 0 || string.Compare(Session["perfil_usuario"].ToString(), "dealerRequest") == 0)
 					{
 						sQuery = sQuery + " AND c.GrupoUsuarios='" + sGrupoUsuarios.Text.Trim() + "'  ";
 					}
+					sQuery = sQuery + " UNION "
+					+ " SELECT DISTINCT ' ' OrderingDealer, race.Invoice HDMCInvoiceNumber, ' ' OrderNumber, ' ' CustomerPONumber, " + "                     CONVERT(char(12), race.DateShippedFromUSWarehouse, 7) DateShippedFromUSWarehouse  "
+					+ " FROM SubeReturnedToACE2010 race ";
 					sTipo = "G";
 				}
 				else
@@ -2430,7 +2431,12 @@ namespace WebForm1PAM
 					+ "     ON asp.InvoiceNumber = a.NumeroDocumento "
 					+ "     AND asp.PartNo = p.claveproducto "
 					+ " WHERE PAMStatus = 7 " + " AND ad.OrderNumber <> '' AND a.OrderingDealer IS NOT NULL "
-					+ " AND ad.cantidad > 0 " + " GROUP BY c.razonsocial, ad.OrderNumber, ad.CustomerPONumber, a.NumeroDocumento, " + " p.claveproducto, ip.descripcion, asp.UOMComercializacion,  "
+					+ " AND ad.cantidad > 0 ";
+					if (string.Compare(Session["perfil_usuario"].ToString(), "dealer") == 0 || string.Compare(Session["perfil_usuario"].ToString(), "dealerRequest") == 0)
+					{
+						sQuery = sQuery + " AND c.GrupoUsuarios='" + sGrupoUsuarios.Text.Trim() + "'  ";
+					}
+					sQuery = sQuery + " GROUP BY c.razonsocial, ad.OrderNumber, ad.CustomerPONumber, a.NumeroDocumento, " + " p.claveproducto, ip.descripcion, asp.UOMComercializacion,  "
 					+ " ad.DateShippedFromUSWarehouse, ad.Carrier, ad.Pronumber " + " UNION "
 					+ " SELECT ' ' OrderingDealer, ' ' OrderNumber, ' ' CustomerPONumber, race.Invoice HDMCInvoiceNumber, " + "                     race.PartNumber, "
 					+ "         (SELECT TOP 1 Descripcion FROM Producto WHERE claveproducto = race.PartNumber)  Description, "
@@ -2438,10 +2444,6 @@ namespace WebForm1PAM
 					+ "                     (SELECT TOP 1 SLSCLS FROM  PARTD WHERE ITMID = race.PartNumber) SalesClass, "
 					+ "                     (SELECT TOP 1 PRFTCNTR FROM  PARTD WHERE ITMID = race.PartNumber) ProfitCenter "
 					+ " FROM SubeReturnedToACE2010 race ";
-					if (string.Compare(Session["perfil_usuario"].ToString(), "dealer") == 0 || string.Compare(Session["perfil_usuario"].ToString(), "dealerRequest") == 0)
-					{
-						sQuery = sQuery + " AND c.GrupoUsuarios='" + sGrupoUsuarios.Text.Trim() + "'  ";
-					}
 					sTipo = "D";
 				}
 			}
