@@ -1877,8 +1877,8 @@ namespace GridResultadosPAMDealer
 		/// Builds a DataSet from the TMS grid that matches Session["Titulo"], runs the FlexCel
 		/// template for that report and streams the result as an .xls download.
 		/// Session["TipReporte"] picks detail ("D") or grouped ("G") for the PAM reports. With any
-		/// other value no table is added and vPlantilla stays empty, so opening the template file
-		/// throws.
+		/// other value no table is added and vPlantilla stays empty, and the export ends without
+		/// opening a template.
 		/// </summary>
 		internal void ExportaGridAExcel()
 		{
@@ -2121,6 +2121,8 @@ namespace GridResultadosPAMDealer
 
 			byte[] barray;
 			barray = null;
+			if (vPlantilla == "")
+				return;
 
 			// FileShare.ReadWrite lets several requests read the same template at once, even while
 			// another process holds it open.
