@@ -406,6 +406,7 @@ namespace WebForm1Motos
               return;
           }
          }
+            return;
         }
      Session.Add("Titulo",Bt_Reporte.Text);
      Session.Add("Sentencia",GeneraSentencia());
