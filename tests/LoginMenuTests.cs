@@ -89,6 +89,16 @@ namespace Tests
             Assert.Equal("", b.Fields["edUser"]);
             b.Click("btLogin", new Dictionary<string, string> { ["edUser"] = "hdm", ["edPassword"] = "pamhdm" });
             Assert.Equal("MainMenu.aspx", b.Page);
+
+            b = new Browser();
+            for (int i = 0; i < 3; i++)
+            {
+                b.Get("Inicio4.aspx");
+                b.Click("btLogin", new Dictionary<string, string> { ["edUser"] = "hdm", ["edPassword"] = "wrong" });
+            }
+            b.Get("Inicio4.aspx");
+            b.Click("btLogin", new Dictionary<string, string> { ["edUser"] = "hdm", ["edPassword"] = "pamhdm" });
+            Assert.Equal("Inicio4.aspx", b.Page);
         }
 
         [Fact]
@@ -112,6 +122,8 @@ namespace Tests
                 Assert.Contains("Usted no se ha autenticado en el sistema", b.Html);
                 Assert.DoesNotContain("id=\"hlMotos\"", b.Html);
             }
+            Assert.Contains("disabled", Input(b, "btLogin"));
+            b.Get("Inicio3.aspx");
             Assert.Contains("disabled", Input(b, "btLogin"));
         }
 
@@ -205,6 +217,11 @@ namespace Tests
             b.Submit("Bt_Reporte", new Dictionary<string, string> { ["TBVIN"] = Vin });
             Assert.Equal("DetalleBike.aspx", b.Page);
             Assert.Contains("Street Glide", b.Html);
+
+            b = Motos("hdm", "ln_Consulta");
+            b.PostBack(eventTarget: "ln_BikeStatus");
+            b.Submit("Bt_Reporte", new Dictionary<string, string> { ["TBVIN"] = Vin });
+            Assert.Equal("WebForm1Motos.aspx", b.Page);
         }
 
         [Fact]

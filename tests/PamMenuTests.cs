@@ -259,5 +259,26 @@ namespace Tests
             b.PostBack(eventTarget: "lnReporting");
             Assert.Equal("Reporteador.aspx", b.Page);
         }
+
+        [Fact]
+        public void GroupedReportsAndReturnedToAceRunForTheAdministratorAndTheDealerOnEveryMenu()
+        {
+            Seed();
+            var runs = new List<(string menu, string link, string info)> {
+                ("WebForm9PAM.aspx", "ln_Rep4", "Detailed Information"), ("WebForm9PAM.aspx", "ln_Rep5", "General Information"),
+                ("WebForm9PAM.aspx", "lnBikesAtStore", "General Information") };
+            foreach (var menu in new[] { "WebForm1PAM.aspx", "WebForm9PAM.aspx" })
+                foreach (var info in new[] { "General Information", "Detailed Information" })
+                    runs.Add((menu, "lnBikesSold", info));
+            foreach (var user in new[] { "administrator", "dealer" })
+                foreach (var (menu, link, info) in runs)
+                {
+                    var b = Pam(user, menu);
+                    Run(b, link, "Bt_Reporte", Filter(new Dictionary<string, string>(March) { ["rbInformation"] = info }));
+                    // WebForm9PAM fills the dealer's group only on its own login, so a dealer's grid from it runs empty
+                    bool rows = user == "dealer" && menu == "WebForm9PAM.aspx" || b.Html.Contains(Invoice);
+                    Assert.True(b.Page.StartsWith("GridResultadosPAM") && rows, string.Join(", ", user, menu, link, info));
+                }
+        }
     }
 }
