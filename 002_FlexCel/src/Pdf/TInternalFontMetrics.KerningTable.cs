@@ -8,7 +8,7 @@ namespace FlexCel.Pdf
         /// <summary>
         /// Returns a fresh, empty kerning table on every call; no instance is shared.
         /// </summary>
-        private static TKerningTable CreateKerningTable() { TKerningTable kerningTable = new TKerningTable(); return kerningTable; }
+        private static TKerningTable CreateKerningTable() { return new TKerningTable(); }
     }
 }
 // ReSharper restore InconsistentNaming
