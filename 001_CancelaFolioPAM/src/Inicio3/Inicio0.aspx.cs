@@ -46,7 +46,6 @@ namespace Inicio3
 
         private void btLogin_Click(System.Object sender, System.EventArgs e)
         {
-            int i_num_intentos;
             if (ValidaUsuario(edUser.Text, edPassword.Text))
             {
                 pnAviso.Visible = false;
@@ -61,17 +60,13 @@ namespace Inicio3
                 edUser.Text = "";
 
                 Intentos = Intentos + 1;
-                i_num_intentos = Intentos;
-                string NumeroIntentos = Convert.ToString(i_num_intentos);
-                Session.Add("num_intentos", NumeroIntentos);
+                Session.Add("num_intentos", Convert.ToString(Intentos));
             }
 
             if (Intentos >= 3)
             {
                 btLogin.Enabled = false;
-                i_num_intentos = Intentos;
-                string NumeroIntentos = Convert.ToString(i_num_intentos);
-                Session.Add("num_intentos", NumeroIntentos);
+                Session.Add("num_intentos", Convert.ToString(Intentos));
             }
         }
         private void Page_Load(System.Object sender, System.EventArgs e)
@@ -102,9 +97,7 @@ namespace Inicio3
             else
             {
                 Intentos=0;
-                int i_num_intentos = Intentos;
-                string NumeroIntentos = Convert.ToString(i_num_intentos);
-                Session.Add("num_intentos", NumeroIntentos);
+                Session.Add("num_intentos", Convert.ToString(Intentos));
             }
         }
         //******************************************************************************************************

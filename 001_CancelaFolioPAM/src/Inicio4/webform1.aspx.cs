@@ -58,11 +58,7 @@ namespace Inicio4
 
 	        if (Session["num_intentos"] == null)
 		      {
-		        int ints;
-		        string intss; 
-		        ints = Intentos;
-		        intss = Convert.ToString(ints);
-		        Session.Add("num_intentos", intss);
+		        Session.Add("num_intentos", Convert.ToString(Intentos));
 		      }
 	      }
         
@@ -122,21 +118,13 @@ namespace Inicio4
         pnAviso.Visible = true;
         edUser.Text = "";
         Intentos++;
-        int ints;
-        string intss;
-        ints = Intentos;
-        intss = Convert.ToString(ints);
-        Session.Add("num_intentos", intss);
+        Session.Add("num_intentos", Convert.ToString(Intentos));
       }
 
       if (Intentos >= 3)
       {
         btLogin.Enabled = false;
-        int ints;
-        string intss;
-        ints = Intentos;
-        intss = Convert.ToString(ints);
-        Session.Add("num_intentos", intss);
+        Session.Add("num_intentos", Convert.ToString(Intentos));
       }
     }
     
@@ -169,21 +157,13 @@ namespace Inicio4
         pnAviso.Visible = true;
         edUser.Text = "";
         Intentos++;
-        int ints;
-        string intss;
-        ints = Intentos;
-        intss = Convert.ToString(ints);
-        Session.Add("num_intentos", intss);
+        Session.Add("num_intentos", Convert.ToString(Intentos));
       }
 
       if (Intentos >= 3)
       {
         btLogin1.Enabled = false;
-        int ints;
-        string intss;
-        ints = Intentos;
-        intss = Convert.ToString(ints);
-        Session.Add("num_intentos", intss);
+        Session.Add("num_intentos", Convert.ToString(Intentos));
       }
 
     }
@@ -204,11 +184,7 @@ namespace Inicio4
       else
       {
         Intentos = (Session["num_intentos"] != null) ? Convert.ToInt32(Session["num_intentos"].ToString()) : 0;
-        int ints;
-        string intss;
-        ints = Intentos;
-        intss = Convert.ToString(ints);
-        Session.Add("num_intentos", intss);
+        Session.Add("num_intentos", Convert.ToString(Intentos));
       }
       
     }
