@@ -261,7 +261,7 @@ namespace Tests
         }
 
         [Fact]
-        public void GroupedReportsAndReturnedToAceRunForTheAdministratorAndTheDealerOnEveryMenu()
+        public void GroupedReportsAndReturnedToAceRunForTheAdministratorAndTheDealerOnTheMainAndOlderMenus()
         {
             Seed();
             var runs = new List<(string menu, string link, string info)> {
