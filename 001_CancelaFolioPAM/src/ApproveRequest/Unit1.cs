@@ -20,7 +20,7 @@ using TMSWebControls;
 
 namespace ApproveRequest{ 
 	public class TWebForm4:System.Web.UI.Page{
-		public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+		public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 		protected System.Web.UI.WebControls.LinkButton logout;
 		protected System.Web.UI.WebControls.Label Label1;
 		protected System.Web.UI.WebControls.DataGrid DGResultado;

@@ -145,7 +145,7 @@ namespace CancelaFolioPAM
       return S.Substring(Index - 1, Count);
     }
     
-    public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=";
+    public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
     protected LinkButton ln_Consulta;
     protected LinkButton LinkButton2;
     protected LinkButton lnStatus;

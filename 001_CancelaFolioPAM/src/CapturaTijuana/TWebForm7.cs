@@ -11,7 +11,7 @@ namespace CapturaTijuana
 	[Borland.Delphi.TUnitName("CapturaTijuana")]
 	public class TWebForm7 : System.Web.UI.Page
 	{
-		public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+		public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 
 		protected LinkButton ln_Consulta;
 

@@ -46,7 +46,7 @@ namespace CausasRetraso
         protected TMSWebControls.AdvWebGrid GrEntrega;
         protected TMSWebControls.AdvWebGrid GrEncabezadoEntrega;
         protected TMSWebControls.AdvWebGrid GrPickList;
-        public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=";
+        public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 
         private void InitializeComponent()
         {
@@ -94,7 +94,7 @@ namespace CausasRetraso
         internal bool ValidaUsuario(string AUser, string APass)
         {
             sGrupoUsuarios.Text = "";
-            String CNXB = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+            String CNXB = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
             SqlDataReader qU;
             SqlConnection cU;
             SqlCommand sc;

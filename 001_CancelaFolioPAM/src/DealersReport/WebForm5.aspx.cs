@@ -12,7 +12,7 @@ using System.Data.SqlClient;
 	[Borland.Delphi.TUnitName("DealersReport")]
 	public class TWebForm5 : System.Web.UI.Page
 	{
-		public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+		public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 		protected System.Web.UI.WebControls.LinkButton login;
 		protected System.Web.UI.WebControls.TextBox Ed_Login;
 		protected System.Web.UI.WebControls.LinkButton ln_Pass;

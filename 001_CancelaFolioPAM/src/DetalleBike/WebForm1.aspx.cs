@@ -183,7 +183,7 @@ namespace DetalleBike
 			SqlDataReader TheReader;
 			SqlConnection TheConnection;
 			SqlCommand TheCommand;
-			string ConnectionString = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+			string ConnectionString = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 			string SQL = "sp_WebHDDetalleVIN @Vin";
 			TheConnection = new SqlConnection(ConnectionString);
 			TheCommand = new SqlCommand(SQL, TheConnection);

@@ -170,8 +170,8 @@ namespace DetallePAM
 		
 		internal void  ObtieneDetalle(string APartNumber, string AHDMCInvoiceNumber)
 		{
-			string connectionString = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM" + 
-				";password=";;
+			string connectionString = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM" + 
+				";password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];;
 			string commandText = "";
 			
 			// The Titulo session value picks the stored procedure. It must be present, or ToString

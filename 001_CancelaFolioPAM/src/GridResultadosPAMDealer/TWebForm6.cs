@@ -16,7 +16,7 @@ namespace GridResultadosPAMDealer
 	/// </summary>
 	public class TWebForm6 : System.Web.UI.Page
 	{
-		public static readonly System.String CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=";
+		public static readonly System.String CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 		protected System.Web.UI.WebControls.DataGrid DGResultado;
 		protected System.Web.UI.WebControls.DataGrid DGResultado2;
 		protected System.Web.UI.WebControls.DataGrid DGResultado3;

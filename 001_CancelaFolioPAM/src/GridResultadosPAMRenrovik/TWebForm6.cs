@@ -15,7 +15,7 @@ namespace GridResultadosPAMRenrovik
 	[Borland.Delphi.TUnitName("GridResultadosPAMRenrovik")]
 	public class TWebForm6 : System.Web.UI.Page
 	{
-		public static readonly String CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=HDPAM;password=";
+		public static readonly String CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=HDPAM;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 		protected System.Web.UI.WebControls.DataGrid DGResultado;
 		protected System.Web.UI.WebControls.DataGrid DGResultado2;
 		protected System.Web.UI.WebControls.DataGrid DGResultado3;

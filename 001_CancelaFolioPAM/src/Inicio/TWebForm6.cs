@@ -121,7 +121,7 @@ namespace Inicio
 		{
 			bool Result = false;
 			sGrupoUsuarios.Text = "";
-			string CNX = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+			string CNX = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 			string SQL = "SELECT UserId cve_usuario, Nombre, Perfil,GrupoUsuarios FROM UsuariosWeb where UserId = @User and Password = @Pass";
 			string nombre = null;
 			System.Data.SqlClient.SqlConnection Con = new System.Data.SqlClient.SqlConnection(CNX);

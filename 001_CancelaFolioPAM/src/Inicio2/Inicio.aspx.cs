@@ -69,7 +69,7 @@ namespace Inicio2
             int i;
             bool ValidaUsuario;
             string cve_usuario = "", cve_grupoempresarial, nombre_usuario = default;
-            string ConnStr = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+            string ConnStr = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
             string sql = "SELECT UserId cve_usuario, Nombre, Perfil,GrupoUsuarios FROM UsuariosWeb where UserId = @UserId and Password = @Password";
             SqlConnection2 = new SqlConnection(ConnStr);
             {

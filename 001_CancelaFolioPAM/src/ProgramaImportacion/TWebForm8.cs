@@ -88,7 +88,7 @@ namespace ProgramaImportacion
 
 		}
 		#endregion
-		public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+		public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 		
 		protected System.Web.UI.WebControls.LinkButton sGrupoUsuarios;
 		protected System.Web.UI.WebControls.LinkButton btChangePassword;

@@ -19,8 +19,8 @@ namespace ReceiveMotosDealer
     [Borland.Delphi.TUnitName("ReceiveMotosDealer")]
     public class TWebForm7 : System.Web.UI.Page
     {
-        public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
-        public static readonly string CNXBEXTHD = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+        public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
+        public static readonly string CNXBEXTHD = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
         protected System.Web.UI.WebControls.Label lblUser1;
         protected System.Web.UI.WebControls.Label lblUser;
         protected System.Web.UI.WebControls.Label Label1;

@@ -18,12 +18,12 @@ namespace ReceivePAMDealer {
     public class TWebForm7 : Page {
         
         public static readonly String CNXBEXT = 
-            "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial " +
-            "catalog=HDPAM;password=";
+            "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial " +
+            "catalog=HDPAM;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
         
         public static readonly String CNXBEXTHD = 
-            "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial " +
-            "catalog=Cydevex;password=";
+            "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial " +
+            "catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
         
         protected LinkButton ln_Consulta;
         

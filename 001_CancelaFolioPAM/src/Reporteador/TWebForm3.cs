@@ -88,7 +88,7 @@ namespace Reporteador
         protected LinkButton lnAdmon;
         protected LinkButton lnSwap;
 
-        public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+        public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 
 		/// <summary>
 		/// The handlers wired here are the *_Click1 versions and the unsuffixed ones. The other

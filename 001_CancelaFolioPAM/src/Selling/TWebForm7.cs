@@ -18,7 +18,7 @@ namespace Selling
     [global::Borland.Delphi.TUnitName("Selling")]
     public class TWebForm7 : global::System.Web.UI.Page
     {
-        public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+        public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
         protected System.Web.UI.WebControls.LinkButton ln_Consulta;
         protected System.Web.UI.WebControls.LinkButton LinkButton2;
         protected System.Web.UI.WebControls.LinkButton lnStatus;

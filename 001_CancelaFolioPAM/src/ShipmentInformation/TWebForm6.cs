@@ -12,7 +12,7 @@ namespace ShipmentInformation
 {
   public class TWebForm6 : System.Web.UI.Page
   {
-    public static readonly String CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+    public static readonly String CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
     
     protected LinkButton  ln_Consulta;
 	  protected LinkButton  LinkButton2;

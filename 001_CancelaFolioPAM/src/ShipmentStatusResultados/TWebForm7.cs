@@ -6,7 +6,7 @@ namespace ShipmentStatusResultados
 {
 public class TWebForm7 : System.Web.UI.Page
 {
-	public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=";
+	public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 
     protected System.Web.UI.WebControls.LinkButton ln_Consulta;
 	protected System.Web.UI.WebControls.LinkButton LinkButton2;

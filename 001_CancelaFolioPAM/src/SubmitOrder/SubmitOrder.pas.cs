@@ -66,7 +66,7 @@ namespace SubmitOrder
 			SqlCommand Comando;
 			Serie = e.Item.Cells[2].Text;
 			Fo = e.Item.Cells[4].Text;
-			Conexion = new SqlConnection("user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=");
+			Conexion = new SqlConnection("user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"]);
 			Mensaje = String.Format("sp_WebHDSubePedidos '{0}', '{1}', '{2}'", Fo, Serie);
 			Comando = new SqlCommand(Mensaje, Conexion);
 			Conexion.Open();
@@ -91,7 +91,7 @@ namespace SubmitOrder
 			string strconexion;
 			DataSet dsDisponibles;
 			DataTable DisponiblesTable;
-			strconexion = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=";
+			strconexion = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 			strDisponibles = "SELECT " + "f.descripcion Family, esl.ModelYear, p.descripcion Model, esl.Color, esl.Serie VIN, esl.Wheel, " + " esl.SecuritySystem, " + " esl.FO#, e.FEntrada DateInWarehouse " + " FROM existenciaserielote esl " + " INNER JOIN detalleentrada de ON esl.Almacen = de.Almacen AND esl.Producto = de.Producto AND esl.Consecutivo = de.Consecutivo " + " INNER JOIN Entrada e ON e.Almacen = de.Almacen AND e.AñoEPT = de.AñoEPT AND e.EntradaPT = de.EntradaPT " + " INNER JOIN ASNDetalle ad ON ad.producto = esl.producto AND ad.serie = esl.serie " + " INNER JOIN ASN a ON a.AñoASN = ad.AñoASN AND a.FolioASN = ad.FolioASN " + " INNER JOIN Producto p ON esl.producto = p.producto " + " INNER JOIN FamiliaPT f ON p.familiapt = f.familiapt " + " WHERE esl.wheel IS NOT NULL AND esl.cantidad > 0 ";
 			SqlConnection cnnDisponibles = new SqlConnection(strconexion);
 			cnnDisponibles.Open();

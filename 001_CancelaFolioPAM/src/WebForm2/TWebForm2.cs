@@ -55,7 +55,7 @@ namespace WebForm2
     /// <summary>
     /// The password field is left blank in this connection string.
     /// </summary>
-    public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=Cydevex;" + "password=";
+    public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD2"] + "\";persist security info=True;initial catalog=Cydevex;" + "password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
     public const string QRYPRUEBA = "sp_WebHDMotorcyclesReceived  1, 'Ene 1 2005' ,'Dic 31 2007'";
     public const string QRYINVEMTORY = "sp_WebHDMotorcyclesInInventory 1";
     /// <summary>

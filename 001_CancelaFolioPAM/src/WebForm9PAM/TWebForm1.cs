@@ -16,7 +16,7 @@ namespace WebForm9PAM
 		}
 
 		internal bool EsDealer = false;
-		public static readonly string CNXBEXT = "user id=sa;data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=";
+		public static readonly string CNXBEXT = "user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 		public const string QRYPRUEBA = "sp_WebHDMotorcyclesReceived  1, 'Ene 1 2005' ,'Dic 31 2007'";
 		public const string QRYINVEMTORY = "sp_WebHDMotorcyclesInInventory 1";
 		protected global::System.Web.UI.WebControls.LinkButton login;
@@ -240,7 +240,7 @@ namespace WebForm9PAM
 			String Perfil = default(String);
 
 			sGrupoUsuarios.Text = "";
-			String myConnectionString = @"user id=sa;data source=""" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + @""";persist security info=True;initial catalog=Cydevex;password=";
+			String myConnectionString = @"user id=" + System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + @";data source=""" + System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + @""";persist security info=True;initial catalog=Cydevex;password=" + System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
 			String myCommandString = "SELECT UserId cve_usuario, Nombre, Perfil,GrupoUsuarios FROM UsuariosWeb where UserId = @UserId and Password = @Password";
 			SqlConnection myConnection =new SqlConnection( myConnectionString ) ;
 			SqlCommand myCommand = new SqlCommand(myCommandString, myConnection);

@@ -36,7 +36,7 @@ namespace Utilidades.Units
         {
             // Returns an empty string whenever rt gives a nonzero result for the base name and
             // "CNXBEXT". Any other result returns the fixed connection string.
-            return (System.rt(@base, "CNXBEXT") != 0) ? "" : "user id=sa;data source=\"" + global::System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=";
+            return (System.rt(@base, "CNXBEXT") != 0) ? "" : "user id=" + global::System.Configuration.ConfigurationManager.AppSettings["UsuarioBD"] + ";data source=\"" + global::System.Configuration.ConfigurationManager.AppSettings["ServidorBD"] + "\";persist security info=True;initial catalog=HDPAM;password=" + global::System.Configuration.ConfigurationManager.AppSettings["PasswordBD"];
         }
 
         public static void uv() 
