@@ -135,6 +135,12 @@ namespace Tests
             Assert.Contains("X-Sink-From: <soporte@company.example>", mail);
             Assert.Contains("X-Sink-To: <comments@company.example>", mail);
             Assert.Contains("Subject: Web Site HD. Comments Suggestions.", mail);
+            // once the session has expired, the button leads to the login and sends nothing
+            var late = Open("hdmc", "pamhdmc", "btMail");
+            late.ExpireSession();
+            late.Submit("Bt_Reporte", new Dictionary<string, string> { ["tbBodyMail"] = "Late " + body });
+            Assert.Equal("WebForm1.aspx", late.Page);
+            Assert.DoesNotContain(Repo.MailsSince(before), t => t.Contains("Late " + body));
         }
 
         [Fact]
@@ -191,6 +197,11 @@ namespace Tests
             Assert.Equal(5, row[0]);
             Assert.Equal("Sold " + Key, row[1]);
             Assert.IsType<DateTime>(row[2]);
+            // once the session has expired, the button leads to the login and sells nothing
+            b.ExpireSession();
+            b.Submit("Bt_Reporte", new Dictionary<string, string> { ["cmbVIN"] = reserved });
+            Assert.Equal("WebForm1.aspx", b.Page);
+            Assert.Equal(4, Db.Scalar("Cydevex", "SELECT BikeStatus FROM ASNDetalle WHERE Serie = @p0", reserved));
         }
 
         [Fact]

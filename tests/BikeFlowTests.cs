@@ -130,6 +130,12 @@ namespace Tests
             string mail = Mail("Subject: Requested Bike", "VIN #: " + ListVins[0], "Model: Model " + key);
             Assert.Contains("To: <dealerrequest@pam.example>", mail);
             Assert.Contains("Dear Dealer 1001 Dealer:", mail);
+            // once the session has expired, confirming leads to the login and orders nothing
+            b.PostBack(eventTarget: Target(b, "Request", ListVins[1]));
+            b.ExpireSession();
+            b.Submit("BtOK");
+            Assert.Equal("WebForm1.aspx", b.Page);
+            Assert.Null(Value("Cydevex", "SELECT Pedido FROM Pedido WHERE PedidoCliente = @p0", ListVins[1]));
         }
 
         [Fact]
@@ -174,6 +180,15 @@ namespace Tests
                 Assert.Equal(0, Convert.ToInt32(Value("Cydevex", "SELECT COUNT(*) FROM ApartadoPT WHERE Producto = @p0", key + 4)));
                 Assert.DoesNotContain(Zz(4), Part(b, "DGResultado"));
                 Assert.Contains("but not approved.", Mail("Subject: Requested not approved.", "VIN #: " + Zz(4)));
+                // once the session has expired, approving leads to the login and approves nothing
+                var late = Menu("administrator");
+                late.PostBack(eventTarget: "lnStatus");
+                late.PostBack(eventTarget: Target(late, "VIN #"));
+                late.PostBack(eventTarget: Target(late, "VIN #"));
+                late.ExpireSession();
+                late.PostBack(eventTarget: Target(late, "Approve", Zz(5)));
+                Assert.Equal("WebForm1.aspx", late.Page);
+                Assert.Equal("N", Value("Cydevex", "SELECT Scaneado FROM Pedido WHERE PedidoCliente = @p0", Zz(5)));
 
                 b.PostBack(eventTarget: Target(b, "Detail", Zz(3)));
                 Assert.Equal("DetalleBike.aspx", b.Page);
@@ -227,6 +242,12 @@ namespace Tests
             grid = Part(b, "dgResultados2");
             Assert.DoesNotContain(Vin(0), grid);
             Assert.Contains(Vin(1), grid);
+            // once the session has expired, confirming leads to the login and swaps nothing
+            b.PostBack(eventTarget: Target(b, "Swap", Vin(1)));
+            b.ExpireSession();
+            b.Submit("BtOK", Form("cmb_Dealer", key.ToString()));
+            Assert.Equal("Inicio4.aspx", b.Page);
+            Assert.Equal(1001, Convert.ToInt32(Value("HDPAM", "SELECT OrderingDealer FROM ASN WHERE FolioASN = @p0", key + 1)));
         }
 
         [Fact]
@@ -266,6 +287,12 @@ namespace Tests
 
             b.Submit("btAditionalCapture");
             Assert.Equal("CapturaTijuana.aspx", b.Page);
+
+            // once the session has expired, the button leads to the login and saves nothing
+            admin.ExpireSession();
+            admin.Submit("Bt_Reporte", Form("cmbVIN", Vin(0), "tbStatusReceived", "Lost"));
+            Assert.Equal("Inicio4.aspx", admin.Page);
+            Assert.Equal("At dealer", Db.Scalar("Cydevex", "SELECT StatusReceivedByDealer FROM ASNDetalle WHERE Serie = @p0", Vin(0)));
         }
 
         [Fact]
@@ -361,6 +388,12 @@ namespace Tests
             Assert.False(File.Exists(Pod));
             Assert.Equal(0L, Convert.ToInt64(Value("HDPAM", "SELECT count(*) FROM ASPPAM WHERE Pedimento = @p0 AND (FReciboDealer IS NOT NULL OR POD IS NOT NULL)", Ped)));
             Assert.Equal(3, Convert.ToInt32(Value("Cydevex", "SELECT BikeStatus FROM ASNDetalle WHERE Serie = @p0", Vin(0))));
+            // once the session has expired, the button leads to the login and receives nothing
+            var late = Receiving();
+            late.ExpireSession();
+            late.Submit("Bt_Reporte");
+            Assert.Equal("WebForm1.aspx", late.Page);
+            Assert.Equal(0L, Convert.ToInt64(Value("HDPAM", "SELECT count(*) FROM ASPPAM WHERE Pedimento = @p0 AND (FReciboDealer IS NOT NULL OR POD IS NOT NULL)", Ped)));
 
             b.Submit("btBack");
             b.Submit("Bt_Reporte", Form("DynGrid21$1$7", "1"));
@@ -409,6 +442,12 @@ namespace Tests
             byte[] workbook = Convert.FromBase64String(attached.Groups[1].Value);
             Assert.Contains(Vin(0), Cells(workbook));
             Assert.Equal(File.ReadAllBytes(book), workbook);
+            // once the session has expired, the button leads to the login and lists nothing
+            b.ExpireSession();
+            choice["DynGrid21$" + r + "$3"] = "Late " + key;
+            b.Click("ImageButton1", choice);
+            Assert.Equal("Inicio4.aspx", b.Page);
+            Assert.Null(Value("Cydevex", "SELECT VIN FROM BikesReadyToImportTemp WHERE Comments = @p0", "Late " + key));
         }
 
         static string Cells(byte[] xls)

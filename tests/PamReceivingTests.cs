@@ -181,6 +181,12 @@ namespace Tests
             Assert.Contains("PA" + key, Part(b, "tbAviso"));
             Assert.DoesNotContain("name=\"Bt_Reporte\"", b.Html);
             Assert.Equal(0L, Convert.ToInt64(Value("SELECT count(*) FROM ASPPAM WHERE Pedimento = @p0 AND FReciboDealer IS NOT NULL", Ped)));
+            // once the session has expired, the button leads to the login and receives nothing
+            var late = Receiving();
+            late.ExpireSession();
+            late.Submit("Bt_Reporte");
+            Assert.Equal("WebForm1.aspx", late.Page);
+            Assert.Equal(0L, Convert.ToInt64(Value("SELECT count(*) FROM ASPPAM WHERE Pedimento = @p0 AND FReciboDealer IS NOT NULL", Ped)));
 
             b.Submit("btBack");
             Assert.Equal("0", b.Fields["DynGrid21$0$7"]);
@@ -208,6 +214,14 @@ namespace Tests
             b.PostBack(new Dictionary<string, string> { ["cmbInvoice"] = "1001 /" + Ped }, "cmbInvoice");
             Assert.Equal(Ped, Part(b, "lbPedimento").Trim());
             Assert.Equal("1001", Part(b, "lbDealer").Trim());
+            // once the session has expired, the button leads to the login and cancels nothing
+            var late = Menu("operator");
+            late.PostBack(eventTarget: "lnShipment");
+            late.PostBack(new Dictionary<string, string> { ["cmbInvoice"] = "1001 /" + Ped }, "cmbInvoice");
+            late.ExpireSession();
+            late.Submit("Bt_Reporte");
+            Assert.Equal("WebForm1.aspx", late.Page);
+            Assert.Null(Value("SELECT Nombre FROM BitacoraPOD WHERE Pedimento = @p0 AND Evento = 'Borrado'", Ped));
             b.Submit("Bt_Reporte");
             Assert.Equal("Order number 1001 /" + Ped + " has been returned to the 'PAM in Transit to Dealer ' status.", Part(b, "lbAviso").Trim());
             Assert.Equal(2L, Convert.ToInt64(Value("SELECT count(*) FROM ASNDetalle WHERE AñoASN = 2094 AND FolioASN = @p0 AND PAMStatus = 5", key)));
@@ -236,6 +250,11 @@ namespace Tests
                 Db.Query("HDPAM", "SELECT CausaDeRetraso FROM ASN WHERE AñoASN = 2094 AND FolioASN IN (@p0, @p0 + 1) ORDER BY FolioASN", key).Rows.Cast<System.Data.DataRow>().Select(r => r[0]).ToArray());
             Assert.Matches("RI" + key + "<.*?Customs hold<", Regex.Match(b.Html, "RI" + key + "<.*?</tr>", RegexOptions.Singleline).Value);
             Assert.Matches("RJ" + key + "<.*?Missing papers<", Regex.Match(b.Html, "RJ" + key + "<.*?</tr>", RegexOptions.Singleline).Value);
+            // once the session has expired, the button leads to the login and saves nothing
+            b.ExpireSession();
+            b.Click("ImageButton1", new Dictionary<string, string> { ["DynGrid21$" + Row("RI" + key) + "$0"] = (key + 1).ToString() });
+            Assert.Equal("Inicio4.aspx", b.Page);
+            Assert.Equal(key, Value("SELECT CausaDeRetraso FROM ASN WHERE AñoASN = 2094 AND FolioASN = @p0", key));
         }
     }
 }

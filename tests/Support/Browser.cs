@@ -34,6 +34,9 @@ namespace Tests
         /// <summary>The text of some HTML: tags as spaces, entities decoded, white space folded.</summary>
         public static string Text(string html) => Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]+>", " ")), "\\s+", " ");
 
+        /// <summary>Drops the session cookie, as when the session expires.</summary>
+        public void ExpireSession() { foreach (Cookie c in cookies.GetCookies(new Uri(BaseUrl))) c.Expired = true; }
+
         public string Get(string page) => Send(new Uri(Url ?? new Uri(BaseUrl), page), null);
 
         public string Login(string user, string password)

@@ -234,6 +234,7 @@ namespace ApproveRequest{
 				Session.Add("SelStr",str1);
 				this.ObtieneResultado(Session["Cx"].ToString(),Session["SelStr"].ToString());
 			}
+			else if(Session["cve_usuario"] == null) this.ValidaSesion();
 		}
 		protected override void  OnInit(System.EventArgs e){ 
 			this.InitializeComponent();

@@ -287,6 +287,7 @@ namespace CancelaFolioPAM
         ValidaSesion();
         LlenaComboInvoice();
       }
+      else if (Session["cve_usuario"] == null) ValidaSesion();
     }
 
     #region Web Form Designer generated code

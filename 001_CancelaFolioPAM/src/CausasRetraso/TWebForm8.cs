@@ -79,6 +79,7 @@ namespace CausasRetraso
                 ValidaSesion();
                 LlenaGridPAMInspected();
             }
+            else if (Session["cve_usuario"] == null) ValidaSesion();
             
         }
 

@@ -113,8 +113,8 @@ namespace MailSugerencias
 		}
 		
 		/// <summary>
-		/// The session check and link setup run only on the first load. On postbacks the Enabled
-		/// values come back from view state.
+		/// The session check and link setup run on the first load. On postbacks the Enabled
+		/// values come back from view state, and only a missing session is checked again.
 		/// </summary>
 		internal void Page_Load(System.Object sender, System.EventArgs e)
 		{
@@ -123,6 +123,7 @@ namespace MailSugerencias
 				ValidaSesion();
 				Bt_Reporte.Enabled = true;
 			}
+			else if (Session["cve_usuario"] == null) ValidaSesion();
 		}
 		
 		override protected void OnInit(EventArgs e)

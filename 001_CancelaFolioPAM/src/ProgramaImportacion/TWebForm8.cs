@@ -237,6 +237,7 @@ namespace ProgramaImportacion
 				LlenaGridVIN();
 				btMail.Visible = false;
 			}
+			else if (Session["cve_usuario"] == null) ValidaSesion();
 		}
 
 		internal void LlenaGridVIN()

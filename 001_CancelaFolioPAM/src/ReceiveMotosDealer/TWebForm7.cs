@@ -884,6 +884,7 @@ namespace ReceiveMotosDealer
                 this.LlenaComboInvoice();
                 LlenaGrid();
             }
+            else if (Session["cve_usuario"] == null) ValidaSesion();
         }
 
         protected override void OnInit(EventArgs e)

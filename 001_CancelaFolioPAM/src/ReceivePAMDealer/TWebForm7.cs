@@ -869,6 +869,7 @@ namespace ReceivePAMDealer {
                 this.LlenaComboInvoice();
                 this.LlenaGrid();
             }
+            else if (Session["cve_usuario"] == null) this.ValidaSesion();
         }
         
         protected override void OnInit(EventArgs e) {

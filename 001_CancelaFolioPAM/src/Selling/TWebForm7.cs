@@ -211,6 +211,7 @@ namespace Selling
                 this.ValidaSesion();
                 this.LlenaComboVIN();
             }
+            else if (Session["cve_usuario"] == null) this.ValidaSesion();
 
         }
 

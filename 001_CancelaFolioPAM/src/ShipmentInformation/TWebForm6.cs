@@ -330,6 +330,7 @@ namespace ShipmentInformation
         ValidaSesion();    
         LlenaComboVIN();    
       }
+      else if (Session["cve_usuario"] == null) ValidaSesion();
     }
 
     protected override void OnInit(EventArgs e)

@@ -351,8 +351,9 @@ namespace SwapOption {
         }
         
         /// <summary>
-        /// Runs only on first load. It takes the base statement from "Sentencia" and clears any
-        /// earlier sort. The statement must already be in session, or ToString throws.
+        /// Fills the grid only on first load. It takes the base statement from "Sentencia" and clears any
+        /// earlier sort. The statement must already be in session, or ToString throws. A postback
+        /// without a session goes to ValidaSesion.
         /// </summary>
         private void Page_Load(object sender, System.EventArgs e) {
             string SQL = default(string);
@@ -366,6 +367,7 @@ namespace SwapOption {
                 Session.Add("SelStr", SQL);
                 this.GeneraReporte(Session["Cx"].ToString(), "");
             }
+            else if (Session["cve_usuario"] == null) this.ValidaSesion();
         }
         
         /// <summary>

@@ -238,6 +238,7 @@ namespace WebForm4
                 Session.Add("SelStr", sent);
                 GeneraReporte(Session["Cx"].ToString(), "");
             }
+            else if (Session["cve_usuario"] == null) ValidaSesion();
 		}
 		
 		#region Web Form Designer generated code
