@@ -23,7 +23,7 @@ namespace FlexCel.XlsAdapter
 			int Result = FList.Add(b);
 			return Result;
 		}
-		internal void Insert( int aPos, TEscherRecord b)
+		internal void Insert( int aPos, TFlxChart b)
 		{
 			FList.Insert(aPos, b);
 		}

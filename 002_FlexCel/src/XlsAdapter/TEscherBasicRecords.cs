@@ -459,7 +459,9 @@ namespace FlexCel.XlsAdapter
 
 		internal TEscherBaseClientAnchorRecord GetByShapeId(int spId)
 		{
-			return this[spId];
+			for (int i = 0; i < Count; i++)
+				if (((TEscherSpContainerRecord)this[i].GetParent()).SP.ShapeID == spId) return this[i];
+			return null;
 		}
 
 		internal int GetIP(int spId)

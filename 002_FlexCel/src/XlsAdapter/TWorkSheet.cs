@@ -391,8 +391,8 @@ namespace FlexCel.XlsAdapter
 		}
 
 		/// <summary>
-		/// Same record order as SaveToStream, but cell-based lists are written only for CellRange,
-		/// and neither drawing is written.
+		/// Same record order as SaveToStream, but cell-based lists are written only for CellRange;
+		/// both drawings are written in full, as TotalRangeSize counts them.
 		/// </summary>
 		internal override void SaveRangeToStream(TOle2File DataStream, int SheetIndex, TXlsCellRange CellRange)
 		{
@@ -420,6 +420,8 @@ namespace FlexCel.XlsAdapter
             FVPageBreaks.SaveToStream(DataStream, CellRange);
             FColInfos.SaveToStream(DataStream, CellRange);
             FCellList.SaveToStream(DataStream, CellRange);
+			FExcelDrawing.SaveToStream(DataStream);
+            FHeaderPictures.SaveToStream(DataStream);
             FNotes.SaveToStream(DataStream, CellRange);
 			// View records up to WINDOW2 are written before the selection and the rest after it,
 			// so selection lands in its place between window and pane records.
