@@ -292,7 +292,7 @@ namespace Tests
             admin.ExpireSession();
             admin.Submit("Bt_Reporte", Form("cmbVIN", Vin(0), "tbStatusReceived", "Lost"));
             Assert.Equal("Inicio4.aspx", admin.Page);
-            Assert.Equal("At dealer", Db.Scalar("Cydevex", "SELECT StatusReceivedByDealer FROM ASNDetalle WHERE Serie = @p0", Vin(0)));
+            Assert.Equal("At dealer", Value("Cydevex", "SELECT StatusReceivedByDealer FROM ASNDetalle WHERE Serie = @p0", Vin(0)));
         }
 
         [Fact]
